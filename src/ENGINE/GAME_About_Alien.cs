@@ -1,0 +1,361 @@
+// Monogame / Xna
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Storage;
+namespace ENGINE
+{
+	/// <summary>
+	/// Explicit values so these numbers stay fixed when entries are added or reordered.
+	/// </summary>
+	internal enum ALIENTYPES
+	{
+		MISC = 0,
+		PLAYER = 1,
+		ALIEN = 2,
+		EFFECT = 3,
+		MENU = 4,
+		PLAYER_WEAPON = 5,
+		ALIEN_SHAPES = 6
+	};
+
+	/// <summary>
+	/// Values after an explicit assignment count up from it, so inserting an entry shifts every
+	/// later value up to the next pinned one.
+	/// </summary>
+	public enum ALIEN_CAST
+	{
+		None = 0,
+		PLAYER,
+		Alien,
+		EFFECT,
+		MENU,
+		Aliens_Basic,
+		Aliens_BM_Blocker = 5,
+		BM_PUNCHER,
+		BM_TRIANGLE_UP,
+		BM_TRIANGLE_Down,
+		BM_SPARKERS,
+		BM_PLATFORM,
+		BM_HOPPERS,
+		BM_BOXER,
+		ALIEN_UNKNOW,
+		BM_SLABBY,
+		BM_SLABBYB,
+		PLATFORM_TIPPER,
+		BM_COLUMES,
+		MB_GOALCONTROLER,
+		GSCRIPT_RUNNER,
+		PHYSICS_OBJECT,
+		PLATFORM_BOBBER,
+		MAP_CONTROLLER,
+		BM_PLATFROM_BLOCKER,
+		BM_CROWD,
+		BM_TEAM_CONTROLLER,
+		PICKUP,
+		BM_POPUPBLOCKER,
+		SPARK_CONTROLLER,
+		/// <summary>
+		/// Pinned at 30, leaving 29 unassigned; entries below continue from 30, so edits above this
+		/// line do not move them.
+		/// </summary>
+		BM_MAINGOALCONTROL = 30,
+		BM_RELINER,
+
+		Rats_Gen,
+		Rats_Alien,
+		Conveyor_Controller,
+		Timer_Cloner,
+		TM_Shaft,
+		TM_Object,
+		TM_COIN,
+		TM_Can,
+		TM_ROBOT_COLLECTOR,
+		TM_GRUB_SMALL,
+		TM_GRUB_LARGE,
+		TM_CANNONS,
+		GAW_ASTROID,
+		DO_TRACTOR,
+		PLATFORM_WALKER,
+		DO_HORNHEAD,
+		DO_BURNSNOT,
+		GO_GOLF_HOLE,
+		BM_GOAL_PIN,
+		BM_CPU_PLAYER,
+		BM_GOAL,
+		SH_GAME_COLLECTOR,
+		BM_PLAT_WHEEL,
+		BM_SWING_PLAT,
+		BM_RED_BLOCKER,
+		BM_STEPPER_PLAT,
+
+		MM_BRICK_DOWN,
+		MM_BRICK_UP,
+		MM_BRICK_LEFT,
+		MM_BRICK_RIGHT,
+		MN_EXIT_DOOR,
+
+		GW_GLOWWORM,
+		GW_SNAKE,
+		SA_TRACKER,
+		PC_BOX,
+		PC_DOOR,
+		PC_KEY,
+		MN_ARROW_SPIN_RIGHT,
+		MN_ARROW_SPIN_LEFT,
+	
+		MC_TM_PLATFROM_WALKER,
+		MC_TM_Trash,
+		MC_TM_Coin,
+		MC_TM_Hopper,
+		MC_TM_Stick,
+		MC_TM_Shaft,
+		MC_TM_Level_Control,
+		MC_TM_Can,
+		MC_RM_PLAYER,
+		MC_RM_TOOLS,
+		MC_RM_Box,
+		MC_RM_HOME,
+
+		MN_LOST_MINER,
+		MN_CART_WAIT,
+		MN_ANTS,
+
+		MM2_PLAYER_MAP_SELECTION,
+		MM2_PLAYER_INGAME,
+		MM2_PLAYER_VEHICLE,
+		MM2_PLAYER2_INGAME,
+
+		SRF_PLAYER1_INGAME,
+		SRF_PLAYER2_INGAME,
+		SRF_ALIEN_SPAWN_POINT,
+		SRF_ALIEN_START,
+		SRF_BULLET,
+		SRF_ALIEN_BULLET,
+		SRF_EFFECT_LEVEL_WEED,
+		SRF_PICKUP_COINS,
+		SRF_ANIMAL_CHICKEN,
+		SRF_EFFECT_RAINEFFECT,
+		SRF_EFFECT_HORSETIE,
+		SRF_TRAIN_CONTROLLER,		
+		/// <summary>
+		/// Keep MAX last so it stays above every other value.
+		/// </summary>
+		MAX
+	};
+
+	/// <summary>
+	/// Values after an explicit assignment count up from it, so the order of entries here decides
+	/// their numbers.
+	/// </summary>
+	public enum ALIEN_MODE
+	{
+		NONE = 0,
+		WALKING_LEFT,
+		WALKING_RIGHT,
+		WALKING_LEFT_DOWNSLOPE,
+		WALKING_LEFT_UPSLOPE,
+		WALKING_RIGHT_DOWNSLOPE,
+		WALKING_RIGHT_UPSLOPE,
+		WALKING_LEFT_DOWNSLOPE_3in1,
+		WALKING_LEFT_UPSLOPE_3in1,
+		WALKING_RIGHT_DOWNSLOPE_3in1,
+		WALKING_RIGHT_UPSLOPE_3in1,
+		/// <summary>
+		/// The two WAIT modes take 15 and 16 out of sequence, matching ALIEN_PATHNODE, so a path
+		/// node value can be cast straight to a mode.
+		/// </summary>
+		WALKING_LEFT_WAIT = 15,
+		WALKING_RIGHT_WAIT = 16,
+		/// <summary>
+		/// Restarts numbering at 11 so FACEZONE and ATTACK keep the same values as in
+		/// ALIEN_PATHNODE.
+		/// </summary>
+		WALKING_LEFT_FACEZONE = 11,
+		WALKING_RIGHT_FACEZONE,
+		WALKING_LEFT_ATTACK,
+		WALKING_RIGHT_ATTACK,
+
+		WALKING,
+		LAUGHING,
+		TRACKING_STEPBACK,
+		TRACKING_SPEEDUP,
+		RAMMED_LEFT ,
+		RAMMED_RIGHT ,
+		WAIT,
+		ANIMWAIT,
+		PUNCH_LEFT,
+		PUNCH_RIGHT,
+		SLABBY_WAIT,
+		SLABBY_FALLOVER_LEFT,
+		SLABBY_FALLOVER_RIGHT,
+		POPUPS_WAIT,
+		POPUPS_APPEAR ,
+		POPUPS_MOVE,
+		POPUPS_DISAPPEAR,
+		POPUPS_DELAY ,
+		GOAL_WAIT,
+		GOAL_HIT,
+		GOAL_BACK,
+		
+		PKU_WAIT,
+		PKU_NOSCREEN,
+		PKU_NOSCREEN_ANIM,
+		
+		RED_WAIT,
+		RED_WAIT_PLAYER,
+		RED_ACTIVE,
+		RED_FADE,
+
+		PLAYER_PLAYING,
+		PLAYER_SWAPING,
+		PLAYER_REDLINE,
+		PLAYER_ELECTRIC_SHOCK,
+		PLAYER_TM_WALK,
+		PLAYER_TM_STICK,
+		PLAYER_TM_HIT,
+		//Trash Miner - Trash
+		TRASH_HOLD,
+		TRASH_SPIN,
+		TRASH_FALL,
+		TRASH_WAIT,
+		TRASH_REMOVE,
+		//Trash Miner - Shaft
+		SHAFT_WAIT,
+		SHAFT_OPEN_DOORS,
+		SHAFT_ENGINE_END,
+		//Trash Miner - Shaft 
+		SHAFTBOTTOM_WAIT,
+		SHAFTBOTTOM_START,
+//Trash Miner - Robot Collector
+		ROBOT_COLLECTOR_DROPTOOFLOOR,
+		ROBOT_COLLECTOR_WALK,
+		ROBOT_COLLECTOR_CARRY_WAIT,
+		ROBOT_COLLECTOR_CARRY,
+		ROBOT_COLLECTOR_ADDTOCAN,
+		ROBOT_COLLECTOR_WAIT_THINK,
+		ROBOT_COLLECTOR_DROP,
+		ROBOT_COLLECTOR_ATTACK,
+		
+		DEAD,
+
+		//Trash Miner - Can
+		CAN_WAIT ,
+		CAN_TRASHOUT,
+		CAN_TRASHIN,
+		CAN_WAIT_FOR_TRASH,
+
+		//Trash Miner - Dogo
+		DOGO_WALK,
+		DOGO_HIT,
+		DOGO_RAM,
+		DOGO_SCRIPT_WAIT,
+		DOGO_GROWL,
+
+		// Golf game
+		PLAYER_GOLF_INIT,
+		PLAYER_GOLF_ANGLE_WAIT,
+		PLAYER_GOLF_POWER_WAIT,
+		PLAYER_GOLF_ANIM,
+		PLAYER_GOLF_BALL_WAIT,
+		PLAYER_GOLF_FINISHED,
+
+		//Minermans
+		MINERMAN_WALK,
+		MINERMAN_SETEND,
+		MINERMAN_ENDOFLEVEL,
+		MINERMAN_COMPLETELEVEL,
+		MINERMAN_SETSAFEPLACE,
+		MINERMAN_CART,
+		MINERMAN_CART_WAIT,
+		MINERMAN_DONKEY,
+
+		AD_TOODEMONWORLD,
+		AD_TOOANGELWORLD,
+
+		SHEEP_WALK,
+		SHEEP_DEAD,
+
+		FW_STANDING,
+		FW_ATTACKING,
+		FW_TRACKING,
+
+		MC_TM_LEVELCONTOL_WAIT,
+		MC_TM_LEVELCONTOL_ENDDELAY,
+		
+		MC_RM_PLAYER_WALK,
+		MC_RM_PLAYER_CARRY,
+		MC_RM_PLAYER_BOXING_WAIT,
+		MC_RM_PLAYER_BOXING,
+		MC_RM_ALIEN_HIT_BY_TOOL,
+		MC_RM_ALIEN_HIT_BOXING,
+
+		GRID_INIT,
+		GRID_BACK_APPEARING,
+		GRID_SHAPES_APPEARING,
+		GRID_GET_READY,
+		GRID_INGAME,
+		GRID_END_WAIT,
+		GRID_BACK_DISAPPEARING,
+		GRID_WAIT_ON_FADE,
+		GRID_END_MENU,
+
+		SHAPES_WAIT,
+		SHAPES_APPEARING,
+		SHAPES_INGAME,
+
+		BBG_INIT,
+		BBG_APPEAR_V1,
+		BBG_APPEAR_V2,
+		BBG_APPEAR_V3,
+		BBG_WAIT,
+		BBG_WAIT_ALL,
+		BBG_DISAPPEAR,
+		BBG_DISAPPEAR_XNA_V1,
+		BBG_DISAPPEAR_XNA_V2,
+		BBG_DISAPPEAR_XNA_V3,
+		BBG_DISAPPEAR_XNA_MAX
+
+	};
+
+	/// <summary>
+	/// Numbered to line up with ALIEN_MODE 0 to 16; keep both enums in step when changing either.
+	/// </summary>
+	public enum ALIEN_PATHNODE {
+		NONE = 0,
+		WALKING_LEFT,
+		WALKING_RIGHT,
+		WALKING_LEFT_DOWNSLOPE,
+		WALKING_LEFT_UPSLOPE,
+		WALKING_RIGHT_DOWNSLOPE,
+		WALKING_RIGHT_UPSLOPE,
+		WALKING_LEFT_DOWNSLOPE_3in1,
+		WALKING_LEFT_UPSLOPE_3in1,
+		WALKING_RIGHT_DOWNSLOPE_3in1,
+		WALKING_RIGHT_UPSLOPE_3in1,
+		WALKING_LEFT_FACEZONE = 11,
+		WALKING_RIGHT_FACEZONE = 12,
+		WALKING_LEFT_ATTACK = 13,
+		WALKING_RIGHT_ATTACK = 14,
+		WALKING_LEFT_WAIT = 15,
+		WALKING_RIGHT_WAIT = 16 
+	};
+
+	public enum ALIENPATHTYPE
+	{
+		APT_NONE = 0,
+		APT_LEFTRIGHT  
+	};
+
+	public enum ANIMBRICKTYPE
+	{
+		NORMAL = 0,
+		ROLLER,
+		TIPPER,
+		MAX 
+	};
+
+};

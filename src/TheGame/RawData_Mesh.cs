@@ -1,0 +1,10 @@
+using TheGame;
+
+namespace TheGame
+{
+	/// <summary>
+	/// Empty type that carries no data.
+	/// </summary>
+	public class RawData_Mesh {
+	}
+}

@@ -1,0 +1,11 @@
+using TheGame;
+
+namespace TheGame
+{
+	/// <summary>
+	/// Empty type that carries no data.
+	/// </summary>
+	public class RawData_PagesCompressed
+	{
+	}
+}
