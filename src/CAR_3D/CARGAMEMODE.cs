@@ -13,6 +13,14 @@ namespace CAR_3D
         MOLE_CHASER,
         MAX,
 
+        /// <summary>
+        /// Bounds of the game-mode menu value, both included: NONE is the logo screen (the first
+        /// row of Table_Level_Discription) and CARGAMEQTY the number of playable modes, which is
+        /// also the last one.
+        /// </summary>
+        CARGAME_LOGOSCREEN = NONE,
+        CARGAMEQTY = MOLE_CHASER,
+
     }
 
      public enum ENVIOMENTS

@@ -64,6 +64,24 @@ namespace CAR_3D
         };
 
         /// <summary>
+        /// Names Menu_PickCar uses for the CARPARTS slots it draws.
+        /// </summary>
+        public enum Car_Parts
+        {
+            BASE_BODY = (int)CARPARTS.BASE_OFFSET,
+            WHEEL_1 = (int)CARPARTS.WHEEL_BACK_LEFT,
+            WHEEL_2 = (int)CARPARTS.WHEEL_BACK_RIGHT,
+            WHEEL_3 = (int)CARPARTS.WHEEL_FRONT_LEFT,
+            WHEEL_4 = (int)CARPARTS.WHEEL_FRONT_RIGHT,
+            ANIMATED_DRIVER = (int)CARPARTS.AVATAR_DRIVING,
+            BOARD_1 = (int)CARPARTS.BASE_GLASS,
+            CRASH_ZONE = (int)CARPARTS.WHEELS_DEPTH,
+            DRIVER_SLOT = (int)CARPARTS.HEADLIGHTS,
+            BOARD_2 = (int)CARPARTS.UNDERCARRAGE_FT,
+            MAX_SIZE = (int)CARPARTS.MAX,
+        };
+
+        /// <summary>
         /// Values index m_CarList and m_CarNameList directly. They must stay equal to the order in
         /// which the constructor adds each car, and CARS_MAX must equal the number of cars added.
         /// </summary>
@@ -76,6 +94,11 @@ namespace CAR_3D
             CARS_SIDE_BY_SIDE = 3,
             CARS_MONSTER_JEEP = 4,
             CARS_MAX = 5,
+            CARS_QUAD = CARS_QUAD_BIKE,
+            /// <summary>
+            /// Number of cars, the upper bound of the 1-based car menu value.
+            /// </summary>
+            CAR_QTY = CARS_MAX,
         };
 
         /// <summary>

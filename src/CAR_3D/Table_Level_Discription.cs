@@ -18,6 +18,13 @@ namespace CAR_3D
             BASE_OFFSET=1,
             MAX,
         }
+        /// <summary>
+        /// Levels per game mode: Table_LevelData has ten rows for each mode.
+        /// </summary>
+        public enum LEVELDATAQTY
+        {
+            LDATAQTY = 10,
+        }
         public enum LAYEREFFECT
         {
             NONE = 0,

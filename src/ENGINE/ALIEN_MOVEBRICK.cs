@@ -108,7 +108,7 @@ namespace ENGINE
                 if (m_bFirstMove)
                 {
                     m_bFirstMove = false;
-                    MINERMAN.PlayerData_MinerMan player = (MINERMAN.PlayerData_MinerMan)GetCloestPlayer();
+                    MINERMAN.PlayerData_MinerMan player = (MINERMAN.PlayerData_MinerMan)GetCloestPlayerTo(this);
                     player.SetScriptMessage(GRAPHICSSTAGE.GFS_Show_RocksMoving, true);
                 }
             }

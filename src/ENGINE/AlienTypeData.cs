@@ -5,9 +5,6 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Net;
 using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Audio;
-using Global;
-using GameCode;
-using GameMemory;
 using ENGINE;
 
 

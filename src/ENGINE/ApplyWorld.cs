@@ -3,9 +3,6 @@ using Microsoft.Xna.Framework.Graphics;
 using WORLD_3D;
 using ENGINE;
 using TheGame;
-using ENGINE.File_IO;
-using ENGINE.Misc;
-using ENGINE.Animation;
 using Microsoft.Xna.Framework.Graphics.PackedVector;
 using CAR_3D;
 
@@ -650,7 +647,7 @@ namespace ENGINE
                                     vRotY.Z -=  sEntity.m_YOffSet;
                                     // Mid-grey tint darkens the decal while nAlpha carries the
                                     // per-band fade.
-                                    Color cBaseColor = new Color(128, 128, 128, nAlpha);
+                                    Color cBaseColor = new Color((byte)128, (byte)128, (byte)128, nAlpha);
 
                                     m_SpriteBatchHolder.Draw(
                                         Game1.m_gDisplayBase.GetPageData(sEntity.m_PageId).m_Textures,

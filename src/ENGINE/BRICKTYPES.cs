@@ -64,4 +64,26 @@ namespace ENGINE
         nearMAX = 40,
         MAX = 41,
     };
+
+    /// <summary>
+    /// Tile ids the miner-game aliens read and write in MapData.m_MapArray (int cells), so int
+    /// constants. BRK_NOBRICK is 0, the value ALIEN_MOVEBRICK clears a tile with; the doors are
+    /// the miner game's door tiles (PlayerData_MinerMan.BRICK_IDS.DOOR_OPEN/DOOR_CLOSED); the
+    /// others take numbers no BRICK_IDS tile uses.
+    /// </summary>
+    public static class MAP_BRICKTYPES
+    {
+        public const int BRK_NOBRICK = 0;
+        public const int BRK_MINER_OPEN_DOOR = 17;
+        public const int BRK_MINER_CLOSE_DOOR = 18;
+        public const int BRK_BLOCKDRAWN = 1280;
+        public const int BRK_QUAD1 = 1281;
+        public const int BRK_QUAD2 = 1282;
+        public const int BRK_QUAD3 = 1283;
+        public const int BRK_QUAD4 = 1284;
+        public const int BRK_ROCKS = 1285;
+        public const int BRK_ROCKDROP_SMASHING = 1286;
+        public const int BRK_ANT_SPAWN = 1287;
+        public const int BRK_ANT_HILL = 1288;
+    }
 }

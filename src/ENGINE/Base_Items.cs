@@ -239,7 +239,7 @@ namespace ENGINE
 			m_StaticItem = _StaticItem;
 		}
 
-		public Random GetRandomClass()
+		public static Random GetRandomClass()
 		{
 			return Game1.m_gGameBase.GetGameCode().m_RandomClass;
 		}

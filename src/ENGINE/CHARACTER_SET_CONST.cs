@@ -60,4 +60,27 @@ namespace ENGINE
         /// </summary>
         DEBUG_STARTLEVEL = 11,
     };
+
+    /// <summary>
+    /// Holds the network code's character-set and game-state numbers.
+    /// </summary>
+    public class MyGlobalVariables
+    {
+        /// <summary>
+        /// PENGUIN is set 1, the character set every player starts with (PlayerGamerData).
+        /// </summary>
+        public enum eCharacterSets
+        {
+            PENGUIN = 1,
+        }
+
+        /// <summary>
+        /// Game states sent as a byte with StateManager.GAMESTATE values (1 to 21), so
+        /// TRANSFER_FROM_AREA_TO_AREA follows them at 22.
+        /// </summary>
+        public enum GAME_STATES
+        {
+            TRANSFER_FROM_AREA_TO_AREA = 22,
+        }
+    }
 }

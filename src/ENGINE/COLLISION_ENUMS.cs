@@ -129,4 +129,22 @@ namespace ENGINE
         POINT,
         BALL,
     };
+
+    /// <summary>
+    /// Collision sizes for MapData.AddToCollision; COLL_ID_ALL is the 32 by 32 box that the
+    /// overload without a size uses.
+    /// </summary>
+    public enum COLL_MASK_ID
+    {
+        COLL_ID_ALL = 32,
+    }
+
+    /// <summary>
+    /// Draw ids of graphic-script keys; only keys with draw id 0 take part in collision
+    /// (Collision_2D), so a zone is not 0.
+    /// </summary>
+    public enum MAP_DRAW_IDS
+    {
+        DRAW_ZONE = 1,
+    }
 }

@@ -122,7 +122,7 @@ namespace ENGINE
                     if (Game1.m_gGameBase.GetGameCode().GetItem(i).IsItemValidSprite3D())
                     {
                         SpriteData3D pSpr_3d_Temp = (SpriteData3D)Game1.m_gGameBase.GetGameCode().GetItem(i);
-                        if (pSpr_3d_Temp.m_BaseType == (int)SpriteData.BaseType.PLAYER)
+                        if (pSpr_3d_Temp.m_BaseType == (int)ALIEN_CAST.PLAYER)
                         {
                             return pSpr_3d_Temp;
                         }

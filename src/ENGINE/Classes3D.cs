@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using WORLD_3D;
 
 namespace ENGINE
@@ -21,7 +23,7 @@ namespace ENGINE
 
             public MapCollisionType m_MapCollisionType = MapCollisionType.BoundingBox;
 
-            List<ModiferStack_Base> m_ModiferStackList;
+            public List<ModiferStack_Base> m_ModiferStackList;
 
             // Caching //
             bool m_bHaveCache;
@@ -341,9 +343,22 @@ namespace ENGINE
         {
             public MapData3D m_Map3D;
 
+            /// <summary>
+            /// Builds the world step by step in Update; IsMapReady reports when it is done.
+            /// </summary>
+            public ApplyWorld m_ApplyWorld;
+
+            /// <summary>
+            /// Ground heights in map units, one per brick of the level's 20 x 20 2D map. Brick (x, y)
+            /// is centred at X = -1450 + 100x, Z = -1450 + 100y, so the grid spans the four ground
+            /// quadrants from -1500 to 500.
+            /// </summary>
+            float[,] m_fHeightMap = new float[20, 20];
+
             public MapData3D_Item()
             {
                 m_Map3D = new MapData3D();
+                m_ApplyWorld = new ApplyWorld(this, 1);
 
                 SetActive(true);
                 m_BaseItemType = ITEMS.ITEM_MAP3D;
@@ -513,8 +528,156 @@ namespace ENGINE
 
 
 
+            public bool IsMapReady()
+            {
+                return m_ApplyWorld.IsMapReady();
+            }
+
+            /// <summary>
+            /// Id of the 2D map of level _nLevelID in player 0's car game mode.
+            /// </summary>
+            int GetLevelMap2DID(int _nLevelID)
+            {
+                PlayerGamerData pData = GetGamePlayInfo().GetPlayerGamerData(0);
+                return (int)CAR_3D.Table_Level_Discription.GetLevelDataFromIndex(pData.m_nCarGameMode, _nLevelID).m_nMap2DID;
+            }
+
+            /// <summary>
+            /// Replaces the gates with the triggers stored with the level's 2D map.
+            /// </summary>
+            public void ApplyGateTriggersFromLevel(int _nLevelID)
+            {
+                RemoreAllTriggerOfType(ENGINE.TRIGGER_TYPES.GATE_3D);
+                int nMapId = GetLevelMap2DID(_nLevelID);
+                MapData pMap = TheGame.Game1.m_gGameBase.GetGameCode().GetMapData(nMapId);
+                pMap.InitTriggerData(pMap.GetIndexAs4Char(nMapId), FindEmptyIDAfter(110), nMapId);
+            }
+
+            /// <summary>
+            /// Moves the heights of the 10 x 10 bricks from (_nX, _nY) (ground quadrant _nNode) at
+            /// most _fDelta toward the current level's 2D map, whose cell values are heights. True
+            /// once they all match.
+            /// </summary>
+            public bool ApplyHeightFromMap(int _nNode, int _nX, int _nY, float _fDelta)
+            {
+                MapData pMap = TheGame.Game1.m_gGameBase.GetGameCode().GetMapData(GetLevelMap2DID(GetGamePlayInfo().GetPlayerGamerData(0).m_nCarLevel));
+                bool bDone = true;
+                for (int x = _nX; x < _nX + 10; x++)
+                {
+                    for (int y = _nY; y < _nY + 10; y++)
+                    {
+                        float fTarget = (x < pMap.m_MapWidth && y < pMap.m_MapHeight) ? pMap.m_MapArray[x, y] : 0;
+                        m_fHeightMap[x, y] += MathHelper.Clamp(fTarget - m_fHeightMap[x, y], -_fDelta, _fDelta);
+                        bDone &= (m_fHeightMap[x, y] == fTarget);
+                    }
+                }
+                return bDone;
+            }
+
+            /// <summary>
+            /// Lays the mesh of ground node _nNode on the height map: every vertex (position first
+            /// in its layout) takes its height and normal from it. Nothing happens before the model
+            /// is loaded.
+            /// </summary>
+            public void ApplyNormalFromHeightMap(int _nNode)
+            {
+                Map3D_Model pNode = (Map3D_Model)m_Map3D.m_pNodeList[_nNode];
+                ModelData pModel = TheGame.Game1.m_gGameData.m_Models.m_Models[pNode.m_ModelId];
+                if (pModel == null || pModel.m_Mesh == null)
+                    return;
+                foreach (ModelMesh pMesh in pModel.m_Mesh.Meshes)
+                {
+                    foreach (ModelMeshPart pPart in pMesh.MeshParts)
+                    {
+                        VertexDeclaration pDecl = pPart.VertexBuffer.VertexDeclaration;
+                        int nStride = pDecl.VertexStride / 4;
+                        int nNormal = -1;
+                        foreach (VertexElement pElement in pDecl.GetVertexElements())
+                        {
+                            if (pElement.VertexElementUsage == VertexElementUsage.Normal)
+                                nNormal = pElement.Offset / 4;
+                        }
+                        float[] fData = new float[pPart.NumVertices * nStride];
+                        pPart.VertexBuffer.GetData(pPart.VertexOffset * pDecl.VertexStride, fData, 0, fData.Length, 4);
+                        for (int i = 0; i < fData.Length; i += nStride)
+                        {
+                            Vector3 vPos = new Vector3(fData[i], fData[i + 1], fData[i + 2]) + pNode.m_Position3D;
+                            fData[i + 1] = GetHightMap(vPos).Y - pNode.m_Position3D.Y;
+                            if (nNormal >= 0)
+                            {
+                                Vector3 vNormal = new Vector3();
+                                GetHightMapNormal(vPos, ref vNormal);
+                                fData[i + nNormal] = vNormal.X;
+                                fData[i + nNormal + 1] = vNormal.Y;
+                                fData[i + nNormal + 2] = vNormal.Z;
+                            }
+                        }
+                        pPart.VertexBuffer.SetData(pPart.VertexOffset * pDecl.VertexStride, fData, 0, fData.Length, 4);
+                    }
+                }
+            }
+
+            /// <summary>
+            /// Height-map point under _Pos: X and Z are kept and Y is the ground height,
+            /// interpolated between brick centres and held flat beyond the outer ones.
+            /// </summary>
+            public Vector3 GetHightMap(Vector3 _Pos)
+            {
+                float fX = MathHelper.Clamp((_Pos.X + 1450f) / 100f, 0f, 19f);
+                float fZ = MathHelper.Clamp((_Pos.Z + 1450f) / 100f, 0f, 19f);
+                int nX = Math.Min((int)fX, 18);
+                int nZ = Math.Min((int)fZ, 18);
+                fX -= nX;
+                fZ -= nZ;
+                _Pos.Y = MathHelper.Lerp(MathHelper.Lerp(m_fHeightMap[nX, nZ], m_fHeightMap[nX + 1, nZ], fX),
+                                         MathHelper.Lerp(m_fHeightMap[nX, nZ + 1], m_fHeightMap[nX + 1, nZ + 1], fX), fZ);
+                return _Pos;
+            }
+
+            /// <summary>
+            /// Unit ground normal under _Pos, from the height differences 50 units either side.
+            /// </summary>
+            public void GetHightMapNormal(Vector3 _Pos, ref Vector3 _vecNormal)
+            {
+                float fDX = GetHightMap(_Pos - new Vector3(50, 0, 0)).Y - GetHightMap(_Pos + new Vector3(50, 0, 0)).Y;
+                float fDZ = GetHightMap(_Pos - new Vector3(0, 0, 50)).Y - GetHightMap(_Pos + new Vector3(0, 0, 50)).Y;
+                _vecNormal = Vector3.Normalize(new Vector3(fDX, 100f, fDZ));
+            }
+
+            /// <summary>
+            /// Gives the four ground nodes a grass modifier, which keeps a copy of the grass
+            /// billboard vertices for flattening.
+            /// </summary>
+            public void StoreAllVertBuffers()
+            {
+                for (int i = 0; i < 4; i++)
+                {
+                    MOD_MESH_FLATTENGRASS pMod = new MOD_MESH_FLATTENGRASS();
+                    pMod.Init((Map3D_Model)m_Map3D.m_pNodeList[i]);
+                    ((Map3D_Model)m_Map3D.m_pNodeList[i]).m_ModiferStackList.Add(pMod);
+                }
+            }
+
+            /// <summary>
+            /// Presses the grass within _fRange of _Pos down on every ground node; it grows back
+            /// by itself.
+            /// </summary>
+            public void FlattenGrass(Vector3 _Pos, float _fRange)
+            {
+                for (int i = 0; i < 4; i++)
+                {
+                    Map3D_Model pNode = (Map3D_Model)m_Map3D.m_pNodeList[i];
+                    foreach (ModiferStack_Base pMod in pNode.m_ModiferStackList)
+                    {
+                        if (pMod is MOD_MESH_FLATTENGRASS)
+                            ((MOD_MESH_FLATTENGRASS)pMod).FlattenGrass(_Pos - pNode.m_Position3D, _fRange);
+                    }
+                }
+            }
+
             public override void Update()
             {
+                m_ApplyWorld.Update();
                 foreach (Map3D_Base nBase in m_Map3D.m_pNodeList)
                 {
                     nBase.Update();

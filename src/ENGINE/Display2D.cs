@@ -253,7 +253,7 @@ namespace ENGINE
 			if (GetSpriteBatch() != null && (IsPageLoaded(_PageId) == true))
 			{
 				// Alpha runs from 0 to 1 and is converted to a byte, so 0.5 gives 127.
-				Color c = new Color(255, 255, 255, (byte)(_Alpha * 255));
+				Color c = new Color((byte)255, (byte)255, (byte)255, (byte)(_Alpha * 255));
 				int w = GetPageData(_PageId).m_Width;
 				int h = GetPageData(_PageId).m_Height;
 
@@ -390,7 +390,7 @@ namespace ENGINE
 				//If the frame is valid continue to draw					
 				if (m_Frame != null && IsPageLoaded(m_Frame.m_PageId) == true)
 				{
-					Color m_Colour = new Color(255, 255, 255, (byte)(_Alpha * 255));
+					Color m_Colour = new Color((byte)255, (byte)255, (byte)255, (byte)(_Alpha * 255));
 					Rectangle m_rect = new Rectangle(m_Frame.m_Left, m_Frame.m_Top, m_Frame.m_Width, m_Frame.m_Height);
 					Vector2 m_Offset =  new Vector2(-m_Frame.m_XOffSet, -m_Frame.m_YOffSet);
 					var m_Effects  = SpriteEffects.None;
@@ -433,7 +433,7 @@ namespace ENGINE
 				FrameData m_Frame = GetFrameData(_FrameId);
 				if (m_Frame != null && IsPageLoaded(_Page) == true)
 				{
-					Color m_Colour = new Color(255, 255, 255, (byte)(_Alpha * 255));
+					Color m_Colour = new Color((byte)255, (byte)255, (byte)255, (byte)(_Alpha * 255));
 					Rectangle m_rect = new Rectangle(m_Frame.m_Left, m_Frame.m_Top, m_Frame.m_Width, m_Frame.m_Height);
 					Vector2 m_Offset = new Vector2(-m_Frame.m_XOffSet, -m_Frame.m_YOffSet);
 					var m_Effects = SpriteEffects.None;
@@ -536,7 +536,7 @@ namespace ENGINE
 				{
 					if (IsPageLoaded(m_Frame.m_PageId) == true)
 					{
-						Color m_Colour = new Color(255, 255, 255, (byte)(_Alpha * 255));
+						Color m_Colour = new Color((byte)255, (byte)255, (byte)255, (byte)(_Alpha * 255));
 						// _Len replaces the frame width, letting a bar-like frame be drawn to a
 						// chosen length.
 						Rectangle m_rect = new Rectangle(m_Frame.m_Left, m_Frame.m_Top, _Len, m_Frame.m_Height);

@@ -721,6 +721,15 @@ namespace ENGINE
         }
 
         /// <summary>
+        /// Draws a vehicle body or part with its paint page (a Table_Color entry, 93 by default)
+        /// through the same path as DrawModel_Basic.
+        /// </summary>
+        public void DrawModel_Jeep(Vector3 _Pos, Vector3 _Rot, TheGame.MODELS _ModelID, float _Alpha, int _PageID)
+        {
+            DrawModel_Basic(_Pos, _Rot, _ModelID, _Alpha, _PageID);
+        }
+
+        /// <summary>
         /// Currently changes nothing. It is called at each point where a fog setting would apply.
         /// </summary>
         public void ApplyFog(BasicEffect effect)

@@ -27,11 +27,11 @@ namespace ENGINE
 
         public void ClearAll()
         {
-            // The array size is fixed at 16, and the loop only fills entries below LAYER_MAX.
-            // LAYER_MAX must stay at 16 or less, and any entry past it stays null.
+            // The array size is fixed at 16, and the loop fills every entry up to LAYER_MAX.
+            // LAYER_MAX must stay below 16.
             this.m_Lists = new List<int>[16];
 
-            for (int i = 0; i < (int)Base_Items.LAYERS.LAYER_MAX; i++)
+            for (int i = 0; i <= (int)Base_Items.LAYERS.LAYER_MAX; i++)
             {
                 this.m_Lists[i] = new List<int>();
             }

@@ -14,14 +14,14 @@ namespace ENGINE
     public class Frame_Manager : ENGINE. GD_Manager
     {
         /// <summary>
-        /// Fixed at 255 slots, so valid frame ids run 0 to 254; null slots are unused ids and
-        /// callers must check before use. Slot 0 is always null in this table. Constructor
-        /// arguments here follow Add's order: top, bottom, left, right, page id, x offset, y
-        /// offset, left flag, flippable flag. Offsets are usually about minus half the size, so a
+        /// Sized by the inline table, so valid frame ids run 0 to its last entry; null slots are
+        /// unused ids and callers must check before use. Slot 0 is always null in this table.
+        /// Constructor arguments here follow Add's order: top, bottom, left, right, page id, x
+        /// offset, y offset, left flag, flippable flag. Offsets are usually about minus half the size, so a
         /// 103 by 69 rectangle carries offsets near -51 and -34 to centre the sprite on its
         /// position.
         /// </summary>
-        public FrameData[] m_Frames = new FrameData[255]
+        public FrameData[] m_Frames = new FrameData[]
         {
             null , new FrameData( 135 , 204 ,  407 ,  476 , 28 ,  -34 ,  -34, false, false ) , new FrameData( 237 , 272 ,  203 ,  238 , 28 ,  -17 ,  -17, false, false ) ,
             new FrameData( 4 , 41 ,  177 ,  248 , 2 ,  -35 ,  -18, false, false )         , new FrameData( 33 , 136 ,  67 ,  170  ,  28 ,  -51 ,  -51, false, false ) ,
@@ -107,7 +107,7 @@ namespace ENGINE
         }
 
         /// <summary>
-        /// Replaces any existing entry at id outright; id must be within 0 to 254 or an
+        /// Replaces any existing entry at id outright; id must be within the table's size or an
         /// IndexOutOfRangeException is thrown.
         /// </summary>
         public void Add( int id, int _Top, int _Bottom, int _Left, int _Right, int _PageId, int _xOff, int _yOff, bool _IsLeft, bool _CanBeFlipped )

@@ -141,10 +141,35 @@ namespace ENGINE
 		SRF_EFFECT_RAINEFFECT,
 		SRF_EFFECT_HORSETIE,
 		SRF_TRAIN_CONTROLLER,		
+
+		ALIEN_CAST_PLAYER_BULLET,
+		SPINCLOCKROCK,
+		SPINCLOCKROCK90,
+		SPINCLOCKROCK180,
+		SPINCLOCKROCK270,
 		/// <summary>
 		/// Keep MAX last so it stays above every other value.
 		/// </summary>
 		MAX
+	};
+
+	/// <summary>
+	/// Sprite base types as the triggers test them, in ALIEN_CAST's id space (m_BaseType holds an
+	/// ALIEN_CAST value).
+	/// </summary>
+	public enum SPRITE_TYPES
+	{
+		PLAYER = (int)ALIEN_CAST.PLAYER,
+		BULLET = (int)ALIEN_CAST.ALIEN_CAST_PLAYER_BULLET,
+	};
+
+	/// <summary>
+	/// Base types of the car game's 3D script objects; TCONE (traffic cone) has no value in the
+	/// code and takes one past ALIEN_CAST.MAX.
+	/// </summary>
+	public enum BaseTypes
+	{
+		TCONE = (int)ALIEN_CAST.MAX + 1,
 	};
 
 	/// <summary>
@@ -317,7 +342,27 @@ namespace ENGINE
 		BBG_DISAPPEAR_XNA_V1,
 		BBG_DISAPPEAR_XNA_V2,
 		BBG_DISAPPEAR_XNA_V3,
-		BBG_DISAPPEAR_XNA_MAX
+		BBG_DISAPPEAR_XNA_MAX,
+
+		// Car game
+		CAR_CAMERA,
+		CAR_START,
+		CAR_SHOW_CAM_A,
+		CAR_SHOW_CAM_B,
+		CAR_SHOW_CAM_C,
+		CAR_PLAY,
+		CAR_POST_GOAL,
+		CAR_CAMERA_END,
+		CAR_ENDOFLEVEL,
+		CAR_END,
+		CAR_MOLE_WAIT,
+		CAR_NOLE_APPEAR,
+		CAR_MOLE_SHOW,
+		CAR_MOLE_HIDE,
+		CAR_MOLE_DISAPPEAR,
+		CAR_UFO_FLY,
+		CAR_UFO_CHASE,
+		CAR_UFO_BEAM,
 
 	};
 

@@ -62,6 +62,11 @@ namespace ENGINE
         SRF_RIDING_STAND_IDLE = 12,
         SRF_SHOOT_DEAD = 13,
 
+        //map level markers (miner map)
+        TRIGGERS_LOCKED = 0,
+        TRIGGERS_UNLOCKED = 1,
+        TRIGGERS_UNLOCKED_WITH_DIAMOND = 2,
+
         Temp2 = 23,
         /// <summary>
         /// MAX (24) is one past the highest frame, Temp2 at 23.
@@ -69,6 +74,30 @@ namespace ENGINE
         MAX = 24,
     };
     #endregion ------------------------------------------------------
+
+    /// <summary>
+    /// 3D graphic-script ids of the car game's animated objects, compared with Animation_3D.m_AnimId;
+    /// they follow TheGame.SCRIPT_GRAPHICS3D in the GRAPHICSSTAGE3D id space. No 3D script is
+    /// registered for them.
+    /// </summary>
+    public enum ANIMATIONS_TYPES
+    {
+        CLOSED_BARRIER = 22,
+        CLOSED_BARRIER_SWING,
+        EXPRESS_LARGE_SIGN,
+        EXPRESS_SMALL_SIGN,
+    }
+
+    /// <summary>
+    /// Base maps of the miner game: the maps Menu_MinerMan_Selection opens as play maps (28, 48,
+    /// 49); 28 is also PlayerData_MinerMan's default.
+    /// </summary>
+    public enum MAP_UN_COLLECTED
+    {
+        UN_COLLECTED_CAVERN = 28,
+        UN_COLLECTED_A_TUNNEL = 48,
+        UN_COLLECTED_B_TUNNEL = 49,
+    }
 }
 
 namespace TheGame
@@ -101,8 +130,9 @@ namespace TheGame
         /// <summary>
         /// Each value is a frame id: implicit members count on from the last explicit one, so
         /// FRM_GridLight is 11, and the jumps (18, 43, 53, 70, 166...) skip frames with no name
-        /// here.
+        /// here. FRM_NONE (0) is the always empty slot 0 of Frame_Manager.
         /// </summary>
+        FRM_NONE = 0,
         FRM_Shape_Box = 1,
         FRM_Shape_Single,
         FRM_Shape_TwoB,
@@ -204,9 +234,32 @@ namespace TheGame
         FRM_Cursor_across,
         FRM_Cursor_UpDown,
 
+        /// <summary>
+        /// Ends Table_Color.ColorTable, whose last entries are 93.
+        /// </summary>
+        FRM_MAPPARTS = 93,
+
+        /// <summary>
+        /// Frames of the car-game menus, 100 to 110: empty slots of Frame_Manager.
+        /// </summary>
+        FRM_Basic_Menu_Button = 100,
+        FRM_CIRCLE_HIGHLIGHT,
+        FRM_GameMode_Timed,
+        FRM_GameMode_AvatarPick,
+        FRM_GameMode_Gates,
+        FRM_GameMode_Defender,
+        FRM_GameMode_MoleChaser,
+        FRM_Lock,
+        FRM_Locked_Logo,
+        FRM_Locked_Text_Box,
+        FRM_Parts_score1,
+
         FRM_Buttons_B = 166,
         FRM_Buttons_A = 167,
         FRM_Buttons_X = 168,
+        FRM_Button_A = FRM_Buttons_A,
+        FRM_Button_B = FRM_Buttons_B,
+        FRM_Button_Y = FRM_Buttons_Y,
 
         FRM_MenuButton = 315,
         FRM_SparksBlue_1 = 337,
@@ -334,8 +387,93 @@ namespace TheGame
         /// Set by hand to 116, above the generated ids.
         /// </summary>
         GFS_Menu_ButtonSelected_Slider = 116,//done manaully
-        GFS_LASTID = 117
+
+        /// <summary>
+        /// Scripts of the car and miner games, 117 to 156 (GraphicScript_Manager holds ids below
+        /// 160).
+        /// </summary>
+        GFS_Menu_ButtonSelected_LargeB = 117,
+        GFS_Menu_Borders_Fill,
+        GFS_Menu_CutScene,
+        GFS_Help_Message,
+        GFS_PressYToRestart,
+        GFS_Press_A_Start,
+        GFS_Show_A_Button,
+        GFS_321_Go,
+        GFS_Show_RocksMoving,
+        GFS_DonkeyWalk,
+        GFS_Need_Gems,
+        GFS_Need_LargeSmash,
+        GFS_Need_PickAxe,
+        GFS_Need_SprayCan,
+        GFS_Found_Miner_A,
+        GFS_Found_Miner_B,
+        GFS_Found_Miner_C,
+        GFS_Found_Miner_D,
+        GFS_Found_Miner_E,
+        GFS_Found_Miner_F,
+        GFS_Found_Miner_G,
+        GFS_Found_Miner_H,
+        GFS_Found_Miner_I,
+        GFS_Found_Miner_Ant,
+        GFS_Sparks_Moving_Up,
+        GFS_Sparks_Moving_Down,
+        GFS_Sparks_Moving_Left,
+        GFS_Sparks_Moving_Right,
+        GFS_Track_H_Left,
+        GFS_Track_H_Right,
+        GFS_Track_V_Up,
+        GFS_Track_V_Down,
+        GFS_Track_Up_2_Left,
+        GFS_Track_Up_2_Right,
+        GFS_Track_Down_2_Left,
+        GFS_Track_Down_2_Right,
+        GFS_Track_Left_2_Up,
+        GFS_Track_Left_2_Down,
+        GFS_Track_Right_2_Up,
+        GFS_Track_Right_2_Down,
+
+        GFS_LASTID = 157
     };
+
+    /// <summary>
+    /// Graphic-script ids by their script name; GS_4_ROAM_TRACERGOLD is the GS_4 script.
+    /// </summary>
+    public enum GS
+    {
+        GS_4_ROAM_TRACERGOLD = (int)GRAPHICSSTAGE.GFS_GS_4,
+    }
+
+    /// <summary>
+    /// Graphic-script ids of sprites from another game; GAM_PLAYER_RED_CAT has no script
+    /// registered.
+    /// </summary>
+    public enum GRAPHICS
+    {
+        GAM_PLAYER_RED_CAT = 158,
+    }
+
+    /// <summary>
+    /// Old frame names of the miner game, 111 to 116: empty slots of Frame_Manager.
+    /// </summary>
+    public enum FRAME
+    {
+        FME_SB_DiamondIcon = 111,
+        FME_SB_LostMiner_Axe,
+        FME_SB_LostMiner_Bug_Spray,
+        FME_SB_LostMiner_SwingKey,
+        FME_MB_Message,
+        FME_Help_CTRLIcon,
+    }
+
+    /// <summary>
+    /// Fade numbers for Menu_Base.SetNextFadeEffect; int constants because it takes an int.
+    /// LEVELSTART is the fade the other level restarts use (4).
+    /// </summary>
+    public static class FADETIMER
+    {
+        public const int LEVELSTART = 4;
+    }
 
 
     public enum GRAPHICSSTAGE3D
@@ -361,6 +499,20 @@ namespace TheGame
         GFS3D_LASTID
 
     };
+
+    /// <summary>
+    /// 3D graphic-script ids of the car game's solid objects, 16 to 21, after GRAPHICSSTAGE3D; no
+    /// 3D script is registered for them.
+    /// </summary>
+    public enum SCRIPT_GRAPHICS3D
+    {
+        SOLID_OBJ3D_BACKGATE_NS_N = 16,
+        SOLID_OBJ3D_BACKGATE_NS_S,
+        SOLID_OBJ3D_BACKGATE_EW_E,
+        SOLID_OBJ3D_BACKGATE_EW_W,
+        SOLID_OBJ3D_CONCREATERING_033,
+        SOLID_OBJ3D_CONCREATERING_034,
+    }
 }
 
 namespace GAME
@@ -378,6 +530,46 @@ namespace GAME
         TXT_StartGame,
         TXT_Options,
         TXT_HiScore,
+
+        /// <summary>
+        /// Texts of the car-game menus; RawData_LanguageText registers none of them.
+        /// </summary>
+        TXT_BACK,
+        TXT_Back,
+        TXT_SELECTED,
+        TXT_Next_Level,
+        TXT_Replay_Level,
+        TXT_Exit_Level,
+        TXT_NEXT_TROPHY,
+        TXT_UNLOCKED_NEXTLEVEL,
+        TXT_GOLD,
+        TXT_SILVER,
+        TXT_BRONZE,
+        TXT_CAR_JEEP_RIGHTHAND,
+        TXT_CAR_JEEP_LEFTHAND,
+        TXT_CAR_QUAD,
+        TXT_CAR_SIDEBYSIDE,
+        TXT_CAR_JEEP_MONSTER,
+        TXT_GAME_MODE_GATES,
+        TXT_GAME_MODE_PICK_AVATAR,
+        TXT_GAME_MODE_PARKING,
+        TXT_GAME_MODE_AVATAR_DEFENDER,
+        TXT_GAME_MODE_MOLE,
+        TXT_LEVEL_ID_01,
+        TXT_LEVEL_ID_02,
+        TXT_LEVEL_ID_03,
+        TXT_LEVEL_ID_04,
+        TXT_LEVEL_ID_05,
+        TXT_LEVEL_ID_06,
+        TXT_LEVEL_ID_07,
+        TXT_LEVEL_ID_08,
+        TXT_LEVEL_ID_09,
+        TXT_LEVEL_ID_10,
+
+        /// <summary>
+        /// -1, the id RawData_LanguageText gives entries that Language_Manager.Add drops.
+        /// </summary>
+        NONE = -1,
     }
 }
 
@@ -506,10 +698,131 @@ namespace TheGame
         MAP_6b6_12,
 
         /// <summary>
-        /// 53, one past MAP_6b6_12 at 52.
+        /// 53, one past MAP_6b6_12 at 52. Ids 54 to 67 are shapes levels with no name here.
         /// </summary>
         MAP_LASTID,
 
+        /// <summary>
+        /// Maps of the miner game: 100 + the level number in the name, clear of the shapes maps
+        /// (1 to 67). Its hub maps 28, 48 and 49 (MAP_UN_COLLECTED) give 128, 148 and 149.
+        /// </summary>
+        MAP_Menu_Map_A = 100,
+        MAP_L0001 = 101,
+        MAP_L0002 = 102,
+        MAP_L0003 = 103,
+        MAP_L0004 = 104,
+        MAP_L0005 = 105,
+        MAP_L0006 = 106,
+        MAP_L0007 = 107,
+        MAP_L0008 = 108,
+        MAP_L0009 = 109,
+        MAP_L0010 = 110,
+        MAP_L0011 = 111,
+        MAP_L0012 = 112,
+        MAP_L0013 = 113,
+        MAP_L0014 = 114,
+        MAP_L0015 = 115,
+        MAP_L0016 = 116,
+        MAP_L0017 = 117,
+        MAP_L0018 = 118,
+        MAP_L0019 = 119,
+        MAP_L0020_PLA_Test = 120,
+        MAP_L0021 = 121,
+        MAP_L0022 = 122,
+        MAP_L0023 = 123,
+        MAP_L0024 = 124,
+        MAP_L0026 = 126,
+        MAP_L0027 = 127,
+        MAP_L0031 = 131,
+        MAP_L0032 = 132,
+        MAP_L0033_Lost_Miner = 133,
+        MAP_L0034 = 134,
+        MAP_L0035 = 135,
+        MAP_L0036 = 136,
+        MAP_L0037 = 137,
+        MAP_L0038_Lost_Miner = 138,
+        MAP_L0039 = 139,
+        MAP_L0040 = 140,
+        MAP_L0041 = 141,
+        MAP_L0042_Lost_Miner = 142,
+        MAP_L0043 = 143,
+        MAP_L0044 = 144,
+        MAP_L0045 = 145,
+        MAP_L0046 = 146,
+        MAP_L0047 = 147,
+        MAP_L0051 = 151,
+        MAP_L0052_Lost_Miner = 152,
+        MAP_L0053 = 153,
+        MAP_L0054 = 154,
+        MAP_L0055 = 155,
+        MAP_L0056 = 156,
+        MAP_L0057_Lost_Miner = 157,
+        MAP_L0058 = 158,
+        MAP_L0059 = 159,
+        MAP_L0060_Lost_Miner = 160,
+        MAP_L0061 = 161,
+        MAP_L0062 = 162,
+        MAP_L0063 = 163,
+        MAP_L0064_Lost_Miner_Alien = 164,
+        MAP_L0065 = 165,
+        MAP_L0066 = 166,
+        MAP_L0067 = 167,
+        ID_MAP_TO_BASE = 128,
+        ID_MAP_TO_A_TUNNEL = 148,
+        ID_MAP_TO_B_TUNNEL = 149,
 
+        /// <summary>
+        /// Maps of the car game, ten per game mode from 201.
+        /// </summary>
+        MAP_Avatar_L01 = 201,
+        MAP_Avatar_L02 = 202,
+        MAP_Avatar_L03 = 203,
+        MAP_Avatar_L04 = 204,
+        MAP_Avatar_L05 = 205,
+        MAP_Avatar_L06 = 206,
+        MAP_Avatar_L07 = 207,
+        MAP_Avatar_L08 = 208,
+        MAP_Avatar_L09 = 209,
+        MAP_Avatar_L10 = 210,
+        MAP_Parking_L01 = 211,
+        MAP_Parking_L02 = 212,
+        MAP_Parking_L03 = 213,
+        MAP_Parking_L04 = 214,
+        MAP_Parking_L05 = 215,
+        MAP_Parking_L06 = 216,
+        MAP_Parking_L07 = 217,
+        MAP_Parking_L08 = 218,
+        MAP_Parking_L09 = 219,
+        MAP_Parking_L10 = 220,
+        MAP_Timed_L01 = 221,
+        MAP_Timed_L02 = 222,
+        MAP_Timed_L03 = 223,
+        MAP_Timed_L04 = 224,
+        MAP_Timed_L05 = 225,
+        MAP_Timed_L06 = 226,
+        MAP_Timed_L07 = 227,
+        MAP_Timed_L08 = 228,
+        MAP_Timed_L09 = 229,
+        MAP_Timed_L10 = 230,
+        MAP_Defender_L01 = 231,
+        MAP_Defender_L02 = 232,
+        MAP_Defender_L03 = 233,
+        MAP_Defender_L04 = 234,
+        MAP_Defender_L05 = 235,
+        MAP_Defender_L06 = 236,
+        MAP_Defender_L07 = 237,
+        MAP_Defender_L08 = 238,
+        MAP_Defender_L09 = 239,
+        MAP_Defender_L10 = 240,
+        MAP_Mole_L01 = 241,
+        MAP_Mole_L02 = 242,
+        MAP_Mole_L03 = 243,
+        MAP_Mole_L04 = 244,
+        MAP_Mole_L05 = 245,
+        MAP_Mole_L06 = 246,
+        MAP_Mole_L07 = 247,
+        MAP_Mole_L08 = 248,
+        MAP_Mole_L09 = 249,
+        MAP_Mole_L10 = 250,
     }
 }

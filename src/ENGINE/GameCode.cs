@@ -190,7 +190,7 @@ namespace ENGINE
         }
         public void DrawOverdraw()
         {
-            TheGame.TheGame_DisplayBase d = TheGame.Game1.m_gDisplayBase;
+            Display2D d = TheGame.Game1.m_gDisplayBase;
             // Positioned near the bottom-right of the 1024x768 screen, at x 960 and y 768-64.
             d.DrawFrame(new Vector2(960 + 0, 768 - 64), 7, 0, .5f, 1);
             DrawAllItemsOverdraw();

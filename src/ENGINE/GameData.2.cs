@@ -1,6 +1,5 @@
 using System.Threading;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Avatar;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
@@ -11,8 +10,6 @@ using Microsoft.Xna.Framework.Net;
 using Microsoft.Xna.Framework.Storage;
 using System.Xml.Serialization;
 using TheGame;
-using AvatarCustomAnimation;
-using AvatarCustomAnimation.Library;
 
 namespace ENGINE
 {
@@ -491,9 +488,9 @@ namespace ENGINE
 
 
         /// <summary>
-        /// MAX_PICK_UP is the only PICKUP value and equals 0, so this table is empty.
+        /// One slot per PICKUP value; no pick-up is registered, so every slot is null.
         /// </summary>
-        public static PICKUPDATA[] m_PickupTable = new PICKUPDATA[(int)PICKUP.MAX_PICK_UP] {  };
+        public static PICKUPDATA[] m_PickupTable = new PICKUPDATA[(int)PICKUP.MAX_PICK_UP];
 
 
         public GameData()
@@ -568,7 +565,8 @@ namespace ENGINE
             m_SaveDataManager.Load_RawData();
 
             // tell the thread to load the daa 
-            m_MyThread = new Thread(Thread_LoadData);
+            // A background thread, so it ends with the process when the window closes.
+            m_MyThread = new Thread(Thread_LoadData) { IsBackground = true };
             m_MyThread.Start();
 
             if (Game1.m_gGameBase.m_GameCode.m_SoundControl != null)
@@ -583,11 +581,10 @@ namespace ENGINE
             m_Models.Load_RawData();
         }
         /// <summary>
-        /// Thread.Abort throws if Init never ran, because m_MyThread is null then.
+        /// Nothing to stop: the loader is a background thread and ends with the process.
         /// </summary>
         public void Exit()
         {
-            m_MyThread.Abort();
         }
         //************* END DATA INIT ***************
 
@@ -637,6 +634,9 @@ namespace ENGINE
 
         public enum PICKUP
         {
+            DIAMOND,
+            PICK_AXE,
+            SPRAY_CAN,
             MAX_PICK_UP,
         }
     }

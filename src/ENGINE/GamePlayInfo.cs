@@ -104,9 +104,9 @@ namespace ENGINE
 
                     // These three words are read only to move past them to the level list. Their
                     // values are not used.
-                    UInt16 _start = _maptrigger.ReadUInt16();
-                    UInt16 _end = _maptrigger.ReadUInt16();
-                    UInt16 _reserved = _maptrigger.ReadUInt16();
+                    UInt16 _start = (UInt16)_maptrigger.ReadUInt16();
+                    UInt16 _end = (UInt16)_maptrigger.ReadUInt16();
+                    UInt16 _reserved = (UInt16)_maptrigger.ReadUInt16();
                     int _cnt=0;
                     // Exactly _triggercount ids are read, which matches the size of the array
                     // created above.

@@ -18,6 +18,14 @@ namespace ENGINE
     /// </summary>
     public class SpriteData3D : TriggerData_Alien
     {
+        /// <summary>
+        /// Values of m_BaseType; AVATAR is the 1 that PlayerData_World3D sets.
+        /// </summary>
+        public enum SPRITE3D_BASETYPE
+        {
+            AVATAR = 1,
+        }
+
         //SPRITE Properties
 
         public bool             m_bDisplay;

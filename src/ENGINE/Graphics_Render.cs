@@ -98,7 +98,7 @@ namespace ENGINE
 					float tempy = m_KeyPosition.m_Y + _pSprite.GetY() + _GameNode.m_YOffSet; // so we can adjust control nodes without changing there values.	
 
 					// The tint is white, so only the key's alpha changes the frame colour.
-					Color g_Colour = new Color(255, 255, 255, (byte)m_KeyAlpha.m_Alpha);
+					Color g_Colour = new Color((byte)255, (byte)255, (byte)255, (byte)m_KeyAlpha.m_Alpha);
 
 					m_pAnims.SetAnimIfNotSet(m_KeyFrame.m_Frame);
 					m_pAnims.Update();

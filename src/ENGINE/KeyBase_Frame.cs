@@ -44,7 +44,7 @@ namespace ENGINE
                 float fY   = m_KeyPosition.m_Y + _pSprite.GetY() + _GameNode.m_YOffSet;
                 float fZ    = _pSprite.GetZ();
 
-                Microsoft.Xna.Framework.Color nCol = new Microsoft.Xna.Framework.Color(255, 255, 255, (byte)m_KeyAlpha.m_Alpha);
+                Microsoft.Xna.Framework.Color nCol = new Microsoft.Xna.Framework.Color((byte)255, (byte)255, (byte)255, (byte)m_KeyAlpha.m_Alpha);
 
                 FrameData _FrameData    = Game1.m_gDisplayBase.GetFrameData(m_KeyFrame.m_Frame);
                 if (_FrameData != null)
@@ -117,7 +117,7 @@ namespace ENGINE
                 float fY = m_KeyPosition.m_Y*_pSprite.m_ScaleY + _pSprite.GetY() + _GameNode.m_YOffSet;
 
 
-                Microsoft.Xna.Framework.Color nCol = new Microsoft.Xna.Framework.Color(255, 255, 255, (byte)m_KeyAlpha.m_Alpha);
+                Microsoft.Xna.Framework.Color nCol = new Microsoft.Xna.Framework.Color((byte)255, (byte)255, (byte)255, (byte)m_KeyAlpha.m_Alpha);
 
                 FrameData _FrameData = Game1.m_gDisplayBase.GetFrameData(m_KeyFrame.m_Frame);
                 if (_FrameData != null)

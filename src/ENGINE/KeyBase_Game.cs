@@ -1,18 +1,13 @@
 using System;
-using AvatarCustomAnimation;
-using Avatar_Animation.AvatarAnimation;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Storage;
-using ENGINE.KeyFrame_Editor;
 using Microsoft.Xna.Framework.Net;
 using ENGINE;
 using TheGame;
-using AvatarEditor_Xbox360_Phone;
-using AvatarEditor_Xbox360_Phone.Screens;
 
 
 namespace ENGINE
@@ -186,6 +181,32 @@ namespace ENGINE
         public Base_Items GetItem(int _index)
         {
            return Game1.m_gGameBase.GetGameCode().GetItem(_index);
+        }
+
+        /// <summary>
+        /// False when _Sphere touches a mesh bound of a shown model node flagged for detection.
+        /// Nodes are placed as DrawNode3D places them: the key position from _Pos, turned by the
+        /// key angle about Y. _Anim is the animation playing this script.
+        /// </summary>
+        public bool CanWeMoveTo(Animation_3D _Anim, BoundingSphere _Sphere, Vector3 _Pos)
+        {
+            for (int I = 0; I < m_Total; I++)
+            {
+                KeyBase KB = p_Display[I];
+                if (KB == null || !KB.m_bDetec || !KB.m_bDisplay || KB.m_KeyFrame.m_Frame < 0)
+                    continue;
+                ModelData MD = Game1.m_gGameData.m_Models.m_Models[KB.m_KeyFrame.m_Frame];
+                if (MD == null || MD.GetModel() == null)
+                    continue;
+                Matrix World = Matrix.CreateRotationY(KB.m_KeyRotation.m_Angle) *
+                    Matrix.CreateTranslation(_Pos + new Vector3(KB.m_KeyPosition.m_X, KB.m_KeyPosition.m_Y, KB.m_KeyPosition.m_Z));
+                foreach (ModelMesh Mesh in MD.GetModel().Meshes)
+                {
+                    if (Mesh.BoundingSphere.Transform(World).Intersects(_Sphere))
+                        return false;
+                }
+            }
+            return true;
         }
 
         /// <summary>

@@ -62,6 +62,39 @@ namespace ENGINE
         LEVEL_120,
         LEVEL_126,
         BACK,
+        //car and miner menus
+        NEXT_LEVEL,
+        PickMap,
+        DAY_01,
+        DAY_02,
+        DAY_03,
+        DAY_04,
+        DAY_05,
+    }
+
+    /// <summary>
+    /// Menu item slots; items start at slot 1, so _TITLE, the only item of a title menu, is 1.
+    /// </summary>
+    public enum BUTTON_ID
+    {
+        _TITLE = 1,
+    }
+
+    /// <summary>
+    /// Holds the menu-texture frame ids of the car game's avatar pick-up mode.
+    /// </summary>
+    public class MENU
+    {
+        /// <summary>
+        /// Frame ids 117 to 120: empty slots of Frame_Manager.
+        /// </summary>
+        public enum ENUM_TEXTURES
+        {
+            IDT_AVATAR_FACE = 117,
+            IDT_FACE1,
+            IDT_FACE2,
+            IDT_White,
+        }
     }
 
     public enum RETCODE

@@ -9,7 +9,6 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 
 using TheGame;
-using GamerService;
 
 namespace ENGINE
 {
@@ -314,7 +313,7 @@ namespace ENGINE
                 for (m_nTriggerCount = raw.m_TriggerCount; m_nTriggerCount != 0; --m_nTriggerCount)
                 {
                     TypeId = (TRIGGER_TYPES)raw.ReadUInt16();
-                    UniqueID = raw.ReadUInt16();
+                    UniqueID = (uint)raw.ReadUInt16();
 
 
                     //save where we on file

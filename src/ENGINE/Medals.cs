@@ -105,7 +105,7 @@ namespace ENGINE
             if (m_sExtraPreText != "BestTime ")
                 fScale = 0.6f;
 
-            TheGame.Game1.m_gDisplayBase.Draw_Text_Middle(sText, vPos, Color.White, fScale);          
+            TheGame.Game1.m_gDisplayBase.Draw_Text_Middle(sText, vPos, Color.White, fScale, 1.0f);          
         }
 
         public void Draw3D()
@@ -159,9 +159,10 @@ namespace ENGINE
         public GameCode GetGameCode() { return TheGame.Game1.m_gGameBase.GetGameCode(); }
 
         /// <summary>
-        /// Pausing freezes the level and all items and opens the pause menu on top of everything.
+        /// Pausing freezes the level and all items and opens the pause menu on top of everything;
+        /// the menu is returned.
         /// </summary>
-        public void SetPauseLevel(PlayerIndex ePlayerIndex)
+        public GAME.Menu_Pause SetPauseLevel(PlayerIndex ePlayerIndex)
         {
             TheGame.Game1.m_gGameBase.GetGameCode().SetStateLevelPause();
             TheGame.Game1.m_gGameBase.GetGameCode().m_bPauseMenuOnly = true;    GetGameCode().PauseAllItems();
@@ -169,6 +170,15 @@ namespace ENGINE
             TheGame.Game1.m_gGameBase.GetGameCode().SetItemLower(aMenu);
             aMenu.SetOverdraw(true);
             aMenu.SetLayer(Base_Items.LAYERS.LAYER_MAX);
+            return aMenu;
+        }
+
+        /// <summary>
+        /// Pauses as SetPauseLevel does, with Restart Level highlighted in the pause menu.
+        /// </summary>
+        public void SetPauseLevel_Restart()
+        {
+            SetPauseLevel(PlayerIndex.One).SetUpPause_Restart();
         }
 
         public void DisplayAllScores()

@@ -21,6 +21,25 @@ namespace ENGINE
             Y_GAP               = 70,
             MAX_MENU_ITEMS      = 20,
         };
+        /// <summary>
+        /// Vertical step between menu item rows.
+        /// </summary>
+        public const int MenuItemHeight = (int)CONST.Y_GAP;
+
+        /// <summary>
+        /// The MinerMan border overlay item, or null while none has been created.
+        /// </summary>
+        public static MINERMAN.Alien_BackGround_EffectMinerMan GetOverLayBorder()
+        {
+            for (int i = 0; i < 250; i++)
+            {
+                if (GetItem(i) is MINERMAN.Alien_BackGround_EffectMinerMan)
+                {
+                    return (MINERMAN.Alien_BackGround_EffectMinerMan)GetItem(i);
+                }
+            }
+            return null;
+        }
 
         /// <summary>
         /// Starts at 1, not 0; slot 0 is left free so that moving up from the first item has a slot

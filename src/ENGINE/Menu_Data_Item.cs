@@ -42,7 +42,7 @@ namespace ENGINE
             m_bSelectedable = true;
 
             m_Anims     = new Animation_2D();
-            m_Anims.SetGraphicScriptIfNotSet((int)TheGame.GRAPHICSSTAGE.MENU_MC);
+            m_Anims.SetGraphicScriptIfNotSet((int)TheGame.GRAPHICSSTAGE.GFS_Menu_ButtonSelected);
         }
 
         public Menu_Data_Item(Microsoft.Xna.Framework.Vector2 _Pos, MenuItemsNames _NamedProp)
@@ -53,12 +53,12 @@ namespace ENGINE
             m_bSelectedable     = _NamedProp.m_bSelectedable;
 
             m_Anims             = new Animation_2D();
-            m_Anims.SetGraphicScriptIfNotSet((int)TheGame.GRAPHICSSTAGE.MENU_MC);
+            m_Anims.SetGraphicScriptIfNotSet((int)TheGame.GRAPHICSSTAGE.GFS_Menu_ButtonSelected);
             // Slider entries ask for the slider script after the plain menu script, so the slider
             // script is used only when the setter keeps a script that is not already set.
             if(_NamedProp.m_bSlider)
             {
-                m_Anims.SetGraphicScriptIfNotSet((int)TheGame.GRAPHICSSTAGE.MENU_SLIDER);
+                m_Anims.SetGraphicScriptIfNotSet((int)TheGame.GRAPHICSSTAGE.GFS_Menu_ButtonSelected_Slider);
             }
         }
 

@@ -18,7 +18,7 @@ namespace ENGINE
         {
 
         }
-        public ModelData(string _sFileName, int _Processor)
+        public ModelData(string _sFileName, int _Processor = (int)CUSTOM_PROCESSOR.ModelProcessor)
         {
             m_sFileName = _sFileName;
             m_eProcessor = (CUSTOM_PROCESSOR)_Processor;

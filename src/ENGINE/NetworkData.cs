@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using ENGINE.Data;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;

@@ -108,7 +108,7 @@ namespace ENGINE
                 m_Effects.m_Color = new Color(
                     (byte)(GetRandomClass().Next(128) + 127),
                     (byte)(GetRandomClass().Next(128) + 127),
-                    (byte)(GetRandomClass().Next(128) + 127), 255);
+                    (byte)(GetRandomClass().Next(128) + 127), (byte)255);
             }
             else
             {

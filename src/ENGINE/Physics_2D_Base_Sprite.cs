@@ -4,10 +4,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Input;
-using GOEngine;
 using TheGame;
-using Model;
-using TEngine;
 using Microsoft.Xna.Framework.Net;
 namespace ENGINE
 {
@@ -108,7 +105,7 @@ namespace ENGINE
         /// </summary>
         public CollisionData_Lines GetCollisionListItem(int _Index)
         {
-            return TheGame.Game1.m_gGameData.m_Maps.Maps[0].m_CollisionList[_Index];
+            return (CollisionData_Lines)TheGame.Game1.m_gGameData.m_Maps.Maps[0].m_CollisionList[_Index];
         }
         public MapData GetCurrentMap()
         {

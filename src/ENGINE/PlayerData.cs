@@ -6,9 +6,6 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Net;
 using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.Audio;
-using Global;
-using GameCode;
-using GameMemory;
 using System.Xml.Serialization;
 using CustomAvatarAnimation;
 

@@ -40,9 +40,19 @@ namespace ENGINE
 
         public Vector2 m_Position = new Vector2(64.0f, 64.0f);
 
-        int m_ChacSet = 1;
+        public int m_CharacterSet = 1;
 
         public int m_Index = 1;
+
+        // Map selector level (MinerMan) and the car game choices; mode and level are 1-based.
+        public int m_MapSelectedID;
+        public CAR_3D.CARGAMEMODE m_nCarGameMode = CAR_3D.CARGAMEMODE.GATE;
+        public int m_nCarLevel = 1;
+        public CAR_3D.Table_Car_Discription.CARS m_nCarModelIndex = CAR_3D.Table_Car_Discription.CARS.CARS_START;
+        public int m_nCarColorIndex;
+        public WORLD_3D.CAMERA_MODE m_CameraMode = WORLD_3D.CAMERA_MODE.FOLLOW_CAM;
+        public AvatarDescription m_MasterAvatarDescription;
+        public bool m_bIsAvatarDescriptionSet;
 
         public PlayerGamerData()
         {
@@ -69,12 +79,12 @@ namespace ENGINE
 
         public void SetCharSet(int _CharSet)
         {
-            m_ChacSet = _CharSet;
+            m_CharacterSet = _CharSet;
         }
 
         public int GetCharSet()
         {
-            return m_ChacSet;
+            return m_CharacterSet;
         }
     }
 }

@@ -40,6 +40,69 @@ namespace ENGINE
         /// DEAD.
         /// </summary>
         MAX = 14,
+
+        /// <summary>
+        /// Names the trigger code uses for ACTIVE and DISPLAY, and for the path directions:
+        /// PathContol clears FORWARD/BACKWARD at a path end, which must stop MOVE_RIGHT/MOVE_LEFT.
+        /// </summary>
+        IS_ACTIVE = ACTIVE,
+        IS_VISIBLE = DISPLAY,
+        MOVE_RIGHT = FORWARD,
+        MOVE_LEFT = BACKWARD,
+        /// <summary>
+        /// IS_CARRIED, TSTATE.KILL_ALIENS_ALWAYS and STATE_VALUES.FACE_RIGHT take the three free
+        /// bits of the 16-bit state word that map data loads; bits set only by code (the
+        /// transitions, TSTATE.START_TALKING, TRIGGER_TYPE_FLAGS) sit above 16 bits.
+        /// </summary>
+        IS_CARRIED = 8192,
+        IS_TRANSITION_SHOW_ON = 65536,
+        IS_TRANSITION_SHOW_OFF = 131072,
+    }
+
+    /// <summary>
+    /// Path flags on a trigger's m_State, the same bits as STATE's path flags.
+    /// </summary>
+    public enum PathState
+    {
+        GOFORWARD = (int)STATE.FORWARD,
+        GOBACK = (int)STATE.BACKWARD,
+        YOYO = (int)STATE.PINGPONG_PATH,
+        LOOP = (int)STATE.LOOP_PATH,
+    }
+
+    /// <summary>
+    /// Sprite state flags; STATE_OFF_SCREEN_NEED_RESET is STATE.INACTIVE_OFFSCREEN, the flag
+    /// TriggerData_Script tests the same way.
+    /// </summary>
+    public enum SD_State_List
+    {
+        STATE_OFF_SCREEN_NEED_RESET = (int)STATE.INACTIVE_OFFSCREEN,
+    }
+
+    /// <summary>
+    /// Trigger state flags, clear of STATE's bits on the same m_State. KILL_ALIENS_ALWAYS comes
+    /// from map data, so it is a 16-bit flag; START_TALKING is set only by code.
+    /// </summary>
+    public enum TSTATE
+    {
+        KILL_ALIENS_ALWAYS = 16384,
+        START_TALKING = 262144,
+    }
+
+    /// <summary>
+    /// Alien trigger state flags from map data, clear of STATE's bits on the same m_State.
+    /// </summary>
+    public enum STATE_VALUES
+    {
+        FACE_RIGHT = 32768,
+    }
+
+    /// <summary>
+    /// Trigger state flags OR-ed into an int m_State, so int constants; clear of STATE's bits.
+    /// </summary>
+    public static class TRIGGER_TYPE_FLAGS
+    {
+        public const int _GAME_CAN_COLLECT = 524288;
     }
 
     public enum MESSAGE
@@ -63,6 +126,27 @@ namespace ENGINE
         MAX = 10,
     }
 
+    /// <summary>
+    /// Message flags that TriggerData_Base.SetMessage acts on, in the free bits of the 16-bit
+    /// message word above MESSAGE's.
+    /// </summary>
+    public enum BRICK_MESSAGES
+    {
+        BRICK_MESSAGE_SET_INVISABLE = 1024,
+        BRICK_MESSAGE_SET_VISABLE = 2048,
+        BRICK_MESSAGE_ON = 4096,
+        BRICK_MESSAGE_OFF = 8192,
+        BRICK_MESSAGE_RESET_POS = 16384,
+    }
+
+    /// <summary>
+    /// Messages sent to a sprite; DIE is MESSAGE.KILL.
+    /// </summary>
+    public enum SpriteMessage
+    {
+        DIE = (int)MESSAGE.KILL,
+    }
+
     public enum TALKON
     {
         /// <summary>
@@ -78,6 +162,8 @@ namespace ENGINE
         STARTONPATH = 128,
         BULLETIN = 256,
         MAX = 9,
+        INSTANTLY = 512,
+        MESSAGE0 = 1024,
     }
 }
 
@@ -93,9 +179,15 @@ namespace TheGame
 
        ANI_SPR_WalkLeft = 47,
 
+       //Miner game, none registered
+       ANI_MovingBricks = 48,
+       ANI_Ant_A_Walk_Down = 49,
+       ANI_PickUp_A = 50,
+       ANI_HUD_Clocks = 51,
+
         /// <summary>
-        /// One past the highest animation id, 47.
+        /// One past the highest animation id, 51.
         /// </summary>
-        ANI_LASTID = 48,
+        ANI_LASTID = 52,
     }
 }

@@ -32,6 +32,16 @@ namespace ENGINE
         public Cue m_pMusic_Map_B;
         public Cue m_pMusic_Map_C;
 
+        // Cues of the cart and UFO sounds, and the frames left before the engine, ant and wading
+        // sounds, which are asked for every frame, play again. The sound table has no sounds of
+        // their own for the car, cart and UFO, so the Play_ methods below use the nearest ones.
+        public Cue m_pCartRide;
+        public Cue m_pUFO_Buzz;
+        public Cue m_pUFO_Beam;
+        private int m_nEngineDelay;
+        private int m_nAntsDelay;
+        private int m_nWaterDelay;
+
         public void Pause_Effect(ref Cue _pCue)
         {
             if (_pCue != null)
@@ -263,6 +273,108 @@ namespace ENGINE
                     }
                 }
             }
+        }
+
+        public void Play_Music_Map_A()
+        {
+            Play_Music_Track_A();
+        }
+
+        public void Play_Music_Map_B()
+        {
+            Play_Music_Track_B();
+        }
+
+        public void Play_Music_Cabin()
+        {
+            Play_Music_Track_C();
+        }
+
+        /// <summary>
+        /// Every ant reports its distance each frame; each one within three tiles (96 pixels)
+        /// counts down to the next scratch, played every 60 counts.
+        /// </summary>
+        public void Play_AntBackGround(float _fRange)
+        {
+            if (_fRange < 96.0f && m_nAntsDelay-- <= 0)
+            {
+                PlaySoundEffect(TheGame.SOUNDS.SND_Mole_Digging);
+                m_nAntsDelay = 60;
+            }
+        }
+
+        public void Play_CartRide()
+        {
+            Play_Effect(TheGame.SOUNDS.SND_Mud, ref m_pCartRide);
+        }
+
+        public void Play_CartRide_Pause()
+        {
+            Pause_Effect(ref m_pCartRide);
+        }
+
+        /// <summary>
+        /// The count-down beep; it is the same for every car model.
+        /// </summary>
+        public void Play_CAR_Start(CAR_3D.Table_Car_Discription.CARS _eCar)
+        {
+            PlaySoundEffect(TheGame.SOUNDS.BEEP);
+        }
+
+        /// <summary>
+        /// Called every frame: the engine beat comes every 120 / speed frames (speed is about 2 at
+        /// rest, so 60 frames), faster as the car speeds up.
+        /// </summary>
+        public void Play_CAR_UpdateSpeed(float _fSpeed)
+        {
+            if (m_nEngineDelay-- <= 0)
+            {
+                PlaySoundEffect(TheGame.SOUNDS.SND_Mud);
+                m_nEngineDelay = (int)(120.0f / MathHelper.Max(_fSpeed, 1.0f));
+            }
+        }
+
+        public void Play_CAR_Crash()
+        {
+            PlaySoundEffect(TheGame.SOUNDS.SND_HitByPlayer);
+        }
+
+        public void Play_CAR_PickUpAvatar()
+        {
+            PlaySoundEffect(TheGame.SOUNDS.SND__PickUpShape);
+        }
+
+        /// <summary>
+        /// Wading in water or mud; asked for by each wheel in it every frame, it plays every 60
+        /// requests.
+        /// </summary>
+        public void Play_Water_Effect(TheGame.SOUNDS _SoundID)
+        {
+            if (m_nWaterDelay-- <= 0)
+            {
+                PlaySoundEffect(_SoundID);
+                m_nWaterDelay = 60;
+            }
+        }
+
+        public void Play_WaterSplash_Effect()
+        {
+            PlaySoundEffect(TheGame.SOUNDS.SND_Water);
+        }
+
+        public void Play_UFO_Buzz()
+        {
+            Play_Effect(TheGame.SOUNDS.BEEP, ref m_pUFO_Buzz);
+        }
+
+        public void Play_UFO_BEAM()
+        {
+            Play_Effect(TheGame.SOUNDS.SND_Water, ref m_pUFO_Beam);
+        }
+
+        public void Play_UFO_BEAM_Pause()
+        {
+            Pause_Effect(ref m_pUFO_Beam);
         }
 
         /// <summary>

@@ -29,12 +29,12 @@ namespace ENGINE
 				new SoundData((int)TheGame.SOUNDS.SND_T001_EXP_DISCO,"Ether Disco.mp3",-1),
 				new SoundData((int)TheGame.SOUNDS.SND_FX_MOVE,"Move.mp3",-1),
 				new SoundData((int)TheGame.SOUNDS.SND_FX_SELECT,"Select.wma",-1),
-				new SoundData((int)TheGame.SOUNDS.SND_T001_MAIN_TRACKA,"TrackA.mp3",(int)TheGame.BANK.MUSIC_GAME),
-				new SoundData((int)TheGame.SOUNDS.SND_T001_MAIN_MS01_MENU,"Menu.mp3",(int)TheGame.BANK.MENU),
-				new SoundData((int)TheGame.SOUNDS.SND_HIT_BY_PLAYER,"HitByPlayer.wav",(int)TheGame.BANK.MAIN_GAME),
-				new SoundData((int)TheGame.SOUNDS.SND_T001_MAIN_TRACKB,"Frozen Star.mp3",(int)TheGame.BANK.MUSIC_GAME),
-				new SoundData((int)TheGame.SOUNDS.SND_PICKUP,"PickUp.wav",(int)TheGame.BANK.MAIN_GAME),
-				new SoundData((int)TheGame.SOUNDS.SND_CANT_MOVE,"CantMove.mp3",(int)TheGame.BANK.MAIN_GAME),
+				new SoundData((int)TheGame.SOUNDS.SND_Music_Track_A,"TrackA.mp3",(int)TheGame.BANK.MUSIC_GAME),
+				new SoundData((int)TheGame.SOUNDS.SND_Music_Menus,"Menu.mp3",(int)TheGame.BANK.MENU),
+				new SoundData((int)TheGame.SOUNDS.SND_HitByPlayer,"HitByPlayer.wav",(int)TheGame.BANK.MAIN_GAME),
+				new SoundData((int)TheGame.SOUNDS.SND_MainMusic,"Frozen Star.mp3",(int)TheGame.BANK.MUSIC_GAME),
+				new SoundData((int)TheGame.SOUNDS.SND__PickUpShape,"PickUp.wav",(int)TheGame.BANK.MAIN_GAME),
+				new SoundData((int)TheGame.SOUNDS.SND_CantMove,"CantMove.mp3",(int)TheGame.BANK.MAIN_GAME),
 				new SoundData(10,"None",-1),
 				new SoundData(11,"None",-1),
 				new SoundData(12,"None",-1),
@@ -43,13 +43,13 @@ namespace ENGINE
 				new SoundData(15,"None",-1),
 				new SoundData(16,"None",-1),
 
-				new SoundData((int)TheGame.SOUNDS.SND_FX_MOVE_CURSOR,"MoveCursor.wav",(int)TheGame.BANK.MAIN_GAME),
-				new SoundData((int)TheGame.SOUNDS.SND_FX_DROP_SHAPES,"DropShape.wav",(int)TheGame.BANK.MAIN_GAME),
-				new SoundData((int)TheGame.SOUNDS.SND_FX_PAUSE_SHAPES,"Pause.wav",(int)TheGame.BANK.MAIN_GAME),
+				new SoundData((int)TheGame.SOUNDS.SND__MoveCursor,"MoveCursor.wav",(int)TheGame.BANK.MAIN_GAME),
+				new SoundData((int)TheGame.SOUNDS.SND__DropShape,"DropShape.wav",(int)TheGame.BANK.MAIN_GAME),
+				new SoundData((int)TheGame.SOUNDS.SND__PauseLevel,"Pause.wav",(int)TheGame.BANK.MAIN_GAME),
 				new SoundData(20,"CantMove.wav",(int)TheGame.BANK.MAIN_GAME),
-				new SoundData((int)TheGame.SOUNDS.SND_SHAPES_STAGE_WIN,"Completed.wav",(int)TheGame.BANK.MAIN_GAME),
-				new SoundData((int)TheGame.SOUNDS.SND_FX_UNLOCK_LEVEL,"UnlockLevel.wav",(int)TheGame.BANK.MENU),
-				new SoundData((int)TheGame.SOUNDS.SND_FX_LEVEL_LOCK,"ItLocked.wav",(int)TheGame.BANK.MENU),
+				new SoundData((int)TheGame.SOUNDS.SND__Level_Completed,"Completed.wav",(int)TheGame.BANK.MAIN_GAME),
+				new SoundData((int)TheGame.SOUNDS.SND__UnlockLevel,"UnlockLevel.wav",(int)TheGame.BANK.MENU),
+				new SoundData((int)TheGame.SOUNDS.SND__ItsLocked,"ItLocked.wav",(int)TheGame.BANK.MENU),
 				new SoundData(24,"MenuBack.wav",(int)TheGame.BANK.MENU),
 
 				new SoundData(25,"None",-1),
@@ -62,13 +62,27 @@ namespace ENGINE
 
 				new SoundData(32,"MenuDrops.wav",(int)TheGame.BANK.MENU),
 
-				new SoundData((int)TheGame.SOUNDS.SND_T001_MAIN_MS01_COMPLETED_GRID,"Completed_Grid.mp3",(int)TheGame.BANK.MAIN_GAME),
+				new SoundData((int)TheGame.SOUNDS.SND_Completed_Grid,"Completed_Grid.mp3",(int)TheGame.BANK.MAIN_GAME),
 				new SoundData(34,"DropShape.mp3",(int)TheGame.BANK.MAIN_GAME),
 				new SoundData(35,"MoveCursor.mp3",(int)TheGame.BANK.MAIN_GAME),
 				new SoundData(36,"PickUpShape.mp3",(int)TheGame.BANK.MAIN_GAME),
 				new SoundData(37,"None",-1),
-				new SoundData((int)TheGame.SOUNDS.SND_T001_MAIN_TRACKC,"TrackB.mp3",(int)TheGame.BANK.MUSIC_GAME),
-				new SoundData((int)TheGame.SOUNDS.SND_T001_MAIN_TRACKD,"TrackC.mp3",(int)TheGame.BANK.MUSIC_GAME),
+				new SoundData((int)TheGame.SOUNDS.SND_Music_Track_B,"TrackB.mp3",(int)TheGame.BANK.MUSIC_GAME),
+				new SoundData((int)TheGame.SOUNDS.SND_Music_Track_C,"TrackC.mp3",(int)TheGame.BANK.MUSIC_GAME),
+
+				new SoundData((int)TheGame.SOUNDS.BEEP,"Beep.wav",-1),
+				new SoundData((int)TheGame.SOUNDS.SND_RockSmash,"RockSmash.wav",-1),
+				new SoundData((int)TheGame.SOUNDS.SND_ExitDoorOpen,"ExitDoorOpen.wav",-1),
+				new SoundData((int)TheGame.SOUNDS.SND_Dig_Rock,"Dig_Rock.wav",-1),
+				new SoundData((int)TheGame.SOUNDS.SND_Dig_Rock_B,"Dig_Rock_B.wav",-1),
+				new SoundData((int)TheGame.SOUNDS.SND_Donkey_Eor,"Donkey_Eor.wav",-1),
+				new SoundData((int)TheGame.SOUNDS.SND_Donkey_Walk_Clip,"Donkey_Walk_Clip.wav",-1),
+				new SoundData((int)TheGame.SOUNDS.SND_Donkey_Walk_Clop,"Donkey_Walk_Clop.wav",-1),
+				new SoundData((int)TheGame.SOUNDS.SND_Water,"Water.wav",-1),
+				new SoundData((int)TheGame.SOUNDS.SND_Mud,"Mud.wav",-1),
+				new SoundData((int)TheGame.SOUNDS.SND_Scream,"Scream.wav",-1),
+				new SoundData((int)TheGame.SOUNDS.SND_Mole_Digging,"Mole_Digging.wav",-1),
+				new SoundData((int)TheGame.SOUNDS.SND_TaskCompleted,"TaskCompleted.wav",-1),
 			};
 
 		public Sound_Manager()
@@ -76,12 +90,11 @@ namespace ENGINE
 		}
 
 		/// <summary>
-		/// Ids of 39 or more are dropped. Entry 0 is null, so id 0 would throw; the array holds 40
-		/// entries, so id 39 is never played.
+		/// Ids past the end of the table are dropped. Entry 0 is null, so id 0 would throw.
 		/// </summary>
 		public void PlaySound(TheGame.SOUNDS _snd)
 		{
-			if ((int)_snd < 39)
+			if ((int)_snd < m_Sounds.Length)
 				m_Sounds[(int)_snd].PlayNow();
 		}
 

@@ -1216,7 +1216,7 @@ namespace ENGINE
 					if (pItem.IsItemValidSprite())
 					{
 						SpriteData s = (SpriteData)pItem;
-						if (s.m_BaseType == (int)ALIEN_CAST.ALIEN_CAST_PLAYER1)
+						if (s.m_BaseType == (int)ALIEN_CAST.PLAYER)
 						{
 							// Process this sprite
 
@@ -1262,7 +1262,7 @@ namespace ENGINE
 					if ( pItem.IsItemValidSprite() )
 					{
 						SpriteData s = (SpriteData)pItem;
-						if (s.m_BaseType == (int)ALIEN_CAST.ALIEN_CAST_PLAYER1 && GetY() < s.GetY())
+						if (s.m_BaseType == (int)ALIEN_CAST.PLAYER && GetY() < s.GetY())
 						{
 							// Process this sprite
 
@@ -1944,7 +1944,7 @@ namespace ENGINE
 
 		public bool IsPlayer()
 		{
-			if (m_BaseType == (int)ALIEN_CAST.ALIEN_CAST_PLAYER1)
+			if (m_BaseType == (int)ALIEN_CAST.PLAYER)
 			{ 
 				return true; 
 			}
@@ -1953,7 +1953,7 @@ namespace ENGINE
 
 		public bool IsAlien()
 		{
-			if (m_BaseType == (int)ALIEN_CAST.ALIEN_CAST_ALIEN_1 || m_BaseType == (int)ALIEN_CAST.ALIEN_CAST_PLAYER_BULLET)
+			if (m_BaseType == (int)ALIEN_CAST.Alien || m_BaseType == (int)ALIEN_CAST.ALIEN_CAST_PLAYER_BULLET)
 			{
 				return true;
 			}

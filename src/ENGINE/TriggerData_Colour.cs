@@ -22,7 +22,7 @@ namespace ENGINE
             SetTriggerType(TRIGGER_TYPES.COLOUR);
             m_Radius = 64;
             m_OutterRadius = 96;
-            m_TalkOn |= (int)     TALKON.PLAYER_IN;
+            m_TalkOn |= (int)     TALKON.PLAYERIN;
 
             m_Col = Color.Blue;
 

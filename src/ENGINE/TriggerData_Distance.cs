@@ -11,6 +11,15 @@ namespace ENGINE
     /// </summary>
     public class TriggerData_Distance : TriggerData_Base
     {
+        /// <summary>
+        /// m_TalkOn flags as int constants; TRI_DISTANCE is TALKON.PLAYERIN, players within
+        /// m_Radius.
+        /// </summary>
+        public static class TRIGGERS_IMPECT
+        {
+            public const int TRI_DISTANCE = (int)TALKON.PLAYERIN;
+        }
+
         public int m_Radius;
 
         // Default Constructor
@@ -21,7 +30,7 @@ namespace ENGINE
             m_Radius = 64;
             // Players entering is the default condition; loaded data may replace m_TalkOn through
             // LoadGameDataBase.
-            m_TalkOn |= (int)     TALKON.PLAYER_IN;
+            m_TalkOn |= (int)     TALKON.PLAYERIN;
 
 
             Init_Base(); 
@@ -160,15 +169,15 @@ namespace ENGINE
                 SendMessageNow();
                 SetLasterFrame();
             }
-            if ( (m_TalkOn & (int)TALKON.PLAYER_IN) > 0)
+            if ( (m_TalkOn & (int)TALKON.PLAYERIN) > 0)
             {
                 Update_PlayerIn();
             }
-            if ((m_TalkOn & (int)TALKON.PLAYER_OUT) > 0)
+            if ((m_TalkOn & (int)TALKON.PLAYEROUT) > 0)
             {
                 Update_PlayerOut();
             }
-            if ((m_TalkOn & (int)TALKON.BULLET_IN) > 0)
+            if ((m_TalkOn & (int)TALKON.BULLETIN) > 0)
             {
                 Update_BulletIn();
             }

@@ -129,7 +129,7 @@ namespace ENGINE
 
             WORLD_3D.PlayerData_World3D o;
 
-            for (int i = 0; i < Base_Items.MAX_ITEMS; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (Base_Items.GetItem(i) != null)
                 {

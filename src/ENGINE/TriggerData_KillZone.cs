@@ -18,7 +18,7 @@ namespace ENGINE
         {
             SetTriggerType(TRIGGER_TYPES.KILLZONE);
             m_Radius = 64;
-            m_TalkOn |= (int)     TALKON.PLAYER_IN;
+            m_TalkOn |= (int)     TALKON.PLAYERIN;
 
             Init_Base(); 
         }

@@ -2,11 +2,9 @@ using System.Collections.Generic;
 
 using CAR_3D;
 using ENGINE;
-using ENGINE.FURNITURE;
 using WORLD_3D;
 
 using MATH_LIB;
-using LINE_LIB;
 using TheGame;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;

@@ -27,7 +27,7 @@ namespace ENGINE
             SetTriggerType(TRIGGER_TYPES.SOUND);
             m_Radius = 64;
             m_SoundID = (int)SOUNDS.BEEP;
-            m_TalkOn |= (int)     TALKON.PLAYER_IN;
+            m_TalkOn |= (int)     TALKON.PLAYERIN;
             m_PlayedIsIn = false;
 
             Init_Base(); 

@@ -51,9 +51,18 @@ namespace GAME
             m_CurrentSelected = 1;
             // Slot 1 is the only entry and is the selected one, so Start is the only input this
             // title screen acts on.
-            m_MenuItemList[1] = new Menu_Data_Item(MENU_TEXT.m_sPRESS_START, new Vector2(GAME_WIDTH / 2, 600), MENUPROP.MAINMENU_FromStart);
+            m_MenuItemList[1] = new Menu_Data_Item(MENU_TEXT.m_sPRESS_START, new Vector2((int)SCREENRES.WIDTH / 2, 600), MENUPROP.MAINMENU_FromStart);
             m_MenuItemList[m_CurrentSelected].SetSelected(true);
 
+            SetUpTextBase();
+        }
+
+        /// <summary>
+        /// Requests the shared menu pages (HUD, trophies, lock, colours); static so that menus
+        /// entered without the title can request them too.
+        /// </summary>
+        public static void SetUpTextBase()
+        {
             // Left in place as its own comment says: the HUD page has to be requested here or it
             // does not work.
             Game1.m_gGameData.m_Pages.PreRequestLoadIfNot(PAGES.PAG_HUD);  // This MUST be here, don't know why, but it does not work with out it
@@ -89,12 +98,12 @@ namespace GAME
         // ====================================================================
         public override void Draw()
         {
-            if (Game1.m_gDisplayBase.IsPageLoaded((int)PAGES.PAG_NewGameLogo))
+            if (Game1.m_gDisplayBase.IsPageLoaded((int)PAGES.PAG_BackGrounds))
             {
                 Vector2 vPos = new Vector2(0, 0);
-                Game1.m_gDisplayBase.DrawPage(vPos, (int)PAGES.PAG_NewGameLogo);
+                Game1.m_gDisplayBase.DrawPage(vPos, (int)PAGES.PAG_BackGrounds);
 
-                Game1.m_gDisplayBase.DrawPage(new Vector2(128, 32), (int)PAGES.PAG_NewGameLPlus, 1.0f, 0.0f, 1.0f);
+                Game1.m_gDisplayBase.DrawPage(new Vector2(128, 32), (int)PAGES.PAG_Logo, 1.0f, 0.0f, 1.0f);
 
                 base.Draw();
             }
@@ -125,7 +134,7 @@ namespace GAME
             m_CurrentSelected = 1;
 
             int nI = 1;
-            int nW = GAME_WIDTH / 2;
+            int nW = (int)SCREENRES.WIDTH / 2;
             int nY = 150;
             // Rows start at the fourth slot, 70 pixels apart: y = 150 + 70 * 3 = 360 for the first
             // item, then 430, 500, 570.
@@ -178,7 +187,7 @@ namespace GAME
             m_CurrentSelected = 1;
 
             int nI = 1;
-            int nW = GAME_WIDTH / 2;
+            int nW = (int)SCREENRES.WIDTH / 2;
             int nY = 150;
             int nP = 3;
 
@@ -275,7 +284,7 @@ namespace GAME
 
             m_CurrentSelected = 1;
             int nI = 1;
-            int nW = GAME_WIDTH / 2;
+            int nW = (int)SCREENRES.WIDTH / 2;
             int nY = 150;
             int nP = 3;
 

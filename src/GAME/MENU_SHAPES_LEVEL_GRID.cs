@@ -443,7 +443,7 @@ namespace GAME
                     // frame.
                     if (tmpGrid.m_LevelData.m_bLevelLocked == true || tmpGrid.m_bTempLocked == true)
                     {
-                        tmpGrid.m_LockedAnim.SetGraphicScriptIfNotSet(GraphicScript.GraphicScriptsList.ANIM_1_GAME_TEMP_UNLOCK);
+                        tmpGrid.m_LockedAnim.SetGraphicScriptIfNotSet(GRAPHICSSTAGE.GFS_Menu_Grid_ShowUnLockedAnim);
 
 
                     }

@@ -3,7 +3,7 @@ using ENGINE;
 
 namespace GAME
 {
-	public class Menu_JoinSession : ENGINE.Menu_Network
+	public class Menu_JoinSession : Menu_Network
 	{
 		public Menu_JoinSession()
 		{

@@ -2,7 +2,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Storage;
 using Microsoft.Xna.Framework.GamerServices;
 using ENGINE;
-using ENGINE.Leaderboard;
 using TheGame;
 
 namespace GAME

@@ -24,10 +24,8 @@ namespace GAME
 
         void SetUpPause()
         {
-            // False selects the unpause path in TestStartOptions; nothing in this file sets it
-            // true.
-            m_bMenuMap = false;
-
+            // False selects the unpause path in TestStartOptions; SetUpPause_Menu sets it true
+            // before building, which also leaves out Restart Level.
             ENGINE.MenuItemsNames mm = new ENGINE.MenuItemsNames("Music", ENGINE.MENUPROP.MUSIC_VOLUME);
 
             mm.m_bSlider = true;
@@ -47,7 +45,7 @@ namespace GAME
             int y = 120;
 
             // The earlier y value is overridden; items start at 310 and are spaced 70 apart, so
-            // Exit sits at 310 + 5*70 = 660.
+            // Exit sits at 310 + 5*70 = 660 (590 without Restart Level).
             y = 310;
 
             m_CurrentSelected = 1;
@@ -60,7 +58,8 @@ namespace GAME
             }
 
 	        m_MenuItemList[idx++]       = new ENGINE.Menu_Data_Item( "Continue Game" , new Vector2( x, y + 70 * line++ ), ENGINE.MENUPROP.NONE );
-            m_MenuItemList[idx++]       = new ENGINE.Menu_Data_Item("Restart Level", new Vector2(x, y + 70 * line++), ENGINE.MENUPROP.RESTART_LEVEL);
+            if (!m_bMenuMap)
+                m_MenuItemList[idx++]   = new ENGINE.Menu_Data_Item("Restart Level", new Vector2(x, y + 70 * line++), ENGINE.MENUPROP.RESTART_LEVEL);
             m_MenuItemList[idx++]       = new ENGINE.Menu_Data_Item_Volume(new Vector2(x, y + 70 * line++), mm);
 	        m_MenuItemList[idx++]       = new ENGINE.Menu_Data_Item_Volume(new Vector2(x, y + 70 * line++), sfx);
             m_MenuItemList[idx++]       = new ENGINE.Menu_Data_Item_Rumble(new Vector2(x, y + 70 * line++), rum);
@@ -68,6 +67,27 @@ namespace GAME
             
 	        // Index 1 is Continue, so it is highlighted first.
 	        m_MenuItemList[m_CurrentSelected].SetSelected( true );
+        }
+
+        /// <summary>
+        /// Pause raised from a map menu: Continue returns to the menu loop and there is no level
+        /// to restart.
+        /// </summary>
+        public void SetUpPause_Menu()
+        {
+            m_bMenuMap = true;
+            SetUpAll();
+            SetUpPause();
+        }
+
+        /// <summary>
+        /// Pause raised when the player is stuck: Restart Level is highlighted first.
+        /// </summary>
+        public void SetUpPause_Restart()
+        {
+            m_MenuItemList[m_CurrentSelected].SetSelected(false);
+            m_CurrentSelected = 2;
+            m_MenuItemList[m_CurrentSelected].SetSelected(true);
         }
 
         public override void Init()

@@ -1,11 +1,7 @@
 using ENGINE;
-using ENGINE.Input;
-using ENGINE.MAP;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.GamerServices;
-using ENGINE.Ultimate_Collisions;
-using ENGINE.UltimateKeyFrame;
 using TheGame;
 
 namespace GAME

@@ -650,7 +650,7 @@ namespace GAME
 
         public void ShowItemLocked()
         {
-            Base_Items.GetSound().PlaySoundEffect(SOUNDS.SND_Menu_ItLocked);
+            Base_Items.GetSound().PlaySoundEffect(SOUNDS.SND__ItsLocked);
             RumbleControll _RumbleControll = (RumbleControll)GameCode.m_Controls.m_RumbleControll;
             _RumbleControll.SetUsingRumble(true);
             _RumbleControll.Set(
@@ -681,7 +681,7 @@ namespace GAME
             bool bExist = false;
             // An existing loading screen is reused and reset. A new one is created only when none
             // is registered, so two are never live at once.
-            for (int i = 0; i < ENGINE.Globals.MAX_ITEMS; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (ENGINE.Base_Items.GetItem(i) != null)
                 {

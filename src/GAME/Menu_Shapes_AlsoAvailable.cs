@@ -1,10 +1,7 @@
 using System;
 using ENGINE;
-using ENGINE.Input;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using ENGINE.Ultimate_Collisions;
-using ENGINE.UltimateKeyFrame;
 using TheGame;
 
 namespace GAME

@@ -1,11 +1,8 @@
 using System;
 using ENGINE;
-using ENGINE.Input;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.GamerServices;
-using ENGINE.Ultimate_Collisions;
-using ENGINE.UltimateKeyFrame;
 using TheGame;
 
 namespace GAME

@@ -18,6 +18,15 @@ namespace MINERMAN
     /// </summary>
     public class Alien_BackGround_EffectMinerMan : SpriteData
     {
+        /// <summary>
+        /// Message counts the border script waits for in m_ReceivedMessages.
+        /// </summary>
+        public enum FADETYPES
+        {
+            MEF_START_RECT_EFFECT = 1,
+            MEF_SET_BACKGROUNP_TO_MINERSCHASE = 2,
+        }
+
         public Alien_BackGround_EffectMinerMan()
         {
             // here we only want to inherit so that we have access to the animation system

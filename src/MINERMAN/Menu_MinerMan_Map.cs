@@ -371,9 +371,9 @@ namespace MINERMAN
 
                     // These three map IDs lead to the character-selection screen instead of a
                     // level.
-                    if (pHandle.GetMapID() == MAPS.ID_MAP_TO_BASE ||
-                        pHandle.GetMapID() == MAPS.ID_MAP_TO_A_TUNNEL ||
-                        pHandle.GetMapID() == MAPS.ID_MAP_TO_B_TUNNEL)
+                    if (pHandle.GetMapID() == (int)MAPS.ID_MAP_TO_BASE ||
+                        pHandle.GetMapID() == (int)MAPS.ID_MAP_TO_A_TUNNEL ||
+                        pHandle.GetMapID() == (int)MAPS.ID_MAP_TO_B_TUNNEL)
                     {
 
                         Menu_MinerMan_Selection pSelect = new Menu_MinerMan_Selection();

@@ -30,6 +30,11 @@ namespace MINERMAN
 
         public int m_LevelMenuID = 29;
 
+        /// <summary>
+        /// Hub map the tunnel maps return to; 29 is the lost miners' hub and 30 lies beside it.
+        /// </summary>
+        public const int GO_TO_B_TUNNEL = 30;
+
         public int m_NextMapId;
 
 
@@ -41,7 +46,7 @@ namespace MINERMAN
         {
             m_LostMinerList = new List<Menu_LostMiner_AI>();
 
-            PlayerGamerData pData = this.GetGamePlayInfo().GetPlayerGamerData( 1);
+            PlayerGamerData pData = GetGamePlayInfo().GetPlayerGamerData( 1);
 
             m_CharacterSet = pData.m_CharacterSet;
 
@@ -307,7 +312,7 @@ namespace MINERMAN
                                     {
                                         this.m_CharacterSet = nCharacterSetID;
                                         this.m_Anims.SetAnimDatFromCSet(FrameTypes.STAND_IDLE_1, m_CharacterSet, 0);
-                                        PlayerGamerData pData = this.GetGamePlayInfo().GetPlayerGamerData( 1);
+                                        PlayerGamerData pData = GetGamePlayInfo().GetPlayerGamerData( 1);
                                         pData.m_CharacterSet = m_CharacterSet;
                                     }
                                 }

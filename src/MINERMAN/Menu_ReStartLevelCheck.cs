@@ -80,10 +80,10 @@ namespace MINERMAN
                              // Clearing the map slot and setting INIT_LEVEL makes the level load
                              // again from scratch.
                              SetLasterFrame();
-                             LevelGroupData lgd = this.GetGamePlayInfo().GetCurrentLevelGroupData();
+                             LevelGroupData lgd = GetGamePlayInfo().GetCurrentLevelGroupData();
                              lgd.m_bRandomPlay = false;
 
-                             int n = this.GetGamePlayInfo().InGameLevel;
+                             int n = GetGamePlayInfo().InGameLevel;
 
                              TheGame.Game1.m_gGameData.m_Maps.Maps[n] = null;
                              TheGame.Game1.m_gGameBase.GetGameCode().m_GameStateManager.SetState(StateManager.GAMESTATE.INIT_LEVEL);

@@ -144,7 +144,7 @@ namespace MINERMAN
         public override void Draw()
         {
             // A set graphic script takes priority over the text message.
-            if (m_pAnims.m_Type != ANIMTYPE.ERROR_TYPE)
+            if (m_pAnims.m_Type != Animation_2D.TYPE.NONE)
             {
                 m_X = 400 + GetCurrentMap().m_xOffSet;
                 m_Y = m_YOffSet + GetCurrentMap().m_yOffSet;
@@ -169,7 +169,7 @@ namespace MINERMAN
                 Vector2 v2Offset = new Vector2(fHalfScreen + (128 + 8), m_YOffSet + 16 + 64 + 8);
                 // The icon moves 8 right and 40 up when placed beside a graphic script instead of
                 // the text box.
-                if (m_pAnims.m_Type != ANIMTYPE.ERROR_TYPE)
+                if (m_pAnims.m_Type != Animation_2D.TYPE.NONE)
                 {
                     v2Offset.X += 8;
                     v2Offset.Y -= (16 + 24);

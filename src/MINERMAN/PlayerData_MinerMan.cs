@@ -178,7 +178,7 @@ namespace MINERMAN
             this.SetX(this.GetX() + 16f);
             this.SetY(this.GetY() + 16f);
 
-            this.GetCurrentMap().SetPlayerList(this.m_BaseItemId);
+            GetCurrentMap().SetPlayerList(this.m_BaseItemId);
 
             SetLayer(Base_Items.LAYERS.LAYER_8);
             SetMode(ALIEN_MODE.MINERMAN_WALK);
@@ -1727,14 +1727,14 @@ namespace MINERMAN
         {
             switch (PickUpSprite.m_PickUpType)
             {
-                case Alien_PickUp.PICKUP.DIAMOND:
+                case GameData.PICKUP.DIAMOND:
                     ScoreData_MinerMan diamond = (ScoreData_MinerMan)GetScoreBoard_System().m_ScoreBoard[0];
                     diamond.m_DiamondCollected.SubCount();
                     return true;
-                case Alien_PickUp.PICKUP.PICK_AXE:
+                case GameData.PICKUP.PICK_AXE:
                     m_bWith_Axe = true;
                     return true;
-                case Alien_PickUp.PICKUP.SPRAY_CAN:
+                case GameData.PICKUP.SPRAY_CAN:
                     m_bWith_Spray = true;
                     return true;
             }

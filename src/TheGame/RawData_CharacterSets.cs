@@ -49,7 +49,7 @@ namespace TheGame
             Game1.m_gGameData.m_Characters.Add((int)MAP_LIST.MAP_Menu_Game_Win_00);
             // The last two values here are MODELS ids cast to int. On the test map the same
             // positions hold plain numbers.
-            Game1.m_gGameData.m_Characters.AddType((int)MAP_LIST.MAP_Menu_Game_Win_00, (int)CHARACTERS._PLAYER, 1, (int)MODELS._Medal, (int)MODELS._Medal);
+            Game1.m_gGameData.m_Characters.AddType((int)MAP_LIST.MAP_Menu_Game_Win_00, (int)CHARACTERS._PLAYER, 1, (int)MODELS.MOD_Medal_Gold, (int)MODELS.MOD_Medal_Gold);
             Game1.m_gGameData.m_Characters.AddType((int)MAP_LIST.MAP_Menu_Game_Win_00, (int)CHARACTERS.CHAR_1, 0, 0, 0);
             Game1.m_gGameData.m_Characters.AddType((int)MAP_LIST.MAP_Menu_Game_Win_00, (int)CHARACTERS.CHAR_2, 0, 0, 0);
             Game1.m_gGameData.m_Characters.AddType((int)MAP_LIST.MAP_Menu_Game_Win_00, (int)CHARACTERS.CHAR_3, 0, 0, 0);
@@ -76,7 +76,7 @@ namespace TheGame
 
             // Same layout as the map above, but using the Shape_Outter model for _PLAYER.
             Game1.m_gGameData.m_Characters.Add((int)MAP_LIST.MAP_Menu_559);
-            Game1.m_gGameData.m_Characters.AddType((int)MAP_LIST.MAP_Menu_559, (int)CHARACTERS._PLAYER, 1, (int)MODELS._Shape_Outter, (int)MODELS._Shape_Outter);
+            Game1.m_gGameData.m_Characters.AddType((int)MAP_LIST.MAP_Menu_559, (int)CHARACTERS._PLAYER, 1, (int)MODELS.MOD_Shapes_Outter, (int)MODELS.MOD_Shapes_Outter);
             Game1.m_gGameData.m_Characters.AddType((int)MAP_LIST.MAP_Menu_559, (int)CHARACTERS.CHAR_1, 0, 0, 0);
             Game1.m_gGameData.m_Characters.AddType((int)MAP_LIST.MAP_Menu_559, (int)CHARACTERS.CHAR_2, 0, 0, 0);
             Game1.m_gGameData.m_Characters.AddType((int)MAP_LIST.MAP_Menu_559, (int)CHARACTERS.CHAR_3, 0, 0, 0);

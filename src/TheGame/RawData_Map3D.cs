@@ -25,11 +25,11 @@ namespace TheGame
             Game1.m_gGameData.m_Map3D.Add_ModelNode(1, 26, 0, -10, 0, 0.0f, Map3D_Base.MapCollisionType.BoundingBox);
 
             Game1.m_gGameData.m_Map3D.Add(2);
-            Game1.m_gGameData.m_Map3D.Add_ModelNode(2, (int)MODELS._Shape_2D_Box, 0, 0, 0, 0.0f, Map3D_Base.MapCollisionType.BoundingBox);
-            Game1.m_gGameData.m_Map3D.Add_ModelNode(2, (int)MODELS._Shape_C, (int)(130.0f), (int)(-31.0f), 0, 0.0f, Map3D_Base.MapCollisionType.BoundingBox);
+            Game1.m_gGameData.m_Map3D.Add_ModelNode(2, (int)MODELS.MOD_Shape_2D_Box, 0, 0, 0, 0.0f, Map3D_Base.MapCollisionType.BoundingBox);
+            Game1.m_gGameData.m_Map3D.Add_ModelNode(2, (int)MODELS.MOD_Shape_C, (int)(130.0f), (int)(-31.0f), 0, 0.0f, Map3D_Base.MapCollisionType.BoundingBox);
             // This script node reuses the same model id and position as the first model node of
             // map 2.
-            Game1.m_gGameData.m_Map3D.Add_ScriptNode(2, (int)MODELS._Shape_2D_Box, 0, 0, 0, 64.0f);
+            Game1.m_gGameData.m_Map3D.Add_ScriptNode(2, (int)MODELS.MOD_Shape_2D_Box, 0, 0, 0, 64.0f);
 
         }
 

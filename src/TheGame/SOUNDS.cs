@@ -1,8 +1,10 @@
 namespace TheGame {
 public enum SOUNDS {
     /// <summary>
-    /// Sound ids run 4 to 39 with gaps below 4; SND_LASTID is one past the highest.
+    /// Sound ids run 1 to 52 (the Sound_Manager table position of each sound); SND_LASTID is one
+    /// past the highest.
     /// </summary>
+    SND_T001_EXP_DISCO = 1, SND_FX_MOVE = 2, SND_FX_SELECT = 3,
     SND_Music_Track_A = 4, SND_Music_Menus = 5, 
     SND_HitByPlayer=6,SND_MainMusic=7,
     SND__PickUpShape=8,SND_CantMove=9,
@@ -27,6 +29,29 @@ public enum SOUNDS {
     SND_Music_Track_B = 38, 
     SND_Music_Track_C = 39, 
 
-    SND_LASTID = 40,
+    BEEP = 40,
+    SND_RockSmash = 41,
+    SND_ExitDoorOpen = 42,
+    SND_Dig_Rock = 43,
+    SND_Dig_Rock_B = 44,
+    SND_Donkey_Eor = 45,
+    SND_Donkey_Walk_Clip = 46,
+    SND_Donkey_Walk_Clop = 47,
+    SND_Water = 48,
+    SND_Mud = 49,
+    SND_Scream = 50,
+    SND_Mole_Digging = 51,
+    SND_TaskCompleted = 52,
+
+    SND_LASTID = 53,
+}
+
+/// <summary>
+/// Sound banks; the value is also the bank's index in Sound_Manager.m_Banks, whose entry 0 is null.
+/// </summary>
+public enum BANK {
+    MENU = 1,
+    MAIN_GAME = 2,
+    MUSIC_GAME = 3,
 }
 }

@@ -104,7 +104,7 @@ namespace VEHICLE_3D
             float newPPos_Y;
             // Snaps the avatar to the terrain height instead of letting it fall, so it never
             // floats or sinks.
-            newPPos_Y = m_PlayerBase.GetCurrentMap3D().GetHightMap(m_PlayerBase.m_Position).Y;
+            newPPos_Y = Base_Items.GetCurrentMap3D().GetHightMap(m_PlayerBase.m_Position).Y;
 
             m_PlayerBase.m_Position.Y = newPPos_Y;
 
@@ -121,7 +121,7 @@ namespace VEHICLE_3D
 
             Vector3 Uppos = m_PlayerBase.m_Position;
 
-            m_PlayerBase.GetCurrentMap3D().GetHightMapNormal(Uppos, ref vecNormal);
+            Base_Items.GetCurrentMap3D().GetHightMapNormal(Uppos, ref vecNormal);
           
 
 

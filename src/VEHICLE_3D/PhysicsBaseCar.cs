@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Content;
 using ENGINE;
 using WORLD_3D;
-using WATER_3D;
 using CAR_3D;
 using TheGame;
 
@@ -138,8 +137,8 @@ namespace VEHICLE_3D
             OldPos.X += OffX;
             OldPos.Z -= OffY;
 
-            Vector3 NewPos2 = m_PlayerBase.GetCurrentMap3D().GetHightMap(OldPos);
-            Vector3 NewPos3 = m_PlayerBase.GetCurrentMap3D().GetHightMap(NewPos);
+            Vector3 NewPos2 = Base_Items.GetCurrentMap3D().GetHightMap(OldPos);
+            Vector3 NewPos3 = Base_Items.GetCurrentMap3D().GetHightMap(NewPos);
 
             if (NewPos2.Y + 25 > OldPos.Y)
             {
@@ -288,7 +287,7 @@ namespace VEHICLE_3D
                         Vector3 SandOff2 = Vector3.TransformNormal(SandOff, CarRotation);
 
                         if (Sand != null)
-                            Sand.AddExtra(SandOff2);
+                            Sand.AddExtra(m_Suspension[0].GetWorldPosition(), SandOff2);
 
                         bAdjustSpeed = false;
                         bManFly = true;
@@ -1178,7 +1177,7 @@ namespace VEHICLE_3D
             MarkWheelTracks(3, rot.Y);
             #endregion
 
-            PlayerControllPad rControllPad = m_PlayerBase.m_ControllPad;
+            int rControllPad = m_PlayerBase.m_ControllPad;
         }
 
         //==============================================================================================

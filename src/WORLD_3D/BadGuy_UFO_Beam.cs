@@ -4,7 +4,6 @@ using Microsoft.Xna.Framework.Graphics;
 
 using ENGINE;
 using CAR_3D;
-using ENGINE.TILES;
 
 namespace WORLD_3D
 {

@@ -52,7 +52,7 @@ namespace WORLD_3D
         {
             int nTargets_Count = 0;
 
-            for (int i = 0; i < Base_Items.MAX_ITEMS; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (Base_Items.GetItem(i) != null)
                 {
@@ -98,7 +98,7 @@ namespace WORLD_3D
         /// </summary>
         public void ShowLoadingScreen(bool bVal)
         {
-            for (int i = 0; i < Base_Items.MAX_ITEMS; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (Base_Items.GetItem(i) != null && Base_Items.GetItem(i).IsItemValidLoadingScreen())
                 {
@@ -132,7 +132,7 @@ namespace WORLD_3D
 
             bool bCreate = true;
 
-            for (int i = 0; i < Base_Items.MAX_ITEMS; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (Base_Items.GetItem(i) != null && Base_Items.GetItem(i).IsItemValidLoadingScreen())
                 {

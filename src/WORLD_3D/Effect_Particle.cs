@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Graphics;
 using ENGINE;
-using ENGINE.AnimationBaseData;
 
 namespace WORLD_3D
 {

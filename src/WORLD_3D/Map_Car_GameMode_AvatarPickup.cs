@@ -3,10 +3,7 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using TheGame;
 using CAR_3D;
-using TheGame_Car3D;
 using ENGINE;
-using ENGINE.Game;
-using CAR_3D.AI;
 using VEHICLE_3D;
 
 namespace WORLD_3D
@@ -85,7 +82,7 @@ namespace WORLD_3D
                 vPos.X = 472;
                 vPos.Y = 64;
 
-                Color vColor = new Color(255, 0, 0, (byte)fCos);
+                Color vColor = new Color((byte)255, (byte)0, (byte)0, (byte)fCos);
 
                 float fRangeY = (float)((float)Math.Cos(Game1.m_gGameBase.GetGameCode().GetGameEffectTimer() * 5f) * 5);
 

@@ -6,5 +6,10 @@ namespace WORLD_3D {
         /// </summary>
         NONE = 0,
         SHAPES_DUSTLAND = 1,
+        CAR_DUST = 2,
+        CAR_MUD = 3,
+        CAR_WATER = 4,
+        CAR_WATER_SPLASH = 5,
+        CAR_MOLE_DIRT = 6,
     }
 }

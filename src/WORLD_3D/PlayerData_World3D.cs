@@ -8,15 +8,8 @@ using Microsoft.Xna.Framework.Audio;
 using MATH_LIB;
 using CAR_3D;
 using VEHICLE_3D;
-using MATH_LIB.Ground;
 using ENGINE;
-using PARSER;
-using AnimationCustom;
-using AvatarExtras;
 using TheGame;
-using TOOLS;
-using DrawingTools;
-using Avatar_Messages_Interface;
 
 namespace WORLD_3D
 {

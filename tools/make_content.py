@@ -1,0 +1,46 @@
+#!/usr/bin/env python3
+"""Writes the blank placeholder art and sound under Content/ (the original assets are missing).
+Names come from the project's own tables (RawData_Pages, Model_Manager, Sound_Manager), so a row
+added there gets its file on the next run. Uses the writers in ../shared/tools/content/.
+Usage: python3 tools/make_content.py   (from the repository root; level data: tools/make_levels.py)"""
+import os, re, sys
+ROOT = os.path.dirname(os.path.dirname(os.path.abspath(__file__)))
+sys.path.insert(0, os.path.join(ROOT, '..', 'shared', 'tools', 'content'))
+import xnbgen as X, xactgen as A
+
+OUT = os.path.join(ROOT, 'Content')
+def src(rel): return open(os.path.join(ROOT, 'src', rel)).read()
+def put(rel, data):
+    p = os.path.join(OUT, rel); os.makedirs(os.path.dirname(p), exist_ok=True)
+    open(p, 'wb').write(data)
+
+# Pages: an opaque flat grey per page, so the layout shows on a screenshot; "Unknown" is the
+# default page name.
+pages = re.findall(r'm_Pages\.Add\(\s*(\d+),\s*"([^"]+)",\s*(\d+),\s*(\d+)\)', src('TheGame/RawData_Pages.cs'))
+for _id, name, w, h in pages + [('0', 'Unknown', '32', '32')]:
+    g = 60 + (int(_id) * 37) % 160
+    put(f'Graphics/Pages/{name}.xnb', X.texture2d(int(w), int(h), (g, g, g, 255), compress=True))
+
+put('Graphics/Fonts/Verdanab.xnb', open(os.path.join(ROOT, '..', 'shared', 'tools', 'content', 'font_template.xnb'), 'rb').read())
+
+model = open(os.path.join(ROOT, '..', 'shared', 'tools', 'content', 'model_template.xnb'), 'rb').read()
+for m in set(re.findall(r'new ModelData\("([^".]+)', src('ENGINE/Model_Manager.cs'))):
+    put(f'Graphics/Models/{m}.xnb', model)
+
+# Sounds: bank -1 entries are SoundEffects; the others are cues of their XACT bank.
+sounds = re.findall(r'new SoundData\([^,]+,"([^".]+)[^"]*",(-1|\(int\)TheGame\.BANK\.\w+)\)', src('ENGINE/Sound_Manager.cs'))
+banks = {'MENU': 'Menu', 'MAIN_GAME': 'MainGame', 'MUSIC_GAME': 'MusicGame'}
+cues = {b: [] for b in banks.values()}
+music = set()
+for name, bank in sounds:
+    bank = bank.strip().split('.')[-1]
+    if bank == '-1':
+        put(f'Graphics/SFX/{name}.xnb', X.soundeffect(0.05))
+    elif name not in cues[banks[bank]]:
+        cues[banks[bank]].append(name)
+        if bank == 'MUSIC_GAME' or name == 'Menu': music.add(name)
+cats = ('Global', 'Default', 'Music', 'SFX')
+put('Audio/Shapes_Banks/CoolShapesBanks.xgs', A.xgs(cats))
+for b, names in cues.items():
+    put(f'Audio/Shapes_Banks/{b}WB.xwb', A.xwb(b, len(names), seconds=0.02))
+    put(f'Audio/Shapes_Banks/{b}SB.xsb', A.xsb(b, names, {c: cats.index('Music' if c in music else 'SFX') for c in names}))
