@@ -15,11 +15,11 @@ def put(rel, data):
     open(p, 'wb').write(data)
 
 # Pages: an opaque flat grey per page, so the layout shows on a screenshot; "Unknown" is the
-# default page name.
+# default page name. OverLay is drawn above every screen, so its placeholder is clear.
 pages = re.findall(r'm_Pages\.Add\(\s*(\d+),\s*"([^"]+)",\s*(\d+),\s*(\d+)\)', src('TheGame/RawData_Pages.cs'))
 for _id, name, w, h in pages + [('0', 'Unknown', '32', '32')]:
     g = 60 + (int(_id) * 37) % 160
-    put(f'Graphics/Pages/{name}.xnb', X.texture2d(int(w), int(h), (g, g, g, 255), compress=True))
+    put(f'Graphics/Pages/{name}.xnb', X.texture2d(int(w), int(h), (g, g, g, 0 if name == 'OverLay' else 255), compress=True))
 
 put('Graphics/Fonts/Verdanab.xnb', open(os.path.join(ROOT, '..', 'shared', 'tools', 'content', 'font_template.xnb'), 'rb').read())
 
