@@ -3,7 +3,7 @@
 Names come from the project's own tables (RawData_Pages, Model_Manager, Sound_Manager), so a row
 added there gets its file on the next run. Uses the writers in ../shared/tools/content/.
 Usage: python3 tools/make_content.py   (from the repository root; level data: tools/make_levels.py)"""
-import os, re, sys
+import glob, os, re, sys
 ROOT = os.path.dirname(os.path.dirname(os.path.abspath(__file__)))
 sys.path.insert(0, os.path.join(ROOT, '..', 'shared', 'tools', 'content'))
 import xnbgen as X, xactgen as A
@@ -21,11 +21,48 @@ for _id, name, w, h in pages + [('0', 'Unknown', '32', '32')]:
     g = 60 + (int(_id) * 37) % 160
     put(f'Graphics/Pages/{name}.xnb', X.texture2d(int(w), int(h), (g, g, g, 0 if name == 'OverLay' else 255), compress=True))
 
+# Particle textures load by bare name from the content root.
+for f in glob.glob(os.path.join(ROOT, 'src', 'WORLD_3D', '*.cs')):
+    for name in re.findall(r'TextureName = "([^"]+)"', open(f).read()):
+        put(f'{name}.xnb', X.texture2d(16, 16, (255, 255, 255, 255)))
+
 put('Graphics/Fonts/Verdanab.xnb', open(os.path.join(ROOT, '..', 'shared', 'tools', 'content', 'font_template.xnb'), 'rb').read())
 
+def lz4_block_decode(data):
+    out, i = bytearray(), 0
+    while i < len(data):
+        token = data[i]; i += 1
+        n = token >> 4
+        if token >> 4 == 15:
+            while True:
+                b = data[i]; i += 1; n += b
+                if b != 255: break
+        out += data[i:i + n]; i += n
+        if i >= len(data): break
+        offset = data[i] | data[i + 1] << 8; i += 2
+        m = token & 15
+        if m == 15:
+            while True:
+                b = data[i]; i += 1; m += b
+                if b != 255: break
+        for _ in range(m + 4): out.append(out[-offset])
+    return bytes(out)
+
+# Models: the template cube with its BasicEffect, for models registered with a processor number;
+# the models registered by name alone are drawn through the shapes' own effect (Display3D sets
+# Texture, Alpha, the light colours and the matrices on it), so their cube carries an effect with
+# those parameters in place of the BasicEffect, which is the template's last shared resource.
 model = open(os.path.join(ROOT, '..', 'shared', 'tools', 'content', 'model_template.xnb'), 'rb').read()
-for m in set(re.findall(r'new ModelData\("([^".]+)', src('ENGINE/Model_Manager.cs'))):
-    put(f'Graphics/Models/{m}.xnb', model)
+body = lz4_block_decode(model[14:]) if model[5] & 0x40 else model[10:]
+basic = len(body) - 47   # type byte, no texture, three colours, power, alpha, vertex colour flag
+code = X.mgfx([('World', 'matrix'), ('View', 'matrix'), ('Projection', 'matrix'), ('Texture', 'texture2d'),
+               ('Alpha', 'float'), ('LightDirection', 'float3'), ('LightColor', 'float3'),
+               ('AmbientColor', 'float3'), ('TextureEnabled', 'bool')])
+custom = body[:basic] + b'\x06' + X.u32(len(code)) + code
+custom = custom.replace(X.s7('Microsoft.Xna.Framework.Content.BasicEffectReader'), X.s7('Microsoft.Xna.Framework.Content.EffectReader'))
+custom = b'XNBd\x05\x01' + X.u32(len(custom) + 10) + custom
+for m, processor in set(re.findall(r'new ModelData\("([^".]+)[^"]*"(,\s*\d)?\)', src('ENGINE/Model_Manager.cs'))):
+    put(f'Graphics/Models/{m}.xnb', model if processor else custom)
 
 # Sounds: bank -1 entries are SoundEffects; the others are cues of their XACT bank.
 sounds = re.findall(r'new SoundData\([^,]+,"([^".]+)[^"]*",(-1|\(int\)TheGame\.BANK\.\w+)\)', src('ENGINE/Sound_Manager.cs'))
