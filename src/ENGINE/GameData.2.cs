@@ -581,10 +581,12 @@ namespace ENGINE
             m_Models.Load_RawData();
         }
         /// <summary>
-        /// Nothing to stop: the loader is a background thread and ends with the process.
+        /// Saves the game data (written only once a storage device is chosen); the loader is a
+        /// background thread and ends with the process.
         /// </summary>
         public void Exit()
         {
+            m_SaveDataManager.Save_RawData();
         }
         //************* END DATA INIT ***************
 
