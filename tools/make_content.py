@@ -58,21 +58,23 @@ basic = len(body) - 47   # type byte, no texture, three colours, power, alpha, v
 code = X.mgfx([('World', 'matrix'), ('View', 'matrix'), ('Projection', 'matrix'), ('Texture', 'texture2d'),
                ('Alpha', 'float'), ('LightDirection', 'float3'), ('LightColor', 'float3'),
                ('AmbientColor', 'float3'), ('TextureEnabled', 'bool')])
-custom = body[:basic] + b'\x06' + X.u32(len(code)) + code
-custom = custom.replace(X.s7('Microsoft.Xna.Framework.Content.BasicEffectReader'), X.s7('Microsoft.Xna.Framework.Content.EffectReader'))
-custom = b'XNBd\x05\x01' + X.u32(len(custom) + 10) + custom
 # The board cell (Shape_BackGround) is drawn a cell (50 units) apart in a level and 80 apart on the
-# level grid, its medal or lock ring (Shape_Outter) around it: their cubes (2 units) are scaled to
-# 48 and 52 through the root bone, so the ring encloses the cell. The ring's BasicEffect names a
-# texture, which turns TextureEnabled on, so a locked or medal ring shows the page the code gives it.
-def scaled(size, texture=''):
-    cube = bytearray(body); at = body.index(X.s7('Root')) + 5
-    for k in (0, 5, 10): cube[at + 4 * k:at + 4 * k + 4] = X.f32(size / 2)
-    cube[basic + 1:basic + 2] = X.s7(texture)
-    return b'XNBd\x05\x01' + X.u32(len(cube) + 10) + bytes(cube)
-sized = {'Shape_BackGround': scaled(48), 'Shape_Outter': scaled(52, '../Pages/Unknown')}
+# level grid, its medal or lock ring (Shape_Outter) around it, and each shape at its anchor cell:
+# their cubes (2 units) are scaled through the root bone, so the ring encloses the cell and a shape
+# fills the cell it sits on. The ring's BasicEffect names a texture, which turns TextureEnabled on,
+# so a locked or medal ring shows the page the code gives it.
+def cube(size=2, texture='', effect=None):
+    c = bytearray(body); at = body.index(X.s7('Root')) + 5
+    for k in (0, 5, 10): c[at + 4 * k:at + 4 * k + 4] = X.f32(size / 2)
+    if effect:
+        c = c[:basic] + b'\x06' + X.u32(len(effect)) + effect
+        c = c.replace(X.s7('Microsoft.Xna.Framework.Content.BasicEffectReader'), X.s7('Microsoft.Xna.Framework.Content.EffectReader'))
+    else:
+        c[basic + 1:basic + 2] = X.s7(texture)
+    return b'XNBd\x05\x01' + X.u32(len(c) + 10) + bytes(c)
+sized = {'Shape_BackGround': cube(48), 'Shape_Outter': cube(52, '../Pages/Unknown')}
 for m, processor in set(re.findall(r'new ModelData\("([^".]+)[^"]*"(,\s*\d)?\)', src('ENGINE/Model_Manager.cs'))):
-    put(f'Graphics/Models/{m}.xnb', sized.get(m, model if processor else custom))
+    put(f'Graphics/Models/{m}.xnb', sized.get(m) or (model if processor else cube(44 if m.startswith('Shape_') else 2, effect=code)))
 
 # Sounds: bank -1 entries are SoundEffects; the others are cues of their XACT bank.
 sounds = re.findall(r'new SoundData\([^,]+,"([^".]+)[^"]*",(-1|\(int\)TheGame\.BANK\.\w+)\)', src('ENGINE/Sound_Manager.cs'))

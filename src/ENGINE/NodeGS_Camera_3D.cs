@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Microsoft.Xna.Framework;
 
 namespace ENGINE
 {
@@ -18,8 +19,8 @@ namespace ENGINE
     }
 
     /// <summary>
-    /// Camera keys hold the keyed values like any other key; a camera has no model, so nothing is
-    /// drawn for it.
+    /// Camera keys hold the keyed values like any other key; a camera has no model, so drawing one
+    /// moves camera 0 instead.
     /// </summary>
     public class KeyBase_Camera_3D : KeyBase_Frame
     {
@@ -33,6 +34,17 @@ namespace ENGINE
             m_KeyRotation = new Key_Rotation(0);
             m_KeyScale = new Key_Scale(1, 1);
             m_KeyAlpha = new Key_Alpha(255);
+        }
+
+        /// <summary>
+        /// The keyed position places the camera and the keyed scale is the point it looks at, so
+        /// the level's fly-in scripts end on the view PlayerData_Shapes keeps afterwards.
+        /// </summary>
+        public override void DrawNode3D(SpriteData3D _pSprite, KeyBase_Game _GameNode)
+        {
+            CameraData camera = CameraController.GetInstance().GetCamera(0);
+            camera.m_CameraPosition = new Vector3(m_KeyPosition.m_X, m_KeyPosition.m_Y, m_KeyPosition.m_Z);
+            camera.m_CameraTarget = new Vector3(m_KeyScale.m_ScaleX, m_KeyScale.m_ScaleY, m_KeyScale.m_ScaleZ);
         }
     }
 }
