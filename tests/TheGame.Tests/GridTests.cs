@@ -13,40 +13,12 @@ namespace TheGame.Tests
     /// <summary>Jobs 8 and 9: the level groups and the level grid, from the program's start.</summary>
     public class GridTests
     {
-        /// <summary>
-        /// Holds the button until the game has read it down, then lets go until it reads it up, so
-        /// one press is seen however many updates a slow frame runs at once.
-        /// </summary>
-        static IEnumerable<bool> Tap(Driver d, Buttons _button)
-        {
-            d.m_Pad.Set(_button);
-            do yield return true; while (!GamePad.GetState(PlayerIndex.One).IsButtonDown(_button));
-            yield return true;
-            d.m_Pad.Clear();
-            do yield return true; while (GamePad.GetState(PlayerIndex.One).IsButtonDown(_button));
-            foreach (bool b in d.Wait(10)) yield return b;
-        }
-
-        /// <summary>Taps until the condition holds (a screen may still be ignoring input).</summary>
-        static IEnumerable<bool> TapUntil(Driver d, Buttons _button, Func<bool> _condition, string _what)
-        {
-            for (int n = 0; !_condition(); n++)
-            {
-                if (n == 5)
-                {
-                    throw new Exception("no " + _what + " in state " + Driver.State);
-                }
-                foreach (bool b in Tap(d, _button)) yield return b;
-                for (int i = 0; i < 120 && !_condition(); i++) yield return true;
-            }
-        }
-
         /// <summary>Title, Start, main menu, "Start Game": the level groups.</summary>
         static IEnumerable<bool> ToGroups(Driver d)
         {
             foreach (bool b in d.WaitFor(() => Driver.Items<Menu_Title>().Any(), "title")) yield return b;
-            foreach (bool b in TapUntil(d, Buttons.Start, () => Driver.Items<Menu_MainOptions>().Any(m => m.GetShowDisplay()), "main menu")) yield return b;
-            foreach (bool b in TapUntil(d, Buttons.A, () => Driver.Items<Menu_Shapes_Level_Optons>().Any(), "level groups")) yield return b;
+            foreach (bool b in d.TapUntil(Buttons.Start, () => Driver.Items<Menu_MainOptions>().Any(m => m.GetShowDisplay()), "main menu")) yield return b;
+            foreach (bool b in d.TapUntil(Buttons.A, () => Driver.Items<Menu_Shapes_Level_Optons>().Any(), "level groups")) yield return b;
             foreach (bool b in d.Wait(10)) yield return b;
         }
 
@@ -61,8 +33,8 @@ namespace TheGame.Tests
             d.Report("needed", string.Join(",", items.Skip(1).Take(4).Select(i => ((Menu_Data_Item_Frame)i).m_nNeededGolds)));
 
             Menu_Data_Item_Frame medium = (Menu_Data_Item_Frame)items[2];
-            foreach (bool b in Tap(d, Buttons.DPadDown)) yield return b;
-            foreach (bool b in Tap(d, Buttons.A)) yield return b;
+            foreach (bool b in d.Tap(Buttons.DPadDown)) yield return b;
+            foreach (bool b in d.Tap(Buttons.A)) yield return b;
             // The lock waits on script frame 1 until a locked pick, then shakes up to frame 22 (it
             // steps when drawn, so this waits for it rather than counting updates).
             int lockFrame = 0;
@@ -75,8 +47,8 @@ namespace TheGame.Tests
             d.Report("lockFrame", lockFrame);
             d.Report("gridAfterLocked", Grid != null);
 
-            foreach (bool b in Tap(d, Buttons.DPadUp)) yield return b;
-            foreach (bool b in TapUntil(d, Buttons.A, () => Grid != null, "grid")) yield return b;
+            foreach (bool b in d.Tap(Buttons.DPadUp)) yield return b;
+            foreach (bool b in d.TapUntil(Buttons.A, () => Grid != null, "grid")) yield return b;
             d.Report("base", Grid.m_BaseLevel);
         }
 
@@ -97,21 +69,21 @@ namespace TheGame.Tests
         public static IEnumerable<bool> PickLevel(Driver d)
         {
             foreach (bool b in ToGroups(d)) yield return b;
-            foreach (bool b in Tap(d, Buttons.DPadDown)) yield return b;
-            foreach (bool b in TapUntil(d, Buttons.A, () => Grid != null, "grid")) yield return b;
+            foreach (bool b in d.Tap(Buttons.DPadDown)) yield return b;
+            foreach (bool b in d.TapUntil(Buttons.A, () => Grid != null, "grid")) yield return b;
             Menu_Data_Item[] tiles = Grid.GetMenuItemList();
             d.Report("locks", string.Concat(tiles.Skip(1).Take(12).Select(t => ((Menu_Shapes_Level_Grid_BIT)t).m_LevelData.m_bLevelLocked ? "L" : "U")));
             d.Report("cursor", Grid.GetCurrentSelected());
 
-            foreach (bool b in Tap(d, Buttons.DPadRight)) yield return b;
-            foreach (bool b in Tap(d, Buttons.DPadRight)) yield return b;
+            foreach (bool b in d.Tap(Buttons.DPadRight)) yield return b;
+            foreach (bool b in d.Tap(Buttons.DPadRight)) yield return b;
             d.Report("cursorLocked", Grid.GetCurrentSelected());
-            foreach (bool b in Tap(d, Buttons.A)) yield return b;
+            foreach (bool b in d.Tap(Buttons.A)) yield return b;
             foreach (bool b in d.Wait(90)) yield return b;
             d.Report("stateLocked", Driver.State);
 
-            foreach (bool b in Tap(d, Buttons.DPadLeft)) yield return b;
-            foreach (bool b in Tap(d, Buttons.A)) yield return b;
+            foreach (bool b in d.Tap(Buttons.DPadLeft)) yield return b;
+            foreach (bool b in d.Tap(Buttons.A)) yield return b;
             foreach (bool b in d.WaitFor(() => Driver.State != StateManager.GAMESTATE.UPDATE_MENU, "level start", 300)) yield return b;
             d.Report("state", Driver.State);
             d.Report("level", Driver.Code.m_GamePlayInfo.m_LevelId);

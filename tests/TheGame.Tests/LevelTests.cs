@@ -23,38 +23,13 @@ namespace TheGame.Tests
         static CScore_Controll_Shapes Hud => (CScore_Controll_Shapes)Driver.Code.m_ScoreBoard_System;
         static Menu_Shapes_Level_Grid Grid => Driver.Items<Menu_Shapes_Level_Grid>().FirstOrDefault();
 
-        /// <summary>Holds the button until the game reads it down, then until it reads it up.</summary>
-        static IEnumerable<bool> Tap(Driver d, Buttons _button)
-        {
-            d.m_Pad.Set(_button);
-            do yield return true; while (!GamePad.GetState(PlayerIndex.One).IsButtonDown(_button));
-            yield return true;
-            d.m_Pad.Clear();
-            do yield return true; while (GamePad.GetState(PlayerIndex.One).IsButtonDown(_button));
-            foreach (bool b in d.Wait(10)) yield return b;
-        }
-
-        /// <summary>Taps until the condition holds (a screen may still be ignoring input).</summary>
-        static IEnumerable<bool> TapUntil(Driver d, Buttons _button, Func<bool> _condition, string _what)
-        {
-            for (int n = 0; !_condition(); n++)
-            {
-                if (n == 5)
-                {
-                    throw new Exception("no " + _what + " in state " + Driver.State);
-                }
-                foreach (bool b in Tap(d, _button)) yield return b;
-                for (int i = 0; i < 120 && !_condition(); i++) yield return true;
-            }
-        }
-
         /// <summary>Title, Start, "Start Game", Easy: the level grid.</summary>
         static IEnumerable<bool> ToGrid(Driver d)
         {
             foreach (bool b in d.WaitFor(() => Driver.Items<Menu_Title>().Any(), "title")) yield return b;
-            foreach (bool b in TapUntil(d, Buttons.Start, () => Driver.Items<Menu_MainOptions>().Any(m => m.GetShowDisplay()), "main menu")) yield return b;
-            foreach (bool b in TapUntil(d, Buttons.A, () => Driver.Items<Menu_Shapes_Level_Optons>().Any(), "level groups")) yield return b;
-            foreach (bool b in TapUntil(d, Buttons.A, () => Grid != null, "level grid")) yield return b;
+            foreach (bool b in d.TapUntil(Buttons.Start, () => Driver.Items<Menu_MainOptions>().Any(m => m.GetShowDisplay()), "main menu")) yield return b;
+            foreach (bool b in d.TapUntil(Buttons.A, () => Driver.Items<Menu_Shapes_Level_Optons>().Any(), "level groups")) yield return b;
+            foreach (bool b in d.TapUntil(Buttons.A, () => Grid != null, "level grid")) yield return b;
             foreach (bool b in d.Wait(30)) yield return b;
         }
 
@@ -63,7 +38,7 @@ namespace TheGame.Tests
         {
             foreach (bool b in ToGrid(d)) yield return b;
             d.Report("tile", ((Menu_Shapes_Level_Grid_BIT)Grid.GetMenuItemList()[Grid.GetCurrentSelected()]).m_LevelData.m_LevelID);
-            foreach (bool b in TapUntil(d, Buttons.A, () => Back != null, "level")) yield return b;
+            foreach (bool b in d.TapUntil(Buttons.A, () => Back != null, "level")) yield return b;
         }
 
         static IEnumerable<bool> ToPlay(Driver d)
@@ -302,7 +277,7 @@ namespace TheGame.Tests
             Guide.IsTrialMode = false;
             foreach (bool b in ToGrid(d)) yield return b;
             ReportLevels(d, "before");
-            foreach (bool b in TapUntil(d, Buttons.A, () => Back != null, "level")) yield return b;
+            foreach (bool b in d.TapUntil(Buttons.A, () => Back != null, "level")) yield return b;
             foreach (bool b in d.WaitFor(() => Back.m_Mode == ALIEN_MODE.GRID_INGAME, "play", 6000)) yield return b;
             d.Report("medalTimes", $"{Hud.m_GoldTime.m_Time:mm:ss} {Hud.m_SilverTime.m_Time:mm:ss} {Hud.m_BronzeTime.m_Time:mm:ss}");
             foreach (bool b in Solve(d)) yield return b;
