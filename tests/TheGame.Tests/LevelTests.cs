@@ -322,7 +322,8 @@ namespace TheGame.Tests
         /// <summary>
         /// Job 16: the clock runs on the wall clock (DateTime.Now), so no host timing makes it run
         /// faster; the game's own way forward is the hint, 20 s a press once the gold time has
-        /// passed. X is pressed again each time the last penalty has been added, until 9:00.
+        /// passed. X is pressed again each time the last penalty has been added, until 8:40; the
+        /// wall clock brings the rest, so no press is still held when the level restarts.
         /// </summary>
         public static IEnumerable<bool> RestartAtNine(Driver d)
         {
@@ -334,7 +335,7 @@ namespace TheGame.Tests
             while (Back == first)
             {
                 last = Hud.m_LevelCurrentTime;
-                if (!Hud.IsSetShowingHint() && first.CanWeUseHint())
+                if (!Hud.IsSetShowingHint() && first.CanWeUseHint() && last.Minute * 60 + last.Second < 520)
                 {
                     d.m_Pad.Set(Buttons.X);
                     d.m_Pad.Flush();
