@@ -132,9 +132,9 @@ namespace CAR_3D
                         // Subtracting pi/2 makes a flat normal (X = 0, Z = 0) give zero tilt; an X
                         // component of 0.1 tilts Z by about -0.1 radians.
                         m_Rotation.Z = ((float)(Math.Acos(vecNormal.X)) - (1.5707963267948966192313216916398f));
-                        // X is adjusted with -= so the yaw-independent tilt is added to any
-                        // existing X rotation rather than replacing it.
-                        m_Rotation.X -= ((float)(Math.Acos(vecNormal.Z)) - (1.5707963267948966192313216916398f));
+                        // X is set from the negated tilt, so landing again on the same slope gives
+                        // the same rotation.
+                        m_Rotation.X = -((float)(Math.Acos(vecNormal.Z)) - (1.5707963267948966192313216916398f));
 
 
                     }
