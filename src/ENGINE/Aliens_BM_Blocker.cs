@@ -386,7 +386,7 @@ namespace ENGINE
 
            // m_Delay acts as a turn cooldown. No new player check happens until it has counted
            // down to zero after a reversal.
-           if (m_Delay == 0)
+           if (m_Delay <= 0)
            {
                SpriteData m_ClosestPlayer = GetCloestPlayerLowerThan();
                if (m_ClosestPlayer != null)
