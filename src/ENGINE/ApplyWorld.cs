@@ -419,7 +419,7 @@ namespace ENGINE
             m_GraphicDevice = Game1.m_gGameData.m_Pages.m_Page[nPageID].m_Textures.GraphicsDevice;
             // 512x512 matches m_anDataColor (512 * 512 = 262144) and the sprite coordinates used
             // in ShowHight; changing the size means changing all of them.
-            m_RenderTarget = new RenderTarget2D(m_GraphicDevice, 512, 512, false, SurfaceFormat.Bgr565, DepthFormat.Depth16);
+            m_RenderTarget = new RenderTarget2D(m_GraphicDevice, 512, 512, false, SurfaceFormat.Color, DepthFormat.Depth16);
 
             Game1.graphics.GraphicsDevice.SetRenderTargets(m_RenderTarget);
 
