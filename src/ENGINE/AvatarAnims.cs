@@ -30,7 +30,7 @@ namespace ENGINE
 
         public void Load()
         {
-            if (m_sFileName != "None")
+            if (!string.Equals(m_sFileName, "None", StringComparison.OrdinalIgnoreCase))
             {
                 CustomAvatarAnimationData _CustomAvatarAnimationData = TheGame.Game1.content.Load<CustomAvatarAnimationData>("Graphics\\CustomAvatarAnims\\" + m_sFileName);
                 m_CustomAnimation = new CustomAvatarAnimationPlayer(_CustomAvatarAnimationData.Name, _CustomAvatarAnimationData.Length, _CustomAvatarAnimationData.Keyframes, _CustomAvatarAnimationData.ExpressionKeyframes);
