@@ -64,6 +64,7 @@ namespace ENGINE
             null,
             null,
             null,
+            null,
             new BrickTypeData(BRICKTYPES.JUMP_Ice, 0)
         };
 
