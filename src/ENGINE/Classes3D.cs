@@ -247,6 +247,14 @@ namespace ENGINE
                     m_MapCollisionType == MapCollisionType.BoundingSphere)
                 {
                     Microsoft.Xna.Framework.BoundingBox box = GetBoundingBox();
+                    if (m_MapCollisionType == MapCollisionType.BoundingSphere)
+                    {
+                        if (m_pCollision == null)
+                        {
+                            m_pCollision = new Collision_3D();
+                        }
+                        box = m_pCollision.GetBoundingBox(GetNodeModel(), m_Position3D);
+                    }
                     bool bCollisionState = _BoundingSphere.Intersects(box);
 
                     if (bCollisionState == true)
@@ -304,9 +312,9 @@ namespace ENGINE
 
             public override bool CanWeMoveTo(Microsoft.Xna.Framework.BoundingSphere _BoundingSphere, SpriteData3D _Sprite3D)
             {
-                // Script objects always block movement here; the actual test against script
+                // Script objects never block movement here; the actual test against script
                 // triggers happens in MapData3D_Item.CanWeMoveTo.
-                return false;
+                return true;
             }
 
 
