@@ -362,10 +362,11 @@ namespace ENGINE
                     if (p.m_pPhysics.m_bActive)
                     {
                         // Script bounds are used only with a positive script ID and a loaded
-                        // script. This branch stores the ends without calling SetActive or
+                        // script. This branch stores the ends without calling
                         // StoreLastLineData.
                         if (p.m_GScriptId > 0 && p.m_Anims.m_pGraphicScript != null)
                         {
+                            SetActive(true);
                             Rectangle BoundBox = p.m_Anims.m_pGraphicScript.GetGraphicsScriptSize();
                             SetStoreStartX(p.GetX() + BoundBox.Left);
                             SetStoreStartY(p.GetY() + BoundBox.Top);
@@ -387,6 +388,7 @@ namespace ENGINE
                                 // shift.
                                 if (p.m_Rotation != 0)
                                 {
+                                    SetActive(true);
                                     Collision.Rotate(p.m_Rotation, p.GetX(), p.GetY());
                                     // Both ends move down by 8.
                                     Collision.Top += 8;
