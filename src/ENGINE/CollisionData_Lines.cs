@@ -325,10 +325,16 @@ namespace ENGINE
         {
             m_fRotation_Last = m_fRotation; 
             m_fRotation = _Angle;
-            SetTestEndX(GetStoreEndX());
-            SetTestEndY(GetStoreEndY());
-            SetTestStartX(GetStoreStartX());
-            SetTestStartY(GetStoreStartY());
+            float c = (float)Math.Cos(_Angle);
+            float s = (float)Math.Sin(_Angle);
+            float ex = GetStoreEndX() - _x;
+            float ey = GetStoreEndY() - _y;
+            float sx = GetStoreStartX() - _x;
+            float sy = GetStoreStartY() - _y;
+            SetTestEndX(_x + ex * c - ey * s);
+            SetTestEndY(_y + ex * s + ey * c);
+            SetTestStartX(_x + sx * c - sy * s);
+            SetTestStartY(_y + sx * s + sy * c);
         }
     }
 }
