@@ -33,8 +33,7 @@ namespace ENGINE
         }
 		
 		/// <summary>
-		/// Copy leaves m_ActiveTime at 0 and m_GScript unset, so copying a type 2 collision gives
-		/// one that fails when hit.
+		/// Copy leaves m_ActiveTime at 0 and shares m_GScript with the original.
 		/// </summary>
 		public Collision_2D(Collision_2D _Col_Other)
 		{
@@ -47,6 +46,7 @@ namespace ENGINE
             m_Size.Width = _Col_Other.m_Size.Width;
             m_Size.Height = _Col_Other.m_Size.Height;
 			m_Type = _Col_Other.m_Type;
+            m_GScript = _Col_Other.m_GScript;
 		}
 
         // Two Types: One is just like another (by size)
