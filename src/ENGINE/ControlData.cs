@@ -260,7 +260,7 @@ namespace ENGINE
         public void UpdateTapUpDownLeftRight()
         {
             // if we down than set the down taps 
-            if (m_StickY == -1.0f)
+            if (m_StickY < -0.9f)
             {
                 if (m_TapDownHold == false)
                 {

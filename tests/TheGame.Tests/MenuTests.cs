@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Text;
 using ENGINE;
 using GAME;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
@@ -118,6 +119,16 @@ namespace TheGame.Tests
             foreach (var b in d.Press(Buttons.B)) yield return b;
             foreach (var b in d.WaitFor(() => Shown<Menu_MainOptions>(), "main menu after options")) yield return b;
             d.Report("back", true);
+            // The stick pushed nearly all the way down (a real stick seldom reads exactly -1)
+            // moves the selection down as the D-pad does.
+            int before = ShownMenu<Menu_MainOptions>().GetCurrentSelected();
+            d.m_Pad.Set(0, new Vector2(0, -0.97f));
+            d.m_Pad.Flush();
+            foreach (var b in d.Wait(4)) yield return b;
+            d.m_Pad.Clear();
+            d.m_Pad.Flush();
+            foreach (var b in d.Wait(20)) yield return b;
+            d.Report("stick", ShownMenu<Menu_MainOptions>().GetCurrentSelected() - before);
         }
 
         [Fact]
@@ -128,6 +139,7 @@ namespace TheGame.Tests
             Assert.Equal("level groups", r["start"]);
             Assert.Equal("Music;SFX;Rumble;Back", r["options"]);
             Assert.Equal("True", r["back"]);
+            Assert.Equal("1", r["stick"]);
         }
 
         /// <summary>Job 4: the sliders set the XACT categories, rumble turns off and on, Back returns.</summary>
