@@ -414,7 +414,10 @@ namespace ENGINE
 						{
 							//We want to flip the sprite if we are supposed to be facing left!
 							if(_bDirection == true)
-							m_Effects = SpriteEffects.FlipHorizontally;
+							{
+								m_Effects = SpriteEffects.FlipHorizontally;
+								m_Offset.X = m_Frame.m_Width + m_Frame.m_XOffSet;
+							}
 						}
 					}
 
