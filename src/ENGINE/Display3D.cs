@@ -369,7 +369,7 @@ namespace ENGINE
 
 
         /// <summary>
-        /// Lights everything with a fixed green light and page 14's texture. World is set without
+        /// Lights everything with a fixed green light and page 14's texture. World includes
         /// the mesh bone transform, and _Alpha is not applied. Every effect must expose the named
         /// parameters, because a missing name yields null and throws on SetValue.
         /// </summary>
@@ -388,7 +388,7 @@ namespace ENGINE
                     effect.Parameters["LightDirection"].SetValue(LightDirection);
                     effect.Parameters["LightColor"].SetValue(LightColor);
                     effect.Parameters["AmbientColor"].SetValue(AmbientColor);
-                    effect.Parameters["World"].SetValue(world);
+                    effect.Parameters["World"].SetValue(transforms[mesh.ParentBone.Index] * world);
                     effect.Parameters["View"].SetValue(ENGINE.CameraController.GetInstance().GetCurrentCamera().m_View);
                     effect.Parameters["Projection"].SetValue(ENGINE.CameraController.GetInstance().GetCurrentCamera().m_Projection);
                 }
