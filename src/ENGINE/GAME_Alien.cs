@@ -159,6 +159,10 @@ namespace ENGINE
 		/// </summary>
 		public void SetAnimIfNotSet(int _NewAnim)
 		{		
+			if (m_Type == TYPE.GRAPHIC_SCRIPT)
+			{
+				m_AnimId = 0;
+			}
 			if (_NewAnim != m_AnimId)
 			{
 				m_Type = ENGINE.Animation_2D.TYPE.ANIMATION;
