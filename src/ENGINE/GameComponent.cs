@@ -11,7 +11,7 @@ namespace ENGINE
 	{
 		public int m_IdItem = 0;
 		/// <summary>
-		/// The constructor that takes parameters ignores _plat, so this field always keeps 7.
+		/// Defaults to 7; the constructor that takes parameters sets it from _plat.
 		/// </summary>
 		public int m_bitPlatform = 7;
 		public ScoreBoardData.SCORETYPE m_ScoreType;
@@ -28,6 +28,7 @@ namespace ENGINE
 		{
 			m_IdItem = _id;
 			m_ScoreType = _Type;
+			m_bitPlatform = _plat;
 			m_X = _x;
 			m_Y = _y;
 		}
