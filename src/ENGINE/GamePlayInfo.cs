@@ -38,8 +38,8 @@ namespace ENGINE
         protected int m_LastResults;
         protected GAMEMODES m_GameMode = GAMEMODES.GM_LOCAL_GAME;
         /// <summary>
-        /// Index 0 holds the single mode group. LoadData fills from index 1 upward, so only one
-        /// loaded group fits beside it.
+        /// Index 0 holds the single mode group. LoadData fills from index 1 upward, so up to ten
+        /// loaded groups fit beside it.
         /// </summary>
         protected LevelGroupData[] m_LevelGroup;
 
@@ -59,7 +59,7 @@ namespace ENGINE
             m_AllPlayers = new PlayerGamerData[4];
             int _i = 0;
             m_PlayingLevelGroup = 0;
-            m_LevelGroup = new LevelGroupData[2];
+            m_LevelGroup = new LevelGroupData[11];
             m_LevelGroup[_i] = new LevelGroupData("Single");
             m_LevelGroup[_i].m_bForceDisplayScore = true;
 
