@@ -1059,7 +1059,7 @@ namespace ENGINE
 
                         p_Display[I].m_Type = _NodeBase.m_NodeType;
 
-                        if (m_CurrentFrame < _NodeFrame.m_Start)
+                        if (m_CurrentFrame <= _NodeFrame.m_Start)
                         {
                             p_Display[I].m_bDisplay = false;
 
