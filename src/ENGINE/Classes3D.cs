@@ -438,7 +438,7 @@ namespace ENGINE
                             nMapRaw.SetCurrentSeek(nCurrentSeek);
 
                             nTrigger = ENGINE.MapData.CreateTriggerAlienType(nAlien.m_AlienType, _MapId);
-
+                            nTrigger.m_UniqueID = TriggerId;
                             nTrigger.LoadGameData(nMapRaw, nNextEmpty);
                         }
 

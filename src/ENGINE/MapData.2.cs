@@ -219,13 +219,11 @@ namespace ENGINE
                             {
                                 // Matching uses the full packed cell value, page included, against
                                 // the first frame of each animation, not the unpacked brick index.
-                                if (m_MapArray[b, z] == anim.m_FrameListA[0])
+                                if (m_MapArray[b, z] == anim.m_FrameListA[0] && sprindex < (int)CONST.MAX_ANIMBRICKS)
                                 {
-                                    // Matches are always written to the first map in the map list,
-                                    // not to this instance. sprindex is never bounded against
-                                    // MAX_ANIMBRICKS (25), so the 26th match on a level throws
-                                    // IndexOutOfRangeException.
-                                    Game1.m_gGameData.m_Maps.Maps[0].m_BrickAnimList[sprindex++] = new BrickAnims(n, b, z);
+                                    // Matches are written to this instance. Matches past
+                                    // MAX_ANIMBRICKS (25) on a level are not animated.
+                                    m_BrickAnimList[sprindex++] = new BrickAnims(n, b, z);
 
                                 }
                             }
@@ -332,6 +330,7 @@ namespace ENGINE
                         // is rewound, and the specific type loads the same bytes again.
                         raw.SetCurrentSeek(lastPos);
                         baseType = CreateTriggerAlienType(alien.m_AlienType, _MapId);
+                        baseType.m_UniqueID = (int)UniqueID;
                         baseType.LoadGameData(raw, _nCurrentAlien);
                     }
 
