@@ -47,7 +47,7 @@ namespace ENGINE
             // The time is read as minutes.seconds with the fraction as seconds: 2.75 becomes 2 min
             // 75 s, then 3:15 after the carry. At most one carry is made.
             int nMinutes = (int)Math.Abs(_time);
-            int nSconds = (int)(( _time - nMinutes) * 100);
+            int nSconds = (int)Math.Round(( _time - nMinutes) * 100);
 
             if (nSconds > 59) { nSconds -= 60; ++nMinutes; }
 

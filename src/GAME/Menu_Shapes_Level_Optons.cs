@@ -420,7 +420,7 @@ namespace GAME
             // fTime is read as minutes.hundredths, where the fraction holds the seconds. For
             // example, 1.75 gives 1 minute and 75, which becomes 2:15.
             nMin = (int) Math.Abs(fTime);
-            nSec =     (int)((fTime - (float)nMin)*100.0f);
+            nSec =     (int)Math.Round((fTime - (float)nMin)*100.0f);
 
             // Only one wrap is applied, so a fraction of .60 to .99 becomes 0 to 39 seconds.
             if (nSec > 59)

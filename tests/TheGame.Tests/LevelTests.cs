@@ -303,11 +303,11 @@ namespace TheGame.Tests
             var r = GameRun.Run(typeof(LevelTests), nameof(FinishLevel), data);
             Assert.Equal("1 09:00 FRM_NONE 2 locked=True", r.GetValueOrDefault("before", string.Join(";", r)));
             Assert.Equal("1", r["beforeCursor"]);
-            Assert.Equal("00:15 00:45 01:14", r.GetValueOrDefault("medalTimes", string.Join(";", r)));
+            Assert.Equal("00:15 00:45 01:15", r.GetValueOrDefault("medalTimes", string.Join(";", r)));
 
             // The medal follows the finishing time: under each medal's time (strictly).
             TimeSpan time = TimeSpan.ParseExact(r.GetValueOrDefault("time", string.Join(";", r)), @"mm\:ss\.fff", null);
-            Assert.True(time.TotalSeconds < 74, "too slow for any medal: " + time);
+            Assert.True(time.TotalSeconds < 75, "too slow for any medal: " + time);
             string medal = time.TotalSeconds < 15 ? "FRM_Medal_Gold" : time.TotalSeconds < 45 ? "FRM_Medal_Silver" : "FRM_Medal_Bronze";
             string after = $"1 {time:mm\\:ss} {medal} 2 locked=False";
             Assert.Equal(after, r["after"]);
