@@ -608,7 +608,7 @@ namespace ENGINE
                 m_ClickByMouse  = -1;
                 for( int b = 0; b < (int)Menu_Base.CONST.MAX_MENU_ITEMS; b++ )
                 {
-                    if ( m_MenuItemList[b] != null )
+                    if ( m_MenuItemList != null && m_MenuItemList[b] != null )
                     {
                         if ( m_MenuItemList[b].CheckMouseClicks( _x, _y ) )
                         {
@@ -618,9 +618,8 @@ namespace ENGINE
                 }
             }
             // While a confirmation is pending this menu does nothing else for the frame. A result
-            // of 1 runs Comfirm_Yes; any other value, including the -1 still set while the dialog
-            // is open, falls to the else branch and runs Comfirm_No, so the pending command is
-            // cleared on the first update after it is set.
+            // of 1 runs Comfirm_Yes; any other value, including the -1 left when the dialog is
+            // closed with Back, falls to the else branch and runs Comfirm_No.
             if ( m_WaitingCommand != MENUPROP.NONE )
             {
                 // This check and the else below can both call Comfirm_No on a 0 result, which only
