@@ -255,7 +255,7 @@ namespace ENGINE
                 if (MouseX > l_gs.Left + m_Position.X + TheGame.Game1.m_gGameBase.GetGameCode().GetMapData(0).GetMapXOffSet() &&
                     MouseY > l_gs.Top + m_Position.Y + TheGame.Game1.m_gGameBase.GetGameCode().GetMapData(0).GetMapYOffSet() &&
                    MouseX < m_Position.X  + TheGame.Game1.m_gGameBase.GetGameCode().GetMapData(0).GetMapXOffSet() + l_gs.Right &&
-                   MouseY < m_Position.Y  + TheGame.Game1.m_gGameBase.GetGameCode().GetMapData(0).GetMapYOffSet() + l_gs.Height)
+                   MouseY < m_Position.Y  + TheGame.Game1.m_gGameBase.GetGameCode().GetMapData(0).GetMapYOffSet() + l_gs.Bottom)
                 {
                     return true;
                 }
