@@ -94,6 +94,10 @@ namespace ENGINE
         {
             // The volume is pushed to the sound control every frame while drawn, so changes take
             // effect at once.
+            if (m_Number > 100)
+            {
+                m_Number = 100;
+            }
             float fVolumn = m_Number;
             fVolumn /= 100;
 
