@@ -58,6 +58,7 @@ namespace ENGINE
         public bool ConvertToEffect(Microsoft.Xna.Framework.Graphics.Effect replacementEffect, string sShaderName)
         {
             if (m_sAssignedEffect == sShaderName) return true; //ignore already set effects
+            if (m_Mesh == null) return false;
             m_sAssignedEffect = sShaderName;
 
             ChangeEffectUsedByModel(m_Mesh, replacementEffect);
@@ -71,9 +72,8 @@ namespace ENGINE
 
             foreach (Microsoft.Xna.Framework.Graphics.ModelMesh _Mesh in model.Meshes)
             {
-                // Every effect is cast to BasicEffect, so a model whose effects were already
-                // replaced throws here.
-                foreach (Microsoft.Xna.Framework.Graphics.BasicEffect _Effect in _Mesh.Effects)
+                // Effects may be BasicEffect or a previously assigned replacement effect.
+                foreach (Microsoft.Xna.Framework.Graphics.Effect _Effect in _Mesh.Effects)
                 {
                     if (!_Pair.ContainsKey(_Effect))
                     {
@@ -82,8 +82,17 @@ namespace ENGINE
                         {
                             // A replacement effect without these parameters fails here; the
                             // failure is swallowed and the clone is used without the texture.
-                            _JetGunEffect.Parameters["Texture"].SetValue(_Effect.Texture);
-                            _JetGunEffect.Parameters["TextureEnabled"].SetValue(_Effect.TextureEnabled);
+                            Microsoft.Xna.Framework.Graphics.BasicEffect _Basic = _Effect as Microsoft.Xna.Framework.Graphics.BasicEffect;
+                            if (_Basic != null)
+                            {
+                                _JetGunEffect.Parameters["Texture"].SetValue(_Basic.Texture);
+                                _JetGunEffect.Parameters["TextureEnabled"].SetValue(_Basic.TextureEnabled);
+                            }
+                            else
+                            {
+                                _JetGunEffect.Parameters["Texture"].SetValue(_Effect.Parameters["Texture"].GetValueTexture2D());
+                                _JetGunEffect.Parameters["TextureEnabled"].SetValue(_Effect.Parameters["TextureEnabled"].GetValueBoolean());
+                            }
                         }
                         catch
                         {
