@@ -98,6 +98,10 @@ namespace Microsoft.Xna.Framework.Net
         {
         }
 
+        public int Length { get { return (int)BaseStream.Length; } }
+
+        public int Position { get { return (int)BaseStream.Position; } }
+
         public Vector2 ReadVector2()
         {
             return new Vector2(ReadSingle(), ReadSingle());

@@ -291,16 +291,20 @@ namespace ENGINE
                         Game1.m_gGameBase.GetGameCode().SetCurrentMapId(mapId);
                     }
 
-                    foreach (NetworkGamer g in m_NetworkSession.AllGamers)
+                    while (packetReader.Position < packetReader.Length)
                     {
                         string sGameTag = packetReader.ReadString();
+                        Vector2 position = packetReader.ReadVector2();
+                        int packedButtons = packetReader.ReadInt32();
+                        float stickX = packetReader.ReadSingle();
+                        float stickY = packetReader.ReadSingle();
                         PlayerGamerData pData = GetGamePlayInfo().GetPlayerGamerData(sGameTag);
                         if (pData != null)
                         {
-                            pData.m_Position = packetReader.ReadVector2();
-                            pData.m_Controll.m_PackedButtons = packetReader.ReadInt32();
-                            pData.m_Controll.m_StickX = packetReader.ReadSingle();
-                            pData.m_Controll.m_StickY = packetReader.ReadSingle();
+                            pData.m_Position = position;
+                            pData.m_Controll.m_PackedButtons = packedButtons;
+                            pData.m_Controll.m_StickX = stickX;
+                            pData.m_Controll.m_StickY = stickY;
 
                             SpriteData sprite = Game1.m_gGameBase.GetGameCode().GetSprite(pData.m_SpriteID);
                             if (sprite != null)
