@@ -692,7 +692,8 @@ namespace ENGINE
                         }
 
                         // modify the number to added
-                        m_AddElements += m_pData.GetInterval_ModifyCount();
+                        if (m_bSetLastFrameWhenEnded == false)
+                            m_AddElements += m_pData.GetInterval_ModifyCount();
                     }
                 }
 
