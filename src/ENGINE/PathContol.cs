@@ -122,7 +122,8 @@ namespace ENGINE
                 {
                     if ((_State & (int)PathState.LOOP) > 0)
                     {
-                        m_NextNode = pPath.m_NodeList.Count - 1;
+                        if (m_NextNode < 0)
+                            m_NextNode = pPath.m_NodeList.Count - 1;
                     }
                     else
                     {
