@@ -461,8 +461,8 @@ namespace ENGINE
                 }
                 else if (s < GetHeight() && s > -GetHeight())
                 {
-                    // This writes the bottom distance s into X, not Y.
-                    SetCollisionIntersectX(s);
+                    // This writes the bottom distance s, negated, into Y.
+                    SetCollisionIntersectY(-s);
                     return;
                 }
             }
