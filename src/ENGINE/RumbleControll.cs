@@ -61,6 +61,8 @@ namespace ENGINE
             if (GetUsingRumble() == false)
                 return;
            
+            if (m_PlayerNumber != _player)
+                GamePad.SetVibration(m_PlayerNumber, 0.0f, 0.0f);
             m_PlayerNumber=_player;
             m_fVal_Left    = _v;
             m_fVal_Right   = _v;
@@ -75,6 +77,8 @@ namespace ENGINE
             if (GetUsingRumble() == false)
                 return;
 
+            if (m_PlayerNumber != _player)
+                GamePad.SetVibration(m_PlayerNumber, 0.0f, 0.0f);
             m_PlayerNumber = _player;
             m_fVal_Left = _fVLeft;
             m_fVal_Right = 0.0f;
@@ -88,6 +92,8 @@ namespace ENGINE
             if (GetUsingRumble() == false)
                 return;
 
+            if (m_PlayerNumber != _player)
+                GamePad.SetVibration(m_PlayerNumber, 0.0f, 0.0f);
             m_PlayerNumber = _player;
             m_fVal_Left = 0.0f;
             m_fVal_Right = _fVRight;
