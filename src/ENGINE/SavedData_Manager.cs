@@ -254,16 +254,26 @@ namespace ENGINE
                 }
 
                 // Open the file.
-                Stream stream = container.OpenFile(filename, FileMode.Open);
+                Stream stream = null;
+                XmlReader reader = null;
+                try
+                {
+                    stream = container.OpenFile(filename, FileMode.Open);
 
-                XmlReader reader = System.Xml.XmlReader.Create(stream);
-                // Read the player data from the stream.
-                m_SaveDataAll.LoadXML(reader);
-                reader.Close();
-                stream.Close();
+                    reader = System.Xml.XmlReader.Create(stream);
+                    // Read the player data from the stream.
+                    m_SaveDataAll.LoadXML(reader);
+                }
+                finally
+                {
+                    if (reader != null)
+                        reader.Close();
+                    if (stream != null)
+                        stream.Close();
 
 
-                container.Dispose();
+                    container.Dispose();
+                }
             }
             catch (Exception e)
             {
