@@ -75,11 +75,16 @@ namespace ENGINE
 
         /// <summary>
         /// A cue fetched once is kept through the ref argument and reused. Later calls resume a
-        /// paused cue or replay a stopped one rather than fetching a new cue.
+        /// paused cue; a stopped cue cannot be played again, so a new one is fetched for it.
         /// </summary>
         public void Play_Effect(TheGame.SOUNDS _SoundID, ref Cue _pCue, bool _bIsEffect)
         {
             if (_pCue == null)
+            {
+                _pCue = GetPlaySoundEffect(_SoundID, _bIsEffect);
+            }
+
+            if (_pCue != null && _pCue.IsStopped == true)
             {
                 _pCue = GetPlaySoundEffect(_SoundID, _bIsEffect);
             }
@@ -132,15 +137,21 @@ namespace ENGINE
                 }
                 else
                 {
-                    float fVolume = pCue_Playing.GetVariable("Volume");
+                    float fVolume = (pCue_Playing != null) ? pCue_Playing.GetVariable("Volume") : 0.0f;
                     fVolume -= 0.0025f;
                     // Once the old track reaches 0, the new one is set straight to full volume and
                     // the old cue is paused, not stopped, so Play_Effect can resume it later.
                     if (fVolume < 0.0f)
                     {
                         fVolume = 0.0f;
-                        pCue_Playing.SetVariable("Volume", 0.0f);
-                        pCue_Requested.SetVariable("Volume", 1.0f);
+                        if (pCue_Playing != null)
+                        {
+                            pCue_Playing.SetVariable("Volume", 0.0f);
+                        }
+                        if (pCue_Requested != null)
+                        {
+                            pCue_Requested.SetVariable("Volume", 1.0f);
+                        }
                         m_MusicIndex_Playing = m_MusicIndex_Requested;
                         m_MusicIndex_Requested = MUSIC_TRACKS.NONE;
                         Pause_Effect(ref pCue_Playing);
@@ -152,7 +163,10 @@ namespace ENGINE
                         // The requested track gets the complement of the old volume; for example,
                         // 0.3 on the old track gives 0.7 on the new.
                         fVolume = 1.0f - fVolume;
-                        pCue_Requested.SetVariable("Volume", fVolume);
+                        if (pCue_Requested != null)
+                        {
+                            pCue_Requested.SetVariable("Volume", fVolume);
+                        }
                     }
                 }
             }
@@ -203,10 +217,14 @@ namespace ENGINE
                 }
                 else
                 {
+                    Pause_Requested_Music(MUSIC_TRACKS.MAP_A);
                     m_MusicIndex_Requested = MUSIC_TRACKS.MAP_A;
-                    // Unlike the other tracks, this cue is not checked for null, so it throws if
-                    // the cue could not be fetched.
-                    m_pMusic_Map_A.SetVariable("Volume", 0.0f);
+                    // As with the other tracks, this cue is checked for null in case it could not
+                    // be fetched.
+                    if (m_pMusic_Map_A != null)
+                    {
+                        m_pMusic_Map_A.SetVariable("Volume", 0.0f);
+                    }
                 }
             }
         }
@@ -223,6 +241,7 @@ namespace ENGINE
                 }
                 else
                 {
+                    Pause_Requested_Music(MUSIC_TRACKS.MAP_B);
                     m_MusicIndex_Requested = MUSIC_TRACKS.MAP_B;
                     if (m_pMusic_Map_B != null)
                     {
@@ -244,6 +263,7 @@ namespace ENGINE
                 }
                 else
                 {
+                    Pause_Requested_Music(MUSIC_TRACKS.MAP_C);
                     m_MusicIndex_Requested = MUSIC_TRACKS.MAP_C;
                     if (m_pMusic_Map_C != null)
                     {
@@ -266,6 +286,7 @@ namespace ENGINE
                 }
                 else
                 {
+                    Pause_Requested_Music(MUSIC_TRACKS.MENUS);
                     m_MusicIndex_Requested = MUSIC_TRACKS.MENUS;
                     if (m_pMusic_Menu != null)
                     {
@@ -401,6 +422,15 @@ namespace ENGINE
 
             return m_pMusic_Map_A;
 
+        }
+
+        private void Pause_Requested_Music(MUSIC_TRACKS _NewTrack)
+        {
+            if (m_MusicIndex_Requested != MUSIC_TRACKS.NONE && m_MusicIndex_Requested != _NewTrack)
+            {
+                Cue pCue = GetCue(m_MusicIndex_Requested);
+                Pause_Effect(ref pCue);
+            }
         }
 
         public void Draw()
