@@ -1056,18 +1056,17 @@ namespace ENGINE
 						m_Stage.RetCode = RETCODE.NEXTNOW_UPDATE;
 						break;
 
-					// Only a zero component is negated here, and negating zero gives zero, so this
-					// case does not change the velocity.
+					// Each non-zero component is negated, so the sprite reverses along that axis.
 					case 51:	// Bounce VX or VY
 						m_Stage.RetCode = RETCODE.TIMER;
 						float fVel = GetVX();
-						if (GetVX() == 0) { SetVX(-fVel); }
+						if (GetVX() != 0) { SetVX(-fVel); }
 						fVel = GetVY();
-						if (GetVY() == 0) { SetVY(-fVel); }
+						if (GetVY() != 0) { SetVY(-fVel); }
 						m_Anims.Update(this);
 						break;
 
-					// The same zero-only negation applies here. Then both axes are slowed by 16
+					// The same non-zero negation applies here. Then both axes are slowed by 16
 					// per frame, and a speed at or below 16 in size is set to zero.
 					case 57:	// Alien Walk Right-Left, or animate.
 						{
@@ -1077,12 +1076,12 @@ namespace ENGINE
 							int Accell = 16;
 							// Looked up but not used in this case.
 							float fVelX = GetVX();
-							if (GetVX() == 0)
+							if (GetVX() != 0)
 							{
 								SetVX(-fVelX);
 							}
 							fVelX = GetVY();
-							if (GetVY() == 0)
+							if (GetVY() != 0)
 							{
 								SetVY(-fVelX);
 							}
@@ -2036,7 +2035,7 @@ namespace ENGINE
 		/// <summary>
 		/// Predicts the box the sprite will occupy next frame and returns the id of the first
 		/// harmful non-player sprite it would overlap. It returns 0 when there is none. A
-		/// graphic-script overlap does not return a value here.
+		/// graphic-script sprite is tested against its script box.
 		/// </summary>
 		public int AnyAlienInMyNextSpace()
 		{
@@ -2076,7 +2075,7 @@ namespace ENGINE
 					// Use a special rect for this.
 					if (TestSpaceCollisionWithScriptBox(pMySpace, pSpr) == true)
 					{
-						pSpr.GetBaseItemId();
+						return pSpr.GetBaseItemId();
 					}
 				}
 				else
