@@ -19,8 +19,7 @@ namespace ENGINE
             int nModelCount = 0;
             m_ColorArray = new Vector3[20, 20, 20];
             m_ModelArray = new int[20, 20, 20];
-            // Init steps by 3 but Draw3D steps by 2, so Draw3D also reads cells Init never set;
-            // those hold model id 0 and black (zero) colour.
+            // Init and Draw3D both step by 3, so Draw3D reads only cells Init has set.
             for (int nX = -10; nX < 10; nX += 3)
             {
                 for (int nY = -10; nY < 10; nY += 3)
@@ -53,11 +52,11 @@ namespace ENGINE
         public override void Draw3D()
         {
             float fOffSetY = 100.0f;
-            for (int nX = -10; nX < 10; nX += 2)
+            for (int nX = -10; nX < 10; nX += 3)
             {
-                for (int nY = -10; nY < 10; nY += 2)
+                for (int nY = -10; nY < 10; nY += 3)
                 {
-                    for (int nZ = -10; nZ < 10; nZ += 2)
+                    for (int nZ = -10; nZ < 10; nZ += 3)
                     {
                         Vector3 color = m_ColorArray[nX + 10, nY + 10, nZ + 10];
                         // X and Y are spaced 100 units apart and Z 150, with Y lowered by 64; nX =
