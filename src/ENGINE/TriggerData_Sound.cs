@@ -15,8 +15,8 @@ namespace ENGINE
         public int m_Radius;
         public int m_SoundID;
         /// <summary>
-        /// Latch that keeps the sound to one play per entry; it clears as soon as a player is
-        /// outside the radius.
+        /// Latch that keeps the sound to one play per entry; it clears once no player is
+        /// inside the radius.
         /// </summary>
         public bool m_PlayedIsIn;
 
@@ -54,6 +54,7 @@ namespace ENGINE
 
         public override void Update()
         {
+            bool bAnyIn = false;
             for (int i = 0; i < 250; i++)
             {
                 if (Base_Items.GetItem(i) != null)
@@ -69,6 +70,7 @@ namespace ENGINE
                             float fRange = Math_Lib.GetRangeOf(fdX, fdY);
                             if (fRange < m_Radius)
                             {
+                                bAnyIn = true;
                                 SendMessageNow();
                                 // The message is sent every frame while the player is inside; only
                                 // the sound is latched.
@@ -78,15 +80,13 @@ namespace ENGINE
                                     PlaySound((SOUNDS)m_SoundID);
                                 }
                             }
-                            else
-                            {
-                                // With several players, one player outside resets the latch and
-                                // can replay the sound for another player inside.
-                                m_PlayedIsIn = false;
-                            }
                         }
                     }
                 }
+            }
+            if (!bAnyIn)
+            {
+                m_PlayedIsIn = false;
             }
         }
 
