@@ -223,7 +223,7 @@ namespace GAME
                 {
                     _pgd.m_nCarModelIndex = (CAR_3D.Table_Car_Discription.CARS)this.m_nLockCarModel;
                 }
-                if (m_fXCamera < _fPosition)
+                if (m_fXCamera <= _fPosition)
                 {
                     // Each frame closes a tenth of the remaining gap. For example, a camera at 0
                     // heading for 200 moves to 20, then 38, and stops once within 1 unit.
