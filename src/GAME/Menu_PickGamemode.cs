@@ -343,6 +343,11 @@ namespace GAME
             // rotated to the current level without a spin-in.
             float fStep = 0.62f;
             //---rotate
+            if (Math.Abs(m_fOffSetRoll - ((float)selected * fStep)) <= 0.025f)
+            {
+                m_fOffSetRoll = ((float)selected * fStep);
+            }
+
             if (m_fOffSetRoll > ((float)selected * fStep ))
             {
                 m_fOffSetRoll -= 0.025f;
