@@ -113,7 +113,8 @@ namespace GAME
         {
 
 
-            // m_fCameraRotation is never assigned, so Up here comes from a default Matrix.
+            // m_fCameraRotation starts as the identity, so Up here is the world up vector.
+            m_fCameraRotation = Matrix.Identity;
             m_fViewMatrix = Matrix.CreateLookAt(new Vector3(150, 150, 150), new Vector3(0, 100, 0), m_fCameraRotation.Up);
 
             CameraController.GetInstance().GetCamera(0).m_Projection = m_ProjectionMatrix;
