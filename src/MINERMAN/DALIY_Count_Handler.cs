@@ -75,6 +75,7 @@ namespace MINERMAN
                 usable = NextUsable();
                 usable.m_bInRange = true;
                 usable.m_nDaliyIndex = _nDayIndex;
+                usable.m_nGemCount = nCount;
             }
 
             //now dont forget if we just won, we need to check if its a best time
