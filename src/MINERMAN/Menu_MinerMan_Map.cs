@@ -526,7 +526,7 @@ namespace MINERMAN
                                     {
                                         m_nMoving = 100;
                                         m_nNextTrigger = pTrigger.m_Links[i];
-                                        m_Anims.SetAnimDatFromCSet(FrameTypes.WALK, m_CharacterSet, CHARACTERS.ALIEN_IS_SET);
+                                        m_Anims.SetAnimDatFromCSet(FrameTypes.WALK, m_CharacterSet, CHARACTERS.HUMAN_IS_SET);
                                         m_bDir = true;
 
                                         break;
