@@ -137,7 +137,7 @@ namespace MINERMAN
             m_nShowMessageDelay = _nTimerDelay;
             m_sMessage = "";
             m_bLockPlayer = _bWaitForUserA;
-            m_bShowButton = true;
+            m_bShowButton = _bWaitForUserA;
             m_bWaitForButton = false;
         }
 
