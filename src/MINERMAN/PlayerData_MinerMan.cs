@@ -1539,6 +1539,10 @@ namespace MINERMAN
                     SetMode(ALIEN_MODE.MINERMAN_DONKEY);
                     SetCart_State(nTest);
                 }
+                else
+                {
+                    return true;
+                }
             }
 
             if (nTest == (int)BRICK_IDS.START_DONKEY_V)
