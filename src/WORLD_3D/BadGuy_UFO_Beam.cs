@@ -128,8 +128,7 @@ namespace WORLD_3D
         {
             m_bOverdraw= true;
             
-            // GetCurrentMap3D and GetMainPlayer are called unguarded. A frame with no map or no
-            // main player will throw.
+            // GetCurrentMap3D is called unguarded. A frame with no map will throw.
             Vector3 vHight = GetCurrentMap3D().GetHightMap(m_Position);
 
             m_Rotation.Y += m_fSpinSpeed;
@@ -154,6 +153,7 @@ namespace WORLD_3D
 
             // The buzz is started once per saucer and never stopped or reset here. It plays only
             // after the main player reaches CAR_POST_GOAL or any later mode.
+            if (GetMainPlayer() == null) { return; }
             if ( GetMainPlayer().m_Mode >= ALIEN_MODE.CAR_POST_GOAL && m_bPlayingSound_Buzz==false)
             {
                 Base_Items.GetSound().Play_UFO_Buzz();
