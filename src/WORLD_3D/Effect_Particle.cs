@@ -29,12 +29,13 @@ namespace WORLD_3D
             SetTriggerBase();//need
             SetBaseItemType(Base_Items.ITEMS.ITEM_SPRITE3D);
             m_BaseType = 3;
-            // Only the dust type builds a particle system; any other type leaves it null and the
-            // next line throws.
+            // Only the dust type builds a particle system; any other type leaves it null and
+            // nothing is registered.
             if (m_effectType == WORLD_3D.PARTICLE_TYPE.SHAPES_DUSTLAND)
             {
                 m_ParticleSystem = new Shapes_DustLand_ParticleSystem(TheGame.Game1.m_MyGame, TheGame.Game1.content);
             }
+            if (m_ParticleSystem == null) return;
             // Draw order 400 puts the particles after components with a lower order, so additive
             // glow lands on top.
             m_ParticleSystem.DrawOrder = 400;
@@ -47,7 +48,7 @@ namespace WORLD_3D
         {           
             m_Position = _pos;
             // Each call emits one particle at the given position, moving along the given vector.
-            m_ParticleSystem.AddParticle(m_Position, _Vector);
+            if (m_ParticleSystem != null) m_ParticleSystem.AddParticle(m_Position, _Vector);
             m_nDelay = 9;            
             m_nDelay--;
         }
@@ -62,7 +63,7 @@ namespace WORLD_3D
             bool bUpdate = TheGame.Game1.m_gGameBase.GetGameCode().m_bPauseMenuOnly;
             // While the pause menu is up the camera is not pushed, so particles keep the last
             // view.
-            if (bUpdate == true) return;
+            if (bUpdate == true || m_ParticleSystem == null) return;
             m_ParticleSystem.SetCamera(ENGINE.CameraController.GetInstance().GetCurrentCamera().m_View, ENGINE.CameraController.GetInstance().GetCurrentCamera().m_Projection);
         }
     }
