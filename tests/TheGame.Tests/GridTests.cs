@@ -10,7 +10,7 @@ using Xunit;
 
 namespace TheGame.Tests
 {
-    /// <summary>Jobs 8 and 9: the level groups and the level grid, from the program's start.</summary>
+    /// <summary>The level groups and the level grid, from the program's start.</summary>
     public class GridTests
     {
         /// <summary>Title, Start, main menu, "Start Game": the level groups.</summary>
@@ -24,7 +24,7 @@ namespace TheGame.Tests
 
         static Menu_Shapes_Level_Grid Grid => Driver.Items<Menu_Shapes_Level_Grid>().FirstOrDefault();
 
-        /// <summary>Job 8, full version on a fresh save: no gold yet.</summary>
+        /// <summary>Full version on a fresh save: no gold yet.</summary>
         public static IEnumerable<bool> LockedGroups(Driver d)
         {
             Guide.IsTrialMode = false;
@@ -63,7 +63,7 @@ namespace TheGame.Tests
         }
 
         /// <summary>
-        /// Job 9 in the trial (which also opens Medium, locked in a fresh full game): the Medium
+        /// The trial (which also opens Medium, locked in a fresh full game): the Medium
         /// grid holds levels 13 to 24 of which the trial opens 13 and 14.
         /// </summary>
         public static IEnumerable<bool> PickLevel(Driver d)

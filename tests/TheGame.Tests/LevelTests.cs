@@ -13,7 +13,7 @@ using Xunit;
 namespace TheGame.Tests
 {
     /// <summary>
-    /// Jobs 10, 15, 16 and 17: playing level 1 from the program's start. The scenarios read the
+    /// Playing level 1 from the program's start. The scenarios read the
     /// game's state (grid, shapes, targets) to choose their pad input, and set nothing in it.
     /// </summary>
     public class LevelTests
@@ -195,7 +195,7 @@ namespace TheGame.Tests
         #endregion
 
         /// <summary>
-        /// Job 10 (trial): the phases run in order while the camera flies in, Get-Ready-Go plays to
+        /// Trial: the phases run in order while the camera flies in, Get-Ready-Go plays to
         /// its end while the clock waits, then the clock runs; the pad carries the shapes (a wall
         /// stops them); covering the targets ends the level, which the trial does not save.
         /// </summary>
@@ -245,7 +245,7 @@ namespace TheGame.Tests
         }
 
         [Fact]
-        public void Job10_PadSolvesLevelOneAndTheLevelEnds()
+        public void PadSolvesLevelOneAndTheLevelEnds()
         {
             var r = GameRun.Run(typeof(LevelTests), nameof(PlayLevel));
             Assert.Equal("1", r.GetValueOrDefault("tile", string.Join(";", r)));
@@ -271,7 +271,7 @@ namespace TheGame.Tests
             d.Report(_when + "Cursor", ((Menu_Shapes_Level_Grid_BIT)Grid.GetMenuItemList()[Grid.GetCurrentSelected()]).m_LevelData.m_LevelID);
         }
 
-        /// <summary>Job 15, full version, first run: finish level 1 and see the grid.</summary>
+        /// <summary>Full version, first run: finish level 1 and see the grid.</summary>
         public static IEnumerable<bool> FinishLevel(Driver d)
         {
             Guide.IsTrialMode = false;
@@ -288,7 +288,7 @@ namespace TheGame.Tests
             d.Report("saved", Directory.GetFiles(Environment.GetEnvironmentVariable("THEGAME_DATA"), "*.sav", SearchOption.AllDirectories).Length);
         }
 
-        /// <summary>Job 15, second run on the same data folder: the grid after loading the save.</summary>
+        /// <summary>Second run on the same data folder: the grid after loading the save.</summary>
         public static IEnumerable<bool> ReadBack(Driver d)
         {
             Guide.IsTrialMode = false;
@@ -297,7 +297,7 @@ namespace TheGame.Tests
         }
 
         [Fact]
-        public void Job15_FinishingSavesBestTimeMedalAndUnlockForTheNextRun()
+        public void FinishingSavesBestTimeMedalAndUnlockForTheNextRun()
         {
             string data = GameRun.NewDataFolder();
             var r = GameRun.Run(typeof(LevelTests), nameof(FinishLevel), data);
@@ -320,7 +320,7 @@ namespace TheGame.Tests
         }
 
         /// <summary>
-        /// Job 16: the clock runs on the wall clock (DateTime.Now), so no host timing makes it run
+        /// The clock runs on the wall clock (DateTime.Now), so no host timing makes it run
         /// faster; the game's own way forward is the hint, 20 s a press once the gold time has
         /// passed. X is pressed again each time the last penalty has been added, until 8:40; the
         /// wall clock brings the rest, so no press is still held when the level restarts.
@@ -354,7 +354,7 @@ namespace TheGame.Tests
         }
 
         [Fact]
-        public void Job16_ClockAtNineMinutesRestartsTheLevel()
+        public void ClockAtNineMinutesRestartsTheLevel()
         {
             var r = GameRun.Run(typeof(LevelTests), nameof(RestartAtNine), null, 900);
             Assert.Equal("09", r.GetValueOrDefault("last", string.Join(";", r)).Substring(0, 2));
@@ -384,7 +384,7 @@ namespace TheGame.Tests
             foreach (bool b in d.WaitFor(() => !Keyboard.GetState().IsKeyDown(_read), _key + " up", 120)) yield return b;
         }
 
-        /// <summary>Job 17: numpad +/- zoom, 4/6/8/2 pan, 5 resets; J ends the level.</summary>
+        /// <summary>Numpad +/- zoom, 4/6/8/2 pan, 5 resets; J ends the level.</summary>
         public static IEnumerable<bool> DebugKeys(Driver d)
         {
             foreach (bool b in ToPlay(d)) yield return b;
@@ -404,7 +404,7 @@ namespace TheGame.Tests
         }
 
         [Fact]
-        public void Job17_DebugKeysZoomPanAndEndTheLevel()
+        public void DebugKeysZoomPanAndEndTheLevel()
         {
             var r = GameRun.Run(typeof(LevelTests), nameof(DebugKeys));
             // Signs of zoom - 1, x and y offsets after each key: + grows, - (held longer) shrinks,

@@ -49,7 +49,7 @@ namespace TheGame.Tests
             return ((float[])typeof(AudioCategory).GetField("_volume", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(category))[0];
         }
 
-        /// <summary>Job 2, full version: Start opens the storage pick, the save is read, then the main menu.</summary>
+        /// <summary>Full version: Start opens the storage pick, the save is read, then the main menu.</summary>
         public static IEnumerable<bool> StartLoadsSave(Driver d)
         {
             Guide.IsTrialMode = false;
@@ -98,7 +98,7 @@ namespace TheGame.Tests
         }
 
         /// <summary>
-        /// Job 3, trial: the four items; Start Game and Options open their screens and B comes back
+        /// Trial: the four items; Start Game and Options open their screens and B comes back
         /// (Purchase Game and Return To Arcade have their own tests).
         /// </summary>
         public static IEnumerable<bool> MainMenuItems(Driver d)
@@ -142,7 +142,7 @@ namespace TheGame.Tests
             Assert.Equal("1", r["stick"]);
         }
 
-        /// <summary>Job 4: the sliders set the XACT categories, rumble turns off and on, Back returns.</summary>
+        /// <summary>The sliders set the XACT categories, rumble turns off and on, Back returns.</summary>
         public static IEnumerable<bool> Options(Driver d)
         {
             foreach (var b in ToMainMenu(d)) yield return b;
@@ -183,7 +183,7 @@ namespace TheGame.Tests
             Assert.Equal("True", r["back"]);
         }
 
-        /// <summary>Job 5, trial: Purchase Game goes to the marketplace, which leaves the game unpaid, then the title.</summary>
+        /// <summary>Trial: Purchase Game goes to the marketplace, which leaves the game unpaid, then the title.</summary>
         public static IEnumerable<bool> Purchase(Driver d)
         {
             foreach (var b in ToMainMenu(d)) yield return b;
@@ -208,7 +208,7 @@ namespace TheGame.Tests
         }
 
         /// <summary>
-        /// Job 6: No returns to the menu; Yes ends the game by itself (the scenario never ends, so
+        /// No returns to the menu; Yes ends the game by itself (the scenario never ends, so
         /// only the game's own exit gives exit code 0).
         /// </summary>
         public static IEnumerable<bool> Quit(Driver d)
@@ -240,7 +240,7 @@ namespace TheGame.Tests
             Assert.Equal("True", r["yes"]);
         }
 
-        /// <summary>Job 7: the idle main menu gives way to the attract screen; A and B leave it.</summary>
+        /// <summary>The idle main menu gives way to the attract screen; A and B leave it.</summary>
         public static IEnumerable<bool> Attract(Driver d)
         {
             FieldInfo minerMan = typeof(Menu_Shapes_AlsoAvailable).GetField("m_bMinerMan", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -280,7 +280,7 @@ namespace TheGame.Tests
             Assert.Equal("title", r["b"]);
         }
 
-        /// <summary>Issue 5: a mouse click on an item selects it (title, main menu, options).</summary>
+        /// <summary>A mouse click on an item selects it (title, main menu, options).</summary>
         public static IEnumerable<bool> MouseClicks(Driver d)
         {
             foreach (var b in d.WaitFor(() => Shown<Menu_Title>(), "title")) yield return b;

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace TheGame.Tests
 {
-    /// <summary>Jobs 11 to 14: hint, random avatar, pause menu, pad removed during play.</summary>
+    /// <summary>Hint, random avatar, pause menu, pad removed during play.</summary>
     public class PauseTests
     {
         static CScore_Controll_Shapes Hud => (CScore_Controll_Shapes)Driver.Code.m_ScoreBoard_System;
@@ -61,7 +61,7 @@ namespace TheGame.Tests
             return ((float[])typeof(AudioCategory).GetField("_volume", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(category))[0];
         }
 
-        /// <summary>Job 13: Start in a level opens the pause menu; each of its items.</summary>
+        /// <summary>Start in a level opens the pause menu; each of its items.</summary>
         public static IEnumerable<bool> PauseMenu(Driver d)
         {
             foreach (bool b in ToLevel(d)) yield return b;
@@ -135,7 +135,7 @@ namespace TheGame.Tests
             Assert.Equal("UPDATE_MENU True", r["yes"]);
         }
 
-        /// <summary>Job 11: X once the clock has passed the gold time.</summary>
+        /// <summary>X once the clock has passed the gold time.</summary>
         public static IEnumerable<bool> Hint(Driver d)
         {
             foreach (bool b in ToLevel(d)) yield return b;
@@ -161,7 +161,7 @@ namespace TheGame.Tests
             Assert.Equal("20", r["added"]);
         }
 
-        /// <summary>Job 12: Y picks a random avatar; the restarted level keeps it.</summary>
+        /// <summary>Y picks a random avatar; the restarted level keeps it.</summary>
         public static IEnumerable<bool> RandomAvatar(Driver d)
         {
             foreach (bool b in ToLevel(d)) yield return b;
@@ -185,7 +185,7 @@ namespace TheGame.Tests
             Assert.Equal("True", r["kept"]);
         }
 
-        /// <summary>Job 14 (full version, which saves): the pad is removed during play, then comes back.</summary>
+        /// <summary>Full version, which saves: the pad is removed during play, then comes back.</summary>
         public static IEnumerable<bool> PadRemoved(Driver d)
         {
             Guide.IsTrialMode = false;

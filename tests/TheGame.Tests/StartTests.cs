@@ -8,7 +8,7 @@ namespace TheGame.Tests
 {
     public class StartTests
     {
-        /// <summary>Job 1: the loading screen, then the title.</summary>
+        /// <summary>The loading screen, then the title.</summary>
         public static IEnumerable<bool> ReachTitle(Driver d)
         {
             while (!Driver.Items<Menu_LoadingTitle>().Any())
