@@ -26,7 +26,7 @@ R = lambda name: f'ENGINE.{name}, {ASM}'
 W, H, GX, GY, TARGET_COL = 22, 12, 10, 12, 12
 
 # SHAPE_Handler.Shapes_Handler_Data rows in table order: the row index is the shape type used.
-src = open(os.path.join(REPO, 'src', 'ENGINE', 'GameData.cs')).read()
+src = open(os.path.join(REPO, 'src', 'ENGINE', 'SHAPE_Handler.cs')).read()
 ROWS = re.findall(r'new SHAPE_Handler\(SHAPETYPE\.(\w+),\s*"([^"]*)"', src)
 PIECES = []   # (row, name, cells)
 for row, (name, pat) in enumerate(ROWS):
