@@ -364,7 +364,7 @@ namespace ENGINE
 
             bool bAllReady = true;
 
-            for (int xx = 0; xx < 250; xx++)
+            for (int xx = 0; xx < (int)ENGINE.CONST.MAX_ITEMS; xx++)
             {
                 if (Base_Items.GetItem(xx) != null && Base_Items.GetItem(xx).IsItemValidSprite3D())
                 {
@@ -388,7 +388,7 @@ namespace ENGINE
         /// </summary>
         public void InitSetInGame()
         {
-            for (int xx = 0; xx < 250; xx++)
+            for (int xx = 0; xx < (int)ENGINE.CONST.MAX_ITEMS; xx++)
             {
                 if (Base_Items.GetItem(xx) != null && Base_Items.GetItem(xx).IsItemValidSprite3D())
                 {
@@ -730,7 +730,7 @@ namespace ENGINE
         }
         public void SetAllShapesLevelCompleted()
         {
-            for (int xx = 0; xx < 250; xx++)
+            for (int xx = 0; xx < (int)ENGINE.CONST.MAX_ITEMS; xx++)
             {
                 if (Base_Items.GetItem(xx) != null && Base_Items.GetItem(xx).IsItemValidSprite3D())
                 {

@@ -660,7 +660,7 @@ namespace ENGINE
         protected SpriteData GetAnyPlayerStandingOn(CollisionData_Lines _Line)
         {
             SpriteData spriteData = null;
-            for (int i = 0; i <= 249; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (Base_Items.GetItem(i) != null && Base_Items.GetItem(i).IsItemValidSprite())
                 {

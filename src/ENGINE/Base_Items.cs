@@ -369,7 +369,7 @@ namespace ENGINE
 		/// </summary>
 		public int FindEmptyIDAfter(int _index)
 		{
-			for (int i = _index + 1; i < 250; i++)
+			for (int i = _index + 1; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
 			{
 				if (GetItem(i) == null)
 				{
@@ -406,7 +406,7 @@ namespace ENGINE
 		public static MapData3D_Item GetCurrentMap3D()
 		{
 			MapData3D_Item MyMap = null;
-			for (int i = 0; i < 250; i++)
+			for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
 			{
 				if (GetItem(i) != null)
 				{

@@ -64,7 +64,7 @@ namespace ENGINE
         public SpriteData GetPlayerStandingOnBrick(int _x, int _y)
         {
             SpriteData Ret = null;
-            for (int i = 0; i < 250; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (GetItem(i) != null)
                 {

@@ -115,7 +115,7 @@ namespace ENGINE
         {
             // Scans the first 250 item slots for the first 3D sprite tagged PLAYER; returns null
             // if none is found.
-            for (int i = 0; i < 250; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (Game1.m_gGameBase.GetGameCode().GetItem(i) != null)
                 {

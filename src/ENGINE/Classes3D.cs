@@ -495,7 +495,7 @@ namespace ENGINE
             public void RemoreAllExtraObjects()
             {
                 // Only item slots 0 to 249 are scanned.
-                for (int i = 0; i < 250; i++)
+                for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
                 {
                     if (ENGINE.Base_Items.GetItem(i) != null && ENGINE.Base_Items.GetItem(i).IsItemValidSprite3D() == true)
                     {
@@ -517,7 +517,7 @@ namespace ENGINE
             public int RemoreAllTriggerOfType(ENGINE.TRIGGER_TYPES _eTriggerType)
             {
                 int iRemoveCount = 0;
-                for (int i = 0; i < 250; i++)
+                for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
                 {
                     if (ENGINE.Base_Items.GetItem(i) != null && ENGINE.Base_Items.GetItem(i).IsItemValidTrigger() == true)
                     {
@@ -718,7 +718,7 @@ namespace ENGINE
                 }
 
                 // Runing thru all the MAP Script for collision
-                for (int i = 0; i < 250; i++)
+                for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
                 {
                     if (ENGINE.Base_Items.GetItem(i) != null && ENGINE.Base_Items.GetItem(i).IsItemValidTrigger() == true)
                     {

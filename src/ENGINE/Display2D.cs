@@ -955,8 +955,8 @@ namespace ENGINE
 				tex = new Texture2D(Game1.graphics.GraphicsDevice, 1, 1);
 				tex.SetData(new Color[] { Color.White });
 			}
-			int screenwidth = 1024;
-			int screenheight = 768;
+			int screenwidth = (int)SCREENRES.WIDTH;
+			int screenheight = (int)SCREENRES.HEIGHT;
 			int inSafeHeight = 0;
 			int inSafeWidth = 0;
 

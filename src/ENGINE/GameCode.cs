@@ -54,9 +54,8 @@ namespace ENGINE
             // The SpriteBatch is created after the graphics mode is applied, so it uses the
             // configured device.
             this.m_SpriteBatch = new SpriteBatch(TheGame.Game1.graphics.GraphicsDevice);
-            // 250 is the slot count that every loop in this class assumes. Changing it means
-            // changing each literal 250.
-            this.m_ItemList = new Base_Items[250];
+            // MAX_ITEMS (250) is the slot count that every loop over the item list uses.
+            this.m_ItemList = new Base_Items[(int)ENGINE.CONST.MAX_ITEMS];
             m_Controls = new GameControl();
             this.m_GameEffect = new GameEffect();
         }
@@ -150,7 +149,7 @@ namespace ENGINE
 
         public void DrawAllItemsOverdraw()
         {
-            for (int i = 0; i < 250; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 // GetItem is called several times per slot. This only works while nothing else
                 // changes the slot during the loop.
@@ -172,7 +171,7 @@ namespace ENGINE
         }
         public void DrawUnderdraw()
         {
-            for (int i = 0; i < 250; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (GetItem(i) != null)
                 {
@@ -345,7 +344,7 @@ namespace ENGINE
         #region DRAW_UPDATE
         public void Draw3D()
         {
-            for (int i = 0; i < 250; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 Base_Items k = GetItem(i);
                 if (k != null)
@@ -362,7 +361,7 @@ namespace ENGINE
         }
         public void Draw3D_OverDraw()
         {
-            for (int i = 0; i < 250; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 Base_Items k = this.GetItem(i);
                 if (k != null)
@@ -390,7 +389,7 @@ namespace ENGINE
         public void DrawAllItems(Base_Items.LAYERS _layers)
         {
             this.GetSpriteBatch().Begin(SpriteSortMode.Deferred, BlendState.NonPremultiplied);
-            for (int i = 0; i < 250; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 Base_Items k = GetItem(i);
 
@@ -421,7 +420,7 @@ namespace ENGINE
         /// </summary>
         public void CGI_ReInitStatic() // must call init to set the items in the display list
         {
-            for (int i = 0; i < 250; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (GetItem(i) != null)
                 {
@@ -434,7 +433,7 @@ namespace ENGINE
         }
         public void CGI_EmptyNonStaticItems() //remove everything but menu or score board
         {
-            for (int i = 0; i < 250; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (GetItem(i) != null)
                 {
@@ -448,7 +447,7 @@ namespace ENGINE
         }
         public void PauseAllItems()
         {
-            for (int i = 0; i < 250; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (GetItem(i) != null)
                 {
@@ -462,7 +461,7 @@ namespace ENGINE
         /// </summary>
         public void UnPauseAllDisplayedItems()
         {
-            for (int i = 0; i < 250; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (GetItem(i) != null)
                 {
@@ -476,7 +475,7 @@ namespace ENGINE
 
         public void PauseAllNonMenuItems()
         {
-            for (int i = 0; i < 250; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (GetItem(i) != null)
                 {
@@ -494,7 +493,7 @@ namespace ENGINE
         }
         public void PauseAllNonStaticItems()
         {
-            for (int i = 0; i < 250; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (GetItem(i) != null)
                 {
@@ -722,7 +721,7 @@ namespace ENGINE
             this.UpdateGameEffectTimer();
             this.m_GameEffect.Update();
             int NumberOfUpdatedSprites = 0;
-            for (int i = 0; i < 250; i++) // < 250 for score board
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++) // < 250 for score board
             {
 
                 if (GetItem(i) != null)
@@ -885,7 +884,7 @@ namespace ENGINE
         public int SetItem(Base_Items spr)
         {
             // set an item in the array that does not exist
-            for (int i = 1; i < 250; i++)
+            for (int i = 1; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (this.GetItem(i) == null)
                 {
@@ -898,7 +897,7 @@ namespace ENGINE
         public int SetItemLower(Base_Items spr)
         {
             // set an item in the array that does not exist
-            for (int i = 50; i < 250; i++)
+            for (int i = 50; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (this.GetItem(i) == null)
                 {
@@ -911,7 +910,7 @@ namespace ENGINE
         public int SetItemSecondHalf(Base_Items spr)
         {
             // set an item in the array that does not exist
-            for (int i = 125; i < 250; i++)
+            for (int i = 125; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (this.GetItem(i) == null)
                 {

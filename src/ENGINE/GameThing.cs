@@ -292,7 +292,7 @@ namespace ENGINE
         /// </summary>
         public SpriteData3D GetFirstPlayer()
         {
-            for (int i = 0; i < 250; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (Base_Items.GetItem(i) != null)
                 {

@@ -674,7 +674,7 @@ namespace ENGINE
         public void EVENT_SetPlayerPosAtLinkID(SpriteData _pSprite, int _nLinkID)
         {
              //Search all of there sprites!!!!!!!!!!!!
-             for(int I=0;I<250;I++)
+             for(int I=0;I<(int)ENGINE.CONST.MAX_ITEMS;I++)
              {                                                   
                  Base_Items _BaseItem2=GetItem(I);
 
@@ -708,7 +708,7 @@ namespace ENGINE
         /// </summary>
         public int EVENT_GetFramePlayer()
         {
-            for (int I = 0; I < 250; I++)
+            for (int I = 0; I < (int)ENGINE.CONST.MAX_ITEMS; I++)
             {
                 Base_Items _BaseItem2 = GetItem(I);
 
@@ -737,7 +737,7 @@ namespace ENGINE
         public void EVENT_SetPlayerMode(int _NewPlayerMode)
         {
             //Search all of there sprites!!!!!!!!!!!!
-            for (int I = 0; I < 250; I++)
+            for (int I = 0; I < (int)ENGINE.CONST.MAX_ITEMS; I++)
             {
                 Base_Items _BaseItem2 = GetItem(I);
 

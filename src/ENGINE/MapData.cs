@@ -984,7 +984,7 @@ namespace ENGINE
 
             // The lines are rotated about a point 512 by 384 pixels into the view, which is the
             // centre of a 1024x768 screen, offset by the current scroll.
-            RotateMap(m_RotateScreen, (384 + 128) + m_xOffSet, 384 + m_yOffSet);
+            RotateMap(m_RotateScreen, (int)SCREENRES.WIDTH_HALF + m_xOffSet, (int)SCREENRES.HEIGHT_HALF + m_yOffSet);
 
             // Gravity follows the screen rotation, so physics stays aligned with the rotated
             // collision lines.
@@ -1055,7 +1055,7 @@ namespace ENGINE
         public void KeepMeOnScreen(Vector2 _pos, int _X_Edge, int _Y_Edge)
         {
             // A map exactly one 1024-pixel screen wide never scrolls, on either axis.
-            if ((1024) == m_MapWidth * Game1.m_gGameBase.GetGameCode().GetBrickWidth())
+            if ((int)SCREENRES.WIDTH == m_MapWidth * Game1.m_gGameBase.GetGameCode().GetBrickWidth())
             {
                 return;
             }
@@ -1065,9 +1065,9 @@ namespace ENGINE
 
             // Horizontal scrolling moves the whole distance at once. Vertical scrolling below is
             // limited to 16 pixels per call, so the view catches up over several frames.
-            if (nSpr_X_Position > (1024) - _X_Edge)
+            if (nSpr_X_Position > (int)SCREENRES.WIDTH - _X_Edge)
             {
-                m_xOffSet += nSpr_X_Position - ((1024) - _X_Edge);
+                m_xOffSet += nSpr_X_Position - ((int)SCREENRES.WIDTH - _X_Edge);
             }
 
             if (nSpr_X_Position < _X_Edge)
@@ -1077,7 +1077,7 @@ namespace ENGINE
 
             // For maps narrower than 1024 pixels this is negative. The clamp below then resets the
             // offset to 0.
-            int n_x_Edge = m_MapWidth * Game1.m_gGameBase.GetGameCode().GetBrickWidth() - (1024);
+            int n_x_Edge = m_MapWidth * Game1.m_gGameBase.GetGameCode().GetBrickWidth() - (int)SCREENRES.WIDTH;
 
             if (m_xOffSet > n_x_Edge)
             {
@@ -1093,16 +1093,16 @@ namespace ENGINE
             int nSpr_Y_Position = (int)_pos.Y;
             nSpr_Y_Position -= m_yOffSet;
 
-            if (nSpr_Y_Position > (768) - _Y_Edge)
+            if (nSpr_Y_Position > (int)SCREENRES.HEIGHT - _Y_Edge)
             {
-                int speed = nSpr_Y_Position - ((768) - _Y_Edge);
+                int speed = nSpr_Y_Position - ((int)SCREENRES.HEIGHT - _Y_Edge);
                 if (speed > 16)
                 {
                     speed = 16;
                 }
                 m_yOffSet += speed;
 
-                int n_y_Edge = (int)m_MapHeight * Game1.m_gGameBase.GetGameCode().GetBrickHeight() - (768);
+                int n_y_Edge = m_MapHeight * Game1.m_gGameBase.GetGameCode().GetBrickHeight() - (int)SCREENRES.HEIGHT;
                 if (m_yOffSet > n_y_Edge)
                 {
                     m_yOffSet = n_y_Edge;
@@ -1133,7 +1133,7 @@ namespace ENGINE
         {
             int nSpr_X_Position = _nX;
             nSpr_X_Position -= m_xOffSet;
-            if (nSpr_X_Position > (int)(1024))
+            if (nSpr_X_Position > (int)SCREENRES.WIDTH)
             {
                 return (false);
             }
@@ -1144,7 +1144,7 @@ namespace ENGINE
 
             int nSpr_Y_Position = _nY;
             nSpr_Y_Position -= m_yOffSet;
-            if (nSpr_Y_Position > (int)(768))
+            if (nSpr_Y_Position > (int)SCREENRES.HEIGHT)
             {
                 return (false);
             }
@@ -1159,7 +1159,7 @@ namespace ENGINE
         {
             int nSpr_X_Position = _spr.GetIntGameX();
             nSpr_X_Position -= m_xOffSet;
-            if (nSpr_X_Position > (int)(1024))
+            if (nSpr_X_Position > (int)SCREENRES.WIDTH)
             {
                 return (false);
             }
@@ -1170,7 +1170,7 @@ namespace ENGINE
 
             int nSpr_Y_Position = _spr.GetIntGameY();
             nSpr_Y_Position -= m_yOffSet;
-            if (nSpr_Y_Position > (int)(768))
+            if (nSpr_Y_Position > (int)SCREENRES.HEIGHT)
             {
                 return (false);
             }

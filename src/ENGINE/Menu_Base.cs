@@ -31,7 +31,7 @@ namespace ENGINE
         /// </summary>
         public static MINERMAN.Alien_BackGround_EffectMinerMan GetOverLayBorder()
         {
-            for (int i = 0; i < 250; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (GetItem(i) is MINERMAN.Alien_BackGround_EffectMinerMan)
                 {
@@ -761,7 +761,7 @@ namespace ENGINE
         {
             // Scans the first 250 item slots and clears every valid trigger item, removing it from
             // drawing first.
-            for( int i = 0; i < 250; i++ )
+            for( int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++ )
             {
                 if ( Base_Items.GetItem( i ) != null )
                 {

@@ -152,7 +152,7 @@ namespace ENGINE
         {
             SpriteData sprite = null;
 
-            for (int i = 0; i < 250; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (Base_Items.GetItem(i) != null)
                     if (Base_Items.GetItem(i).IsItemValidSprite())

@@ -747,7 +747,7 @@ namespace ENGINE
 								m_MoveDelay = 10;
 							}
 
-							if (GetPlayerController().m_StickX < -0.3f)
+							if (GetPlayerController().m_StickX < -PAD_THRESHOLD)
 							{
 								ClearShapeGrid(alien_Shape);
 								alien_Shape.m_Position.X -= STEP_X;
@@ -790,7 +790,7 @@ namespace ENGINE
 								m_MoveDelay = 10;
 							}
 
-							if (GetPlayerController().m_StickY < -0.3f)
+							if (GetPlayerController().m_StickY < -PAD_THRESHOLD)
 							{
 								ClearShapeGrid(alien_Shape);
 								alien_Shape.m_Position.Z += STEP_X;
@@ -857,7 +857,7 @@ namespace ENGINE
 							}
 						}
 
-						if (GetPlayerController().m_StickX < -0.3f)
+						if (GetPlayerController().m_StickX < -PAD_THRESHOLD)
 						{
 							m_Position.X -= STEP_X;
 							m_MoveDelay = 10;
@@ -904,7 +904,7 @@ namespace ENGINE
 							}
 						}
 
-						if (GetPlayerController().m_StickY < -0.3f)
+						if (GetPlayerController().m_StickY < -PAD_THRESHOLD)
 						{
 							m_Position.Z += STEP_X;
 							m_MoveDelay = 10;
@@ -951,7 +951,7 @@ namespace ENGINE
 							m_MoveDelay = 10;
 						}
 
-						if (GetPlayerController().m_StickX < -0.3f)
+						if (GetPlayerController().m_StickX < -PAD_THRESHOLD)
 						{
 							ClearShapeGrid(alien_Shape);
 							alien_Shape.m_Position.X -= STEP_X;
@@ -989,7 +989,7 @@ namespace ENGINE
 							m_MoveDelay = 10;
 						}
 
-						if (GetPlayerController().m_StickY < -0.3f)
+						if (GetPlayerController().m_StickY < -PAD_THRESHOLD)
 						{
 							ClearShapeGrid(alien_Shape);
 							alien_Shape.m_Position.Z += STEP_X;
@@ -1019,7 +1019,7 @@ namespace ENGINE
 						m_MoveDelay = 10;
 					}
 
-					if (GetPlayerController().m_StickX < -0.3f)
+					if (GetPlayerController().m_StickX < -PAD_THRESHOLD)
 					{
 						m_Position.X -= STEP_X;
 						m_MoveDelay = 10;
@@ -1031,7 +1031,7 @@ namespace ENGINE
 						m_MoveDelay = 10;
 					}
 
-					if (GetPlayerController().m_StickY < -0.3f)
+					if (GetPlayerController().m_StickY < -PAD_THRESHOLD)
 					{
 						m_Position.Z += STEP_X;
 						m_MoveDelay = 10;

@@ -284,7 +284,7 @@ namespace ENGINE
 		{
 			// Scans the fixed item table of 250 slots and returns the first sprite whose alien
 			// type matches. Null is returned when there is no match.
-			for (int i = 0; i < 250; i++)
+			for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
 			{
 				Base_Items pItem = Base_Items.GetItem(i);
 				if (pItem != null)
@@ -307,7 +307,7 @@ namespace ENGINE
 		{
 			int iCount = 0;
 
-			for (int i = 0; i < 250; i++)
+			for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
 			{
 				Base_Items pItem = Base_Items.GetItem(i);
 				if (pItem != null)
@@ -485,7 +485,7 @@ namespace ENGINE
 		{
 			AlienTypeData a = SpriteData.GetAlienTypes(_AlienTypeID);
 
-			for (int i = 0; i < 250; i++)
+			for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
 			{
 				Base_Items pItem = Base_Items.GetItem(i);
 				if (pItem != null)
@@ -1207,7 +1207,7 @@ namespace ENGINE
 			float fDisBetween = 99999;
 			SpriteData pBestPlayer = null;
 
-			for (int i = 0; i < 250; i++)
+			for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
 			{
 				Base_Items pItem = Base_Items.GetItem(i);
 				if (pItem != null)
@@ -1253,7 +1253,7 @@ namespace ENGINE
 			float fDisBetween = 99999;
 			SpriteData pBestPlayer = null;
 
-			for (int i = 0; i < 250; i++)
+			for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
 			{
 				Base_Items pItem = Base_Items.GetItem(i);
 				if (pItem != null)
@@ -1826,7 +1826,7 @@ namespace ENGINE
 		// FindEmptyNextItem
 		public static int FindEmptyNextItem(int From)
 		{
-			for (int i = From; i < 250; i++)
+			for (int i = From; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
 			{
 				if (Game1.m_gGameBase.GetGameCode().GetItem(i) == null)
 				{

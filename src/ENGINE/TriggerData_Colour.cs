@@ -51,7 +51,7 @@ namespace ENGINE
 
         public override void Update()
         {
-            for (int i = 0; i < 250; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (Base_Items.GetItem(i) != null)
                 {

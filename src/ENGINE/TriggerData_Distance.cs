@@ -60,7 +60,7 @@ namespace ENGINE
         {
             bool bPlayerIn = true;
             // Scans the fixed item slots 0 to 249; items beyond that range are never tested.
-            for (int i = 0; i < 250; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (Base_Items.GetItem(i) != null)
                 {
@@ -91,7 +91,7 @@ namespace ENGINE
         /// </summary>
         public void Update_PlayerIn()
         {
-            for (int i = 0; i < 250; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (Base_Items.GetItem(i) != null)
                 {
@@ -136,7 +136,7 @@ namespace ENGINE
         //===========================================================================
         public void Update_BulletIn()
         {
-            for (int i = 0; i < 250; i++)
+            for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (Base_Items.GetItem(i) != null)
                 {

@@ -76,7 +76,7 @@ namespace ENGINE
 		public PathContol FindPathUnderMe(float _x, float _y)
         {
 			PathContol rPath = null;
-			for (int c = 0; c < 250; c++)
+			for (int c = 0; c < (int)ENGINE.CONST.MAX_ITEMS; c++)
 			{
 				if (Base_Items.GetItem(c) != null && Base_Items.GetItem(c).IsItemValidTrigger())
                 {

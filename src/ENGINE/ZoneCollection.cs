@@ -120,7 +120,7 @@ namespace ENGINE
         /// </summary>
         public bool TestZones(SpriteData _pSprite)
         {
-            for (int c = 0; c < 250; c++)
+            for (int c = 0; c < (int)ENGINE.CONST.MAX_ITEMS; c++)
             {
                 if (GetItem(c) != null)
                 {

@@ -399,7 +399,7 @@ namespace GAME
         {
             if (m_MenuItemList != null)
             {
-                for (int nX = 0; nX < 20; nX++)
+                for (int nX = 0; nX < (int)CONST.MAX_MENU_ITEMS; nX++)
                 {
                     if (m_MenuItemList[nX] != null)
                     {

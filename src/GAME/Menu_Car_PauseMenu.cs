@@ -33,7 +33,7 @@ namespace GAME
             // Slots start at 1, so the four entries fill indices 1 to 4; the starting selection is
             // also 1, which is Continue.
             int nPos = 1;
-            int nHalfPos = 1024 / 2;
+            int nHalfPos = (int)SCREENRES.WIDTH / 2;
             int nTop = 20;
             m_CurrentSelected = 1;
             // Each entry sits 60 pixels below the last, starting at offy 3: Y is 200, 260, 320 and

@@ -21,7 +21,7 @@ namespace MINERMAN
 
             SetUpAll();
 
-            m_MenuItemList = new Menu_Data_Item[20];
+            m_MenuItemList = new Menu_Data_Item[(int)CONST.MAX_MENU_ITEMS];
             m_CurrentSelected = 1;
 
             //set up options
