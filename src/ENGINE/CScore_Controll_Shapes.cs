@@ -529,7 +529,7 @@ namespace ENGINE
             int TempVal;
             // The forward jitter is drawn in hundredths so a fractional displacement can still be
             // random, e.g. a segment of length 100 allows Next(2000), 0..1999 hundredths.
-            TempVal = TempVal = TheGame.Game1.m_gGameBase.GetGameCode().m_RandomClass.Next((int)(extraAsDisplacementFwd * 100));
+            TempVal = TheGame.Game1.m_gGameBase.GetGameCode().m_RandomClass.Next((int)(extraAsDisplacementFwd * 100));
             // Integer division drops the fraction, so randdis is a whole number: 1999 / 100 gives
             // 19, not 19.99.
             float randdis = TempVal / 100;

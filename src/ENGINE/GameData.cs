@@ -16,7 +16,7 @@ namespace ENGINE
     public class PaternData 
     {
         /// <summary>
-        /// 234: Stage id 500 is redirected to stage 1; every other id indexes Stages directly, so
+        /// Stage id 500 is redirected to stage 1; every other id indexes Stages directly, so
         /// it must be below 190.
         /// </summary>
         public int m_Command; // TheGame.Cmd...
