@@ -37,8 +37,8 @@ namespace ENGINE
         /// </summary>
         public override void Draw()
         {
-            Microsoft.Xna.Framework.Vector2 vector2 = new Microsoft.Xna.Framework.Vector2(0f, 0f);
-            Game1.m_gDisplayBase.DrawPage(vector2, 53);
+            Microsoft.Xna.Framework.Vector2 vOrigin = new Microsoft.Xna.Framework.Vector2(0f, 0f);
+            Game1.m_gDisplayBase.DrawPage(vOrigin, 53);
         }
     }
 }

@@ -149,11 +149,11 @@ namespace ENGINE
 
         public override void Draw()
         {
-            Microsoft.Xna.Framework.Vector2 vector2 = new Microsoft.Xna.Framework.Vector2(0f, 0f);
+            Microsoft.Xna.Framework.Vector2 vOrigin = new Microsoft.Xna.Framework.Vector2(0f, 0f);
             // Page 53 is drawn with the inverse of the overlay alpha, so at alpha 0.25 it gets
             // 0.75; page 55 is drawn after it at default settings.
-            Game1.m_gDisplayBase.DrawPage(vector2, 53, 1f - base.m_Alpha, 0f, 1f);
-            Game1.m_gDisplayBase.DrawPage(vector2, 55);
+            Game1.m_gDisplayBase.DrawPage(vOrigin, 53, 1f - base.m_Alpha, 0f, 1f);
+            Game1.m_gDisplayBase.DrawPage(vOrigin, 55);
         }
 
         /// <summary>

@@ -329,22 +329,22 @@ namespace ENGINE
         /// </summary>
         public void UpdatePlayformData()
         {
-            int num = (int)m_pPhysics.GetStandingOn().GetStoreStartX();
-            int x = (int)m_pPhysics.GetStandingOn().GetStoreEndX();
-            num = FindFullStartOfLine(num, (int)m_pPhysics.GetStandingOn().GetStoreStartY());
-            num = FindFullStartOfLine(num, (int)m_pPhysics.GetStandingOn().GetStoreStartY());
-            num = FindFullStartOfLine(num, (int)m_pPhysics.GetStandingOn().GetStoreStartY());
-            num = FindFullStartOfLine(num, (int)m_pPhysics.GetStandingOn().GetStoreStartY());
-            num = FindFullStartOfLine(num, (int)m_pPhysics.GetStandingOn().GetStoreStartY());
-            num = FindFullStartOfLine(num, (int)m_pPhysics.GetStandingOn().GetStoreStartY());
-            num = FindFullStartOfLine(num, (int)m_pPhysics.GetStandingOn().GetStoreStartY());
-            num = FindFullStartOfLine(num, (int)m_pPhysics.GetStandingOn().GetStoreStartY());
-            num = FindFullStartOfLine(num, (int)m_pPhysics.GetStandingOn().GetStoreStartY());
-            x = FindFullEndOfLine(x, (int)m_pPhysics.GetStandingOn().GetStoreEndY());
-            x = FindFullEndOfLine(x, (int)m_pPhysics.GetStandingOn().GetStoreEndY());
-            x = FindFullEndOfLine(x, (int)m_pPhysics.GetStandingOn().GetStoreEndY());
-            m_LeftPlatform = num;
-            m_RightPlatform = x;
+            int nStartX = (int)m_pPhysics.GetStandingOn().GetStoreStartX();
+            int nEndX = (int)m_pPhysics.GetStandingOn().GetStoreEndX();
+            nStartX = FindFullStartOfLine(nStartX, (int)m_pPhysics.GetStandingOn().GetStoreStartY());
+            nStartX = FindFullStartOfLine(nStartX, (int)m_pPhysics.GetStandingOn().GetStoreStartY());
+            nStartX = FindFullStartOfLine(nStartX, (int)m_pPhysics.GetStandingOn().GetStoreStartY());
+            nStartX = FindFullStartOfLine(nStartX, (int)m_pPhysics.GetStandingOn().GetStoreStartY());
+            nStartX = FindFullStartOfLine(nStartX, (int)m_pPhysics.GetStandingOn().GetStoreStartY());
+            nStartX = FindFullStartOfLine(nStartX, (int)m_pPhysics.GetStandingOn().GetStoreStartY());
+            nStartX = FindFullStartOfLine(nStartX, (int)m_pPhysics.GetStandingOn().GetStoreStartY());
+            nStartX = FindFullStartOfLine(nStartX, (int)m_pPhysics.GetStandingOn().GetStoreStartY());
+            nStartX = FindFullStartOfLine(nStartX, (int)m_pPhysics.GetStandingOn().GetStoreStartY());
+            nEndX = FindFullEndOfLine(nEndX, (int)m_pPhysics.GetStandingOn().GetStoreEndY());
+            nEndX = FindFullEndOfLine(nEndX, (int)m_pPhysics.GetStandingOn().GetStoreEndY());
+            nEndX = FindFullEndOfLine(nEndX, (int)m_pPhysics.GetStandingOn().GetStoreEndY());
+            m_LeftPlatform = nStartX;
+            m_RightPlatform = nEndX;
         }
 
         /// <summary>
@@ -659,36 +659,36 @@ namespace ENGINE
         /// </summary>
         protected SpriteData GetAnyPlayerStandingOn(CollisionData_Lines _Line)
         {
-            SpriteData spriteData = null;
+            SpriteData pFound = null;
             for (int i = 0; i < (int)ENGINE.CONST.MAX_ITEMS; i++)
             {
                 if (Base_Items.GetItem(i) != null && Base_Items.GetItem(i).IsItemValidSprite())
                 {
-                    SpriteData spriteData2 = (SpriteData)Base_Items.GetItem(i);
-                    if (spriteData2.m_BaseType == 1 && spriteData2.m_pPhysics.GetStandingOn() != null)
+                    SpriteData pSprite = (SpriteData)Base_Items.GetItem(i);
+                    if (pSprite.m_BaseType == 1 && pSprite.m_pPhysics.GetStandingOn() != null)
                     {
-                        if (m_pPhysics.GetStandingOn() == spriteData2.m_pPhysics.GetStandingOn())
+                        if (m_pPhysics.GetStandingOn() == pSprite.m_pPhysics.GetStandingOn())
                         {
-                            spriteData = spriteData2;
+                            pFound = pSprite;
                         }
-                        else if (spriteData2.GetY() < spriteData2.m_pPhysics.GetStandingOn().GetStoreStartY())
+                        else if (pSprite.GetY() < pSprite.m_pPhysics.GetStandingOn().GetStoreStartY())
                         {
-                            if (spriteData2.m_pPhysics.GetStandingOn().GetStoreStartY() == m_pPhysics.GetStandingOn().GetStoreStartY() && spriteData2.m_pPhysics.GetStandingOn().GetStoreStartX() == spriteData2.m_pPhysics.GetStandingOn().GetStoreEndX())
+                            if (pSprite.m_pPhysics.GetStandingOn().GetStoreStartY() == m_pPhysics.GetStandingOn().GetStoreStartY() && pSprite.m_pPhysics.GetStandingOn().GetStoreStartX() == pSprite.m_pPhysics.GetStandingOn().GetStoreEndX())
                             {
-                                if (spriteData2.m_pPhysics.GetStandingOn().GetStoreStartX() == m_pPhysics.GetStandingOn().GetStoreStartX() || spriteData2.m_pPhysics.GetStandingOn().GetStoreStartX() == m_pPhysics.GetStandingOn().GetStoreEndX())
+                                if (pSprite.m_pPhysics.GetStandingOn().GetStoreStartX() == m_pPhysics.GetStandingOn().GetStoreStartX() || pSprite.m_pPhysics.GetStandingOn().GetStoreStartX() == m_pPhysics.GetStandingOn().GetStoreEndX())
                                 {
-                                    spriteData = spriteData2;
+                                    pFound = pSprite;
                                 }
                             }
-                            if (spriteData2.m_pPhysics.GetStandingOn().GetStoreEndY() == m_pPhysics.GetStandingOn().GetStoreStartY() && spriteData2.m_pPhysics.GetStandingOn().GetStoreStartX() == spriteData2.m_pPhysics.GetStandingOn().GetStoreEndX() && (spriteData2.m_pPhysics.GetStandingOn().GetStoreStartX() == m_pPhysics.GetStandingOn().GetStoreStartX() || spriteData2.m_pPhysics.GetStandingOn().GetStoreStartX() == m_pPhysics.GetStandingOn().GetStoreEndX()))
+                            if (pSprite.m_pPhysics.GetStandingOn().GetStoreEndY() == m_pPhysics.GetStandingOn().GetStoreStartY() && pSprite.m_pPhysics.GetStandingOn().GetStoreStartX() == pSprite.m_pPhysics.GetStandingOn().GetStoreEndX() && (pSprite.m_pPhysics.GetStandingOn().GetStoreStartX() == m_pPhysics.GetStandingOn().GetStoreStartX() || pSprite.m_pPhysics.GetStandingOn().GetStoreStartX() == m_pPhysics.GetStandingOn().GetStoreEndX()))
                             {
-                                spriteData = spriteData2;
+                                pFound = pSprite;
                             }
                         }
                     }
                 }
             }
-            return spriteData;
+            return pFound;
         }
     }
 }

@@ -91,16 +91,16 @@ namespace ENGINE
         /// </summary>
         public int GetBrickType(int _BrickId)
         {
-            int Low10Bits = (_BrickId >> 10);
-            _BrickId -= (Low10Bits << 10);
+            int nBrickSet = (_BrickId >> 10);
+            _BrickId -= (nBrickSet << 10);
             {
-                if (Low10Bits < 1)
+                if (nBrickSet < 1)
                 {
-                    Low10Bits = 1;
+                    nBrickSet = 1;
                 }
             }
 
-            int _BrickVal = Game1.m_gGameData.m_BrickSets.GetBrickSet(Low10Bits).m_BrickArray[_BrickId];
+            int _BrickVal = Game1.m_gGameData.m_BrickSets.GetBrickSet(nBrickSet).m_BrickArray[_BrickId];
             int bt = 0;
             // A brick value with a null slot returns 0.
             if (m_BrickType[_BrickVal] != null)

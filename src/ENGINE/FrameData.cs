@@ -103,9 +103,9 @@ namespace ENGINE
         public override void Update()
         {
             m_Anims.m_Display_Frame = 6;
-            float num = 5f;
-            SetVX((float)Math.Cos(m_pPhysics.GetDirection()) * num);
-            SetVY((float)Math.Sin(m_pPhysics.GetDirection()) * num);
+            float fSpeed = 5f;
+            SetVX((float)Math.Cos(m_pPhysics.GetDirection()) * fSpeed);
+            SetVY((float)Math.Sin(m_pPhysics.GetDirection()) * fSpeed);
             m_Rotation += 0.3f;
             // When the current spot no longer fits, the weapon becomes a plain base item and
             // spawns a particle effect.

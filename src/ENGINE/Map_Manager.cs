@@ -41,22 +41,22 @@ namespace ENGINE
         /// </summary>
         public void AddBrickList(int id, int x, int y, int b1, int b2, int b3, int b4, int b5, int b6, int b7, int b8, int b9, int b10)
         {
-            int[] array = new int[15];
+            int[] bricks = new int[15];
 
-            array[0] = b1;
-            array[1] = b2;
-            array[2] = b3;
-            array[3] = b4;
-            array[4] = b5;
-            array[5] = b6;
-            array[6] = b7;
-            array[7] = b8;
-            array[8] = b9;
-            array[9] = b10;
+            bricks[0] = b1;
+            bricks[1] = b2;
+            bricks[2] = b3;
+            bricks[3] = b4;
+            bricks[4] = b5;
+            bricks[5] = b6;
+            bricks[6] = b7;
+            bricks[7] = b8;
+            bricks[8] = b9;
+            bricks[9] = b10;
 
             for (int i = 0; i < 10; i++)
             {
-                Maps[id].m_MapArray[x, y] = array[i];
+                Maps[id].m_MapArray[x, y] = bricks[i];
                 y++;
 
                 if (y >= Maps[id].m_MapHeight)

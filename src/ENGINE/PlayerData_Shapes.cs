@@ -74,7 +74,7 @@ namespace ENGINE
 
 			// Records the item id of each spawned shape at its anchor cell. It is filled in but
 			// not read again inside this method.
-			int[,] array = new int[18, 20];
+			int[,] shapeItemIds = new int[18, 20];
 
 			// Mark the whole grid as border first so that any mask cell falling outside the
 			// playable area fails the free-cell check.
@@ -93,25 +93,25 @@ namespace ENGINE
 				for (int y = 0; y < 12; y++)
 				{
 					m_Grid[x + 1, y + 1] = 0;
-					array[x + 1, y + 1] = 0;
+					shapeItemIds[x + 1, y + 1] = 0;
 				}
 			}
 
 			MapData currentMap = TriggerData_Base.GetCurrentMap();
-			bool[,] array2 = new bool[9, 9];
+			bool[,] shapePattern = new bool[9, 9];
 
 			// Each brick value 1024+s, with s from 1 to 253, defines one shape: all map cells with
 			// that value are gathered into a local 9x9 pattern.
 			for (int s = 1; s < 254; s++)
 			{
-				int num2 = -1;
-				int num3 = -1;
+				int anchorX = -1;
+				int anchorY = -1;
 
 				for (int i = 0; i < 9; i++)
 				{
 					for (int j = 0; j < 9; j++)
 					{
-						array2[i, j] = false;
+						shapePattern[i, j] = false;
 					}
 				}
 
@@ -123,63 +123,63 @@ namespace ENGINE
 						// column, so a later cell can lie above the origin row.
 						if (currentMap.m_MapArray[x, y] == 1024 + s)
 						{
-							if (num2 == -1)
+							if (anchorX == -1)
 							{
-								num2 = x;
-								num3 = y;
+								anchorX = x;
+								anchorY = y;
 							}
 
 							// When a cell lies above the origin row, shift the pattern down one
 							// row and move the origin up until the row offset is no longer
 							// negative. For example, origin row 5 and cell row 3 gives two shifts.
-							while (y - num3 < 0)
+							while (y - anchorY < 0)
 							{
 								for (int i = 0; i < 9; i++)
 								{
 									for (int j = 8; j > 0; j--)
 									{
-										array2[i, j] = array2[i, j - 1];
+										shapePattern[i, j] = shapePattern[i, j - 1];
 									}
 								}
 
 								for (int i = 0; i < 9; i++)
 								{
-									array2[i, 0] = false;
+									shapePattern[i, 0] = false;
 								}
 
-								num3--;
+								anchorY--;
 							}
 
 							// The column offset is never negative because x is scanned in
 							// increasing order and the origin takes the first x found.
-							array2[x - num2, y - num3] = true;
+							shapePattern[x - anchorX, y - anchorY] = true;
 						}
 					}
 				}
 
-				if (num2 != -1)
+				if (anchorX != -1)
 				{
-					SHAPETYPE typeFromArray = GetTypeFromArray(array2);
+					SHAPETYPE typeFromArray = GetTypeFromArray(shapePattern);
 
 					// A value of 0 is ST_NONE, meaning the pattern matched no known shape, so no
 					// shape is spawned.
 					if (typeFromArray != 0)
 					{
-						num2 = TheGame.Game1.m_gGameBase.GetGameCode().m_RandomClass.Next(10);
-						num3 = TheGame.Game1.m_gGameBase.GetGameCode().m_RandomClass.Next(12);
+						anchorX = TheGame.Game1.m_gGameBase.GetGameCode().m_RandomClass.Next(10);
+						anchorY = TheGame.Game1.m_gGameBase.GetGameCode().m_RandomClass.Next(12);
 
 						// Retries random anchors until the shape fits, so this loop never ends if
 						// no free spot remains for it.
-						while (!CanShapeFixAt(num2 + 1, num3 + 1, typeFromArray))
+						while (!CanShapeFixAt(anchorX + 1, anchorY + 1, typeFromArray))
 						{
-							num2 = TheGame.Game1.m_gGameBase.GetGameCode().m_RandomClass.Next(10);
-							num3 = TheGame.Game1.m_gGameBase.GetGameCode().m_RandomClass.Next(12);
+							anchorX = TheGame.Game1.m_gGameBase.GetGameCode().m_RandomClass.Next(10);
+							anchorY = TheGame.Game1.m_gGameBase.GetGameCode().m_RandomClass.Next(12);
 						}
 
 						Alien_Shape alien_Shape = new Alien_Shape();
-						array[num2 + 1, num3 + 1] = TheGame.Game1.m_gGameBase.GetGameCode().SetItem(alien_Shape);
+						shapeItemIds[anchorX + 1, anchorY + 1] = TheGame.Game1.m_gGameBase.GetGameCode().SetItem(alien_Shape);
 
-						Vector3 positionFromGrid3D = GetPositionFromGrid(num2 + 1, num3 + 1);
+						Vector3 positionFromGrid3D = GetPositionFromGrid(anchorX + 1, anchorY + 1);
 						alien_Shape.m_Position.X = positionFromGrid3D.X;
 						// The shape starts high at a random height between 800 and 1299,
 						// presumably so it drops into place.
@@ -238,7 +238,7 @@ namespace ENGINE
 			for (shapeType = SHAPETYPE.ST_NONE; (int)shapeType < 32; shapeType++)
 			{
 				SHAPE_Handler shape_Handler = SHAPE_Handler.Shapes_Handler_Data[(int)shapeType];
-				bool flag = true;
+				bool bMatches = true;
 
 				for (int i = 0; i < 8; i++)
 				{
@@ -246,15 +246,15 @@ namespace ENGINE
 					{
 						if (_Array[i, j] != shape_Handler.m_Array[i, j])
 						{
-							flag = false;
+							bMatches = false;
 							// The break only leaves the inner loop; the outer loop keeps going,
-							// but the flag is already false.
+							// but bMatches is already false.
 							break;
 						}
 					}
 				}
 
-				if (flag) return shapeType;
+				if (bMatches) return shapeType;
 			}
 
 			return SHAPETYPE.ST_NONE;
@@ -615,12 +615,12 @@ namespace ENGINE
 				return;
 			}
 
-			bool flag = false;
-			bool flag2 = false;
+			bool bMoved = false;
+			bool bBlocked = false;
 			int gridX = SpriteData3D_Shape.GetGridX(m_Position.X);
 			int gridY = SpriteData3D_Shape.GetGridY(m_Position.Z);
 			// Item id under the cursor before any move this frame.
-			int num4 = m_Grid[gridX, gridY];
+			int nCursorItemId = m_Grid[gridX, gridY];
 			Alien_Shape alien_Shape = null;
 
 			if (m_BackGroundGrid.m_bCompleted)
@@ -632,9 +632,9 @@ namespace ENGINE
 			// Outside play mode the hovered shape loses its highlight and no input is handled.
 			if (m_BackGroundGrid.m_Mode != ALIEN_MODE.GRID_INGAME)
 			{
-				if (num4 > 0)
+				if (nCursorItemId > 0)
 				{
-					alien_Shape = (Alien_Shape)Base_Items.GetItem(num4);
+					alien_Shape = (Alien_Shape)Base_Items.GetItem(nCursorItemId);
 					alien_Shape.m_bHiLight = false;
 				}
 				return;
@@ -651,9 +651,9 @@ namespace ENGINE
 
 			// Highlight is cleared here and set again below for whatever lies under the cursor
 			// after the move.
-			if (num4 > 0)
+			if (nCursorItemId > 0)
 			{
-				alien_Shape = (Alien_Shape)Base_Items.GetItem(num4);
+				alien_Shape = (Alien_Shape)Base_Items.GetItem(nCursorItemId);
 				alien_Shape.m_bHiLight = false;
 			}
 
@@ -671,11 +671,11 @@ namespace ENGINE
 					{
 						if (PlayerPressButton_Action_Tap())
 						{
-							if (num4 > 0)
+							if (nCursorItemId > 0)
 							{
 								// Grabbing needs the cursor to be on a shape; the held id is the
 								// shape's item id.
-								m_HoldingId = num4;
+								m_HoldingId = nCursorItemId;
 								m_MoveDelay = 10;
 								if (alien_Shape != null)
 								{
@@ -730,7 +730,7 @@ namespace ENGINE
 							{
 								ClearShapeGrid(alien_Shape);
 								alien_Shape.m_Position.X += STEP_X;
-								flag = true;
+								bMoved = true;
 
 								if (IsNextSpaceEmpty(alien_Shape))
 								{
@@ -738,7 +738,7 @@ namespace ENGINE
 								}
 								else
 								{
-									flag2 = true;
+									bBlocked = true;
 									alien_Shape.m_Position.X -= STEP_X;
 									SetHitSomethingEffet(alien_Shape);
 								}
@@ -751,7 +751,7 @@ namespace ENGINE
 							{
 								ClearShapeGrid(alien_Shape);
 								alien_Shape.m_Position.X -= STEP_X;
-								flag = true;
+								bMoved = true;
 
 								if (IsNextSpaceEmpty(alien_Shape))
 								{
@@ -761,7 +761,7 @@ namespace ENGINE
 								{
 									alien_Shape.m_Position.X += STEP_X;
 									SetHitSomethingEffet(alien_Shape);
-									flag2 = true;
+									bBlocked = true;
 								}
 
 								MarkShapeGrid(alien_Shape);
@@ -773,7 +773,7 @@ namespace ENGINE
 							{
 								ClearShapeGrid(alien_Shape);
 								alien_Shape.m_Position.Z -= STEP_X;
-								flag = true;
+								bMoved = true;
 
 								if (IsNextSpaceEmpty(alien_Shape))
 								{
@@ -781,7 +781,7 @@ namespace ENGINE
 								}
 								else
 								{
-									flag2 = true;
+									bBlocked = true;
 									alien_Shape.m_Position.Z += STEP_X;
 									SetHitSomethingEffet(alien_Shape);
 								}
@@ -794,7 +794,7 @@ namespace ENGINE
 							{
 								ClearShapeGrid(alien_Shape);
 								alien_Shape.m_Position.Z += STEP_X;
-								flag = true;
+								bMoved = true;
 
 								if (IsNextSpaceEmpty(alien_Shape))
 								{
@@ -802,7 +802,7 @@ namespace ENGINE
 								}
 								else
 								{
-									flag2 = true;
+									bBlocked = true;
 									alien_Shape.m_Position.Z -= STEP_X;
 									SetHitSomethingEffet(alien_Shape);
 								}
@@ -831,25 +831,25 @@ namespace ENGINE
 					{
 						// Without a held shape, the cursor skips over a shape it starts on, up to
 						// three cells, so a single push leaves the shape.
-						int num5 = num4;
+						int nStartItemId = nCursorItemId;
 
 						if (GetPlayerController().m_StickX > PAD_THRESHOLD)
 						{
 							m_Position.X += STEP_X;
 							m_MoveDelay = 10;
-							flag = true;
-							if (num4 != 0)
+							bMoved = true;
+							if (nCursorItemId != 0)
 							{
 								gridX = SpriteData3D_Shape.GetGridX(m_Position.X);
-								num4 = m_Grid[gridX, gridY];
+								nCursorItemId = m_Grid[gridX, gridY];
 
-								if (num4 == num5)
+								if (nCursorItemId == nStartItemId)
 								{
 									m_Position.X += STEP_X;
 									gridX = SpriteData3D_Shape.GetGridX(m_Position.X);
-									num4 = m_Grid[gridX, gridY];
+									nCursorItemId = m_Grid[gridX, gridY];
 
-									if (num4 == num5)
+									if (nCursorItemId == nStartItemId)
 									{
 										m_Position.X += STEP_X;
 									}
@@ -861,18 +861,18 @@ namespace ENGINE
 						{
 							m_Position.X -= STEP_X;
 							m_MoveDelay = 10;
-							flag = true;
-							if (num4 != 0)
+							bMoved = true;
+							if (nCursorItemId != 0)
 							{
 								gridX = SpriteData3D_Shape.GetGridX(m_Position.X);
-								num4 = m_Grid[gridX, gridY];
+								nCursorItemId = m_Grid[gridX, gridY];
 
-								if (num4 == num5)
+								if (nCursorItemId == nStartItemId)
 								{
 									m_Position.X -= STEP_X;
 									gridX = SpriteData3D_Shape.GetGridX(m_Position.X);
-									num4 = m_Grid[gridX, gridY];
-									if (num4 == num5)
+									nCursorItemId = m_Grid[gridX, gridY];
+									if (nCursorItemId == nStartItemId)
 									{
 										m_Position.X -= STEP_X;
 									}
@@ -884,19 +884,19 @@ namespace ENGINE
 						{
 							m_Position.Z -= STEP_X;
 							m_MoveDelay = 10;
-							flag = true;
-							if (num4 != 0)
+							bMoved = true;
+							if (nCursorItemId != 0)
 							{
 								gridY = SpriteData3D_Shape.GetGridY(m_Position.Z);
-								num4 = m_Grid[gridX, gridY];
+								nCursorItemId = m_Grid[gridX, gridY];
 
-								if (num4 == num5)
+								if (nCursorItemId == nStartItemId)
 								{
 									m_Position.Z -= STEP_X;
 									gridY = SpriteData3D_Shape.GetGridY(m_Position.Z);
-									num4 = m_Grid[gridX, gridY];
+									nCursorItemId = m_Grid[gridX, gridY];
 
-									if (num4 == num5)
+									if (nCursorItemId == nStartItemId)
 									{
 										m_Position.Z -= STEP_X;
 									}
@@ -908,18 +908,18 @@ namespace ENGINE
 						{
 							m_Position.Z += STEP_X;
 							m_MoveDelay = 10;
-							flag = true;
-							if (num4 != 0)
+							bMoved = true;
+							if (nCursorItemId != 0)
 							{
 								gridY = SpriteData3D_Shape.GetGridY(m_Position.Z);
-								num4 = m_Grid[gridX, gridY];
+								nCursorItemId = m_Grid[gridX, gridY];
 
-								if (num4 == num5)
+								if (nCursorItemId == nStartItemId)
 								{
 									m_Position.Z += STEP_X;
 									gridY = SpriteData3D_Shape.GetGridY(m_Position.Z);
-									num4 = m_Grid[gridX, gridY];
-									if (num4 == num5)
+									nCursorItemId = m_Grid[gridX, gridY];
+									if (nCursorItemId == nStartItemId)
 									{
 										m_Position.Z += STEP_X;
 									}
@@ -943,7 +943,7 @@ namespace ENGINE
 							}
 							else
 							{
-								flag2 = true;
+								bBlocked = true;
 								alien_Shape.m_Position.X -= STEP_X;
 							}
 
@@ -962,7 +962,7 @@ namespace ENGINE
 							}
 							else
 							{
-								flag2 = true;
+								bBlocked = true;
 								alien_Shape.m_Position.X += STEP_X;
 							}
 
@@ -981,7 +981,7 @@ namespace ENGINE
 							}
 							else
 							{
-								flag2 = true;
+								bBlocked = true;
 								alien_Shape.m_Position.Z += STEP_X;
 							}
 
@@ -1000,7 +1000,7 @@ namespace ENGINE
 							}
 							else
 							{
-								flag2 = true;
+								bBlocked = true;
 								alien_Shape.m_Position.Z -= STEP_X;
 							}
 
@@ -1043,9 +1043,9 @@ namespace ENGINE
 				m_MoveDelay--;
 			}
 
-			if (flag)
+			if (bMoved)
 			{
-				if (flag2)
+				if (bBlocked)
 				{
 					PlaySound_CantMove();
 					SetRumble_CantMove();
@@ -1066,12 +1066,12 @@ namespace ENGINE
 
 			gridX = SpriteData3D_Shape.GetGridX(m_Position.X);
 			gridY = SpriteData3D_Shape.GetGridY(m_Position.Z);
-			num4 = m_Grid[gridX, gridY];
+			nCursorItemId = m_Grid[gridX, gridY];
 
-			if (num4 > 0)
+			if (nCursorItemId > 0)
 			{
-				alien_Shape = (Alien_Shape)Base_Items.GetItem(num4);
-				HaveWeSelectedANewShape(num4);
+				alien_Shape = (Alien_Shape)Base_Items.GetItem(nCursorItemId);
+				HaveWeSelectedANewShape(nCursorItemId);
 				alien_Shape.m_bHiLight = true;
 				SetIfNotMorphShapeFor(alien_Shape);
 				// The outline follows the hovered shape's position plus one cell.
@@ -1142,10 +1142,10 @@ namespace ENGINE
 					{
 						// Read the brick under the cell from the brick layer 12 columns to the
 						// right. Cells whose value is 1024 or below do not count against a match.
-						int num = currentMap.m_MapArray[gridX + i + 12 - 1, gridY + j - 1];
-						if (num > 1024)
+						int nBrick = currentMap.m_MapArray[gridX + i + 12 - 1, gridY + j - 1];
+						if (nBrick > 1024)
 						{
-							SHAPE_COLOR shapeIdFromBrickID = GetShapeIdFromBrickID(num);
+							SHAPE_COLOR shapeIdFromBrickID = GetShapeIdFromBrickID(nBrick);
 							if (shapeIdFromBrickID != _Shape.m_Shape_Colour)
 							{
 								return false;
@@ -1267,12 +1267,12 @@ namespace ENGINE
 				m_BackGroundGrid.m_GridBackGround[_x, _y].m_ExtraEffect_Delay = _Delay;
 				m_BackGroundGrid.m_GridBackGround[_x, _y].m_ExtraEffect_Data = _Data;
 
-				int num = _Data - 6;
-				if (num > 0)
+				int nNextData = _Data - 6;
+				if (nNextData > 0)
 				{
 					_Delay += 6;
-					SetRippelEffectDelay(_x + 1, _y, _Delay, num);
-					SetRippelEffectDelay(_x - 1, _y, _Delay, num);
+					SetRippelEffectDelay(_x + 1, _y, _Delay, nNextData);
+					SetRippelEffectDelay(_x - 1, _y, _Delay, nNextData);
 				}
 			}
 		}
@@ -1321,11 +1321,11 @@ namespace ENGINE
 			// eases towards 0 by 0.025 each frame.
 			if (m_BackGroundGrid == null || m_BackGroundGrid.m_pAnim3D.m_AnimId != 0) return;
 
-			float num = m_BackGroundGrid.GetAvatar_X();
-			if (num > 0f)
+			float fAvatarX = m_BackGroundGrid.GetAvatar_X();
+			if (fAvatarX > 0f)
 			{
-				num -= 0.025f;
-				m_BackGroundGrid.SetAvatar_X(num);
+				fAvatarX -= 0.025f;
+				m_BackGroundGrid.SetAvatar_X(fAvatarX);
 			}
 
 			CameraController.GetInstance().GetCamera(0).m_CameraPosition.Z = 10f;

@@ -34,8 +34,8 @@ namespace ENGINE
         {
             // Always draws against map 0's scroll offset, converting map coordinates to screen
             // coordinates.
-            int num = 0;
-            Vector2 position = new Vector2(GetX() - TheGame.Game1.m_gGameBase.GetGameCode().GetMapData(num).GetMapXOffSet(), GetY() - TheGame.Game1.m_gGameBase.GetGameCode().GetMapData(num).GetMapYOffSet());
+            int nMapIndex = 0;
+            Vector2 position = new Vector2(GetX() - TheGame.Game1.m_gGameBase.GetGameCode().GetMapData(nMapIndex).GetMapXOffSet(), GetY() - TheGame.Game1.m_gGameBase.GetGameCode().GetMapData(nMapIndex).GetMapYOffSet());
             TheGame.Game1.m_gDisplayBase.DrawFrame(position, m_FrameID, 0f, 1f, 1f);
         }
     }

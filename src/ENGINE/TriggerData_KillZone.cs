@@ -67,16 +67,16 @@ namespace ENGINE
                         // so an alien item must be both.
                         if (Base_Items.GetItem(i).IsItemValidTrigger())
                         {
-                            TriggerData_Base sprite = (TriggerData_Base)Base_Items.GetItem(i);
-                            if (sprite.m_TriggerType == TRIGGER_TYPES.ALIEN)
+                            TriggerData_Base trigger = (TriggerData_Base)Base_Items.GetItem(i);
+                            if (trigger.m_TriggerType == TRIGGER_TYPES.ALIEN)
                             {
-                                SpriteData sprite1 = (SpriteData)Base_Items.GetItem(i);
-                                float fdX1 = sprite1.GetX() - m_X;
-                                float fdY1 = sprite1.GetY() - m_Y;
-                                float fRange1 = Math_Lib.GetRangeOf(fdX1, fdY1);
-                                if (fRange1 < m_Radius)
+                                SpriteData alien = (SpriteData)Base_Items.GetItem(i);
+                                float fdX = alien.GetX() - m_X;
+                                float fdY = alien.GetY() - m_Y;
+                                float fRange = Math_Lib.GetRangeOf(fdX, fdY);
+                                if (fRange < m_Radius)
                                 {
-                                    sprite1.SetMessage((int)SpriteMessage.DIE);
+                                    alien.SetMessage((int)SpriteMessage.DIE);
                                 }
                             }
                         }

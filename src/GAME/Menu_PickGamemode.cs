@@ -749,16 +749,16 @@ namespace GAME
                 float fY = 200;
                 if (m_Carousel_GameMode.m_aCarouselItems[i_GameMode].m_fx > fX)
                 {
-                    float fZZZ = m_Carousel_GameMode.m_aCarouselItems[i_GameMode].m_fx - fX;
-                    fZZZ /= 15;
-                    m_Carousel_GameMode.m_aCarouselItems[i_GameMode].m_fx -= fZZZ;
+                    float fStep = m_Carousel_GameMode.m_aCarouselItems[i_GameMode].m_fx - fX;
+                    fStep /= 15;
+                    m_Carousel_GameMode.m_aCarouselItems[i_GameMode].m_fx -= fStep;
                 }
 
                 if (m_Carousel_GameMode.m_aCarouselItems[i_GameMode].m_fy > fY)
                 {
-                    float fZZZ = m_Carousel_GameMode.m_aCarouselItems[i_GameMode].m_fy - fY;
-                    fZZZ /= 15;
-                    m_Carousel_GameMode.m_aCarouselItems[i_GameMode].m_fy -= fZZZ;
+                    float fStep = m_Carousel_GameMode.m_aCarouselItems[i_GameMode].m_fy - fY;
+                    fStep /= 15;
+                    m_Carousel_GameMode.m_aCarouselItems[i_GameMode].m_fy -= fStep;
                 }
 
                 if (m_eEditCarouselType == MenuCarouselType.GAME_LEVEL)
@@ -777,16 +777,16 @@ namespace GAME
                 // subtracting it moves the item right.
                 if (m_Carousel_GameLevel.m_aCarouselItems[i_Level].m_fx < fX)
                 {
-                    float fZZZ = m_Carousel_GameLevel.m_aCarouselItems[i_Level].m_fx - fX;
-                    fZZZ /= 15;
-                    m_Carousel_GameLevel.m_aCarouselItems[i_Level].m_fx -= fZZZ;
+                    float fStep = m_Carousel_GameLevel.m_aCarouselItems[i_Level].m_fx - fX;
+                    fStep /= 15;
+                    m_Carousel_GameLevel.m_aCarouselItems[i_Level].m_fx -= fStep;
                 }
 
                 if (m_Carousel_GameLevel.m_aCarouselItems[i_Level].m_fy > fY)
                 {
-                    float fZZZ = m_Carousel_GameLevel.m_aCarouselItems[i_Level].m_fy - fY;
-                    fZZZ /= 15;
-                    m_Carousel_GameLevel.m_aCarouselItems[i_Level].m_fy -= fZZZ;
+                    float fStep = m_Carousel_GameLevel.m_aCarouselItems[i_Level].m_fy - fY;
+                    fStep /= 15;
+                    m_Carousel_GameLevel.m_aCarouselItems[i_Level].m_fy -= fStep;
                 }
 
                 m_Carousel_GameMode.DrawItem(i_GameMode);
