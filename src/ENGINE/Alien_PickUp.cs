@@ -68,7 +68,7 @@ namespace ENGINE
 		}
 		public override void Update()
 		{
-			ALIEN_MODE Mode = (ALIEN_MODE)GetMode();
+			ALIEN_MODE Mode = GetMode();
 			switch (Mode)
 			{
 				case ALIEN_MODE.PKU_WAIT:

@@ -38,7 +38,7 @@ namespace ENGINE
                     pItem.m_xStart = nX;
                     pItem.m_yStart = nY;
                     // Rats fly opposite the controller's facing but are drawn with its rotation.
-                    pItem.m_pPhysics.SetDirection(m_Rotation + (float)(MathHelper.Pi));
+                    pItem.m_pPhysics.SetDirection(m_Rotation + MathHelper.Pi);
                     pItem.m_Rotation = m_Rotation;
                     Game1.m_gGameBase.GetGameCode().SetItem(pItem);
                     pItem.Init();

@@ -192,9 +192,7 @@ namespace ENGINE
        /// </summary>
        public bool CanWeMoveTo(BoundingSphere _BoundingSphere, SpriteData3D _Sprite3D, Vector3 _Pos)
        {
-            bool ret = true;
-
-            return ret;
+            return true;
        }
     }
 }

@@ -433,7 +433,7 @@ namespace ENGINE
                             // Only the common alien data is read first, to find the alien type;
                             // the real object for that type is then created and loads the same
                             // bytes again from the saved position.
-                            ENGINE.TriggerData_Alien nAlien = (ENGINE.TriggerData_Alien)(object)nTrigger;
+                            ENGINE.TriggerData_Alien nAlien = (ENGINE.TriggerData_Alien)nTrigger;
 
                             nMapRaw.SetCurrentSeek(nCurrentSeek);
 
@@ -482,13 +482,13 @@ namespace ENGINE
             {
                 // The first four nodes must exist and be Map3D_Model or a subtype, or the cast or
                 // the index throws.
-                Map3D_Model nBase = (Map3D_Model)(object)m_Map3D.m_pNodeList[0];
+                Map3D_Model nBase = (Map3D_Model)m_Map3D.m_pNodeList[0];
                 nBase.ClearStack();
-                nBase = (Map3D_Model)(object)m_Map3D.m_pNodeList[1];
+                nBase = (Map3D_Model)m_Map3D.m_pNodeList[1];
                 nBase.ClearStack();
-                nBase = (Map3D_Model)(object)m_Map3D.m_pNodeList[2];
+                nBase = (Map3D_Model)m_Map3D.m_pNodeList[2];
                 nBase.ClearStack();
-                nBase = (Map3D_Model)(object)m_Map3D.m_pNodeList[3];
+                nBase = (Map3D_Model)m_Map3D.m_pNodeList[3];
                 nBase.ClearStack();
             }
 
@@ -499,7 +499,7 @@ namespace ENGINE
                 {
                     if (ENGINE.Base_Items.GetItem(i) != null && ENGINE.Base_Items.GetItem(i).IsItemValidSprite3D() == true)
                     {
-                        ENGINE.SpriteData3D nItem = (ENGINE.SpriteData3D)(object)ENGINE.Base_Items.GetItem(i);
+                        ENGINE.SpriteData3D nItem = (ENGINE.SpriteData3D)ENGINE.Base_Items.GetItem(i);
 
                         // Base type 5 marks effect sprites; they are sent to their last frame
                         // rather than removed at once.
@@ -521,7 +521,7 @@ namespace ENGINE
                 {
                     if (ENGINE.Base_Items.GetItem(i) != null && ENGINE.Base_Items.GetItem(i).IsItemValidTrigger() == true)
                     {
-                        ENGINE.TriggerData_Base nItem = (ENGINE.TriggerData_Base)(object)ENGINE.Base_Items.GetItem(i);
+                        ENGINE.TriggerData_Base nItem = (ENGINE.TriggerData_Base)ENGINE.Base_Items.GetItem(i);
 
                         if (nItem.GetTriggerType() == _eTriggerType)
                         {
@@ -722,11 +722,11 @@ namespace ENGINE
                 {
                     if (ENGINE.Base_Items.GetItem(i) != null && ENGINE.Base_Items.GetItem(i).IsItemValidTrigger() == true)
                     {
-                        ENGINE.TriggerData_Base nItem = (ENGINE.TriggerData_Base)(object)ENGINE.Base_Items.GetItem(i);
+                        ENGINE.TriggerData_Base nItem = (ENGINE.TriggerData_Base)ENGINE.Base_Items.GetItem(i);
 
                         if (nItem.GetTriggerType() == ENGINE.TRIGGER_TYPES.SCRIPT)
                         {
-                            ENGINE.TriggerData_Script nScript = (ENGINE.TriggerData_Script)(object)nItem;
+                            ENGINE.TriggerData_Script nScript = (ENGINE.TriggerData_Script)nItem;
 
                             bool bCanWeMove = nScript.m_pAnim3D.CanWeMoveTo(_BoundingSphere, _pSprite3D, nItem.GetVector3());
                             if (bCanWeMove == false)
@@ -738,7 +738,7 @@ namespace ENGINE
                         {
                             // Alien triggers are cast to SpriteData3D to read their base type, so
                             // alien trigger items must also be 3D sprites.
-                            ENGINE.SpriteData3D nSprite = (ENGINE.SpriteData3D)(object)ENGINE.Base_Items.GetItem(i);
+                            ENGINE.SpriteData3D nSprite = (ENGINE.SpriteData3D)ENGINE.Base_Items.GetItem(i);
 
                             // Only aliens with base type 1 are tested against the new position.
                             if (nSprite.m_BaseType == 1)

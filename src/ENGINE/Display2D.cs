@@ -631,9 +631,7 @@ namespace ENGINE
 			
 			int m_nBrick =  (_nBrick - (_PosY * m_PageWidth)) * m_w; 
 			
-			Rectangle m_rect = new Rectangle(m_nBrick, _PosY2, m_w, m_h); 
-			
-			return m_rect; 
+			return new Rectangle(m_nBrick, _PosY2, m_w, m_h); 
 		} 
 
 		public void DrawBrickDebug(Vector2 _Position, int _BrickId)
@@ -722,10 +720,10 @@ namespace ENGINE
 						// assumes.
 						int m_nBrickSetWidth = 256/m_width;
 						
-						int m_PosY = (int)(BrickId / m_nBrickSetWidth);
+						int m_PosY = BrickId / m_nBrickSetWidth;
 						
 						m_rect.Y = m_PosY * m_Height;
-						m_rect.X = (BrickId - (m_PosY * m_nBrickSetWidth)) * (int)m_width;
+						m_rect.X = (BrickId - (m_PosY * m_nBrickSetWidth)) * m_width;
 						
 						if(BrickMap < 1) BrickMap = 1;
 						

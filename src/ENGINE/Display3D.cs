@@ -101,7 +101,7 @@ namespace ENGINE
                 // alpha of about 0.502, and the RGB channels have no effect on the output.
                 float fCol = (float)_Col.A;
 
-                m_DefaultEffect.Alpha = (float)((float)fCol / 255.0f);
+                m_DefaultEffect.Alpha = fCol / 255.0f;
 
                 m_DefaultEffect.World = worldMatrix1;
                 m_DefaultEffect.View = ENGINE.CameraController.GetInstance().GetCurrentCamera().m_View;

@@ -320,7 +320,7 @@ namespace ENGINE
                     // The unsigned addition wraps in uint. For example, file id 3 with
                     // _nCurrentAlien 40 becomes item id 43.
                     UniqueID = UniqueID + (ushort)_nCurrentAlien;
-                    TriggerData_Base baseType = (TriggerData_Base)CreateTriggerType(TypeId);
+                    TriggerData_Base baseType = CreateTriggerType(TypeId);
                     baseType.m_UniqueID = (int)UniqueID;
                     baseType.LoadGameData(raw, _nCurrentAlien);
                     if (baseType.m_TriggerType == TRIGGER_TYPES.ALIEN)
@@ -338,7 +338,7 @@ namespace ENGINE
 
                     // The item is registered before ApplyTriggerData and Init run, so those calls
                     // can look themselves up by id.
-                    SetItem((int)UniqueID, (Base_Items)baseType);
+                    SetItem((int)UniqueID, baseType);
                     baseType.ApplyTriggerData();
                     baseType.Init();
                 }
@@ -549,8 +549,7 @@ namespace ENGINE
             int nRow = (_nBrick / nHowManyBricksAcross);
             int nY = (nRow * nBrickHeight);
             int nX = ((_nBrick - (nRow * nHowManyBricksAcross)) * nBrickWidth);
-            Rectangle pRet = new Rectangle(nX, nY, nBrickWidth, nBrickHeight);
-            return (pRet);
+            return new Rectangle(nX, nY, nBrickWidth, nBrickHeight);
         }
 
 
@@ -593,7 +592,7 @@ namespace ENGINE
                     pos.Y = (y - ybricks) * Game1.m_gGameBase.GetGameCode().GetBrickHeight() - nMap_Y_Pixel_Skip;
 
                     int i = m_MapArray[x, y];
-                    int nPage = ((int)i) >> 10;
+                    int nPage = i >> 10;
                     i = i - (nPage << 10);
 
                     // Brick 0 on page 1 is treated as empty and skipped unless _bDrawAll is set. A
@@ -700,11 +699,11 @@ namespace ENGINE
                 spr.SetUpNewAlien(_aType, _x, _y);
                 spr.m_id = _Index;
 
-                spr.m_BaseMap = (int)Game1.m_gGameBase.GetGameCode().GetCurrentMapId();
+                spr.m_BaseMap = Game1.m_gGameBase.GetGameCode().GetCurrentMapId();
                 spr.m_xStart = _x;
                 spr.m_yStart = _y;
 
-                SetItem(_Index, (Base_Items)spr);
+                SetItem(_Index, spr);
             }
             return _Index;
 
@@ -1029,7 +1028,7 @@ namespace ENGINE
                 for (y = 0; y < maph; y++)
                 {
                     int i = m_MapArray[x, y];
-                    int page = ((int)i) >> 10;
+                    int page = i >> 10;
 
                     if (page < 1)
                     {
@@ -1206,7 +1205,7 @@ namespace ENGINE
             int index = FindEmptyLineData();
             if (index != -1)
             {
-                m_CollisionList[index] = new CollisionData_SpriteMaster((int)_Item.GetBaseItemId(), _w, _h);
+                m_CollisionList[index] = new CollisionData_SpriteMaster(_Item.GetBaseItemId(), _w, _h);
                 _Item.m_CollisionID = index;
             }
             return (_Item.m_CollisionID);
@@ -1216,7 +1215,7 @@ namespace ENGINE
             int index = FindEmptyLineData();
             if (index != -1)
             {
-                m_CollisionList[index] = new CollisionData_ScriptMaster((int)_Item.GetBaseItemId(), 16, 16);
+                m_CollisionList[index] = new CollisionData_ScriptMaster(_Item.GetBaseItemId(), 16, 16);
                 _Item.m_CollisionID = index;
             }
             return (_Item.m_CollisionID);
@@ -1226,7 +1225,7 @@ namespace ENGINE
             int index = FindEmptyLineData();
             if (index != -1)
             {
-                m_CollisionList[index] = new CollisionData_ScriptMaster((int)_Item.GetBaseItemId(), _w, _h);
+                m_CollisionList[index] = new CollisionData_ScriptMaster(_Item.GetBaseItemId(), _w, _h);
                 _Item.m_CollisionID = index;
 
             }
@@ -1237,7 +1236,7 @@ namespace ENGINE
             int index = FindEmptyLineData();
             if (index != -1)
             {
-                m_CollisionList[index] = new CollisionData_SpriteMaster((int)_Item.GetBaseItemId(), 32, 32);
+                m_CollisionList[index] = new CollisionData_SpriteMaster(_Item.GetBaseItemId(), 32, 32);
                 _Item.m_CollisionID = index;
             }
             return (_Item.m_CollisionID);

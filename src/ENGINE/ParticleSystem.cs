@@ -250,8 +250,7 @@ namespace ENGINE
 
         public ParticleSystem GetParticaleSystem(int _id)
         {
-            ParticleSystem tmpPS = (ParticleSystem)Game1.m_gGameBase.GetGameCode().GetItem(_id);
-            return tmpPS; 
+            return (ParticleSystem)Game1.m_gGameBase.GetGameCode().GetItem(_id);
         }
 
         public ParticleData GetParticleData(int _ParticleID, bool bUsing3D)

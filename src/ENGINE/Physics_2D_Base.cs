@@ -330,8 +330,7 @@ namespace ENGINE
             Vector2 d = ((p1 + (t * ba)));
             Vector2 dist = (c - d);
             float distSquared = (Vector2.Dot(dist, dist));
-            float val = (float)((distSquared / r));
-            return val;
+            return distSquared / r;
         }
         /// <summary>
         /// Returns the crossing point of two segments, or (-9999, -9999) when they are parallel,

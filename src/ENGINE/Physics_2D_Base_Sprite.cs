@@ -388,8 +388,7 @@ namespace ENGINE
         {
             float xx = _Rect.Left - _Point.X;
             float yy = _Rect.Top - _Point.Y;
-            Vector2 pIntersect = new Vector2(xx, yy);
-            return pIntersect;
+            return new Vector2(xx, yy);
         }
         /// <summary>
         /// With horizontal speed, only X is set and Y is never touched; with vertical speed only,

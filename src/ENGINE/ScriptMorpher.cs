@@ -170,7 +170,7 @@ namespace ENGINE
 
                                         l_TargetXDistance = l_TargetXDistance / m_Steps;
 
-                                        _pAnim.m_pGraphicScript.p_Display[i].m_KeyRotation.m_Angle = (float)(l_ScriptFromX + (l_TargetXDistance * m_fTimer));
+                                        _pAnim.m_pGraphicScript.p_Display[i].m_KeyRotation.m_Angle = l_ScriptFromX + (l_TargetXDistance * m_fTimer);
                                     }
                                 }
                             }

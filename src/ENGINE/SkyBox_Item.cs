@@ -88,7 +88,7 @@ namespace ENGINE
             {
                 m_SkyBox = new Skybox_Item();
                 
-                Base_Items SkyBox3D = (Base_Items)m_SkyBox;
+                Base_Items SkyBox3D = m_SkyBox;
                 TheGame.Game1.m_gGameBase.GetGameCode().SetItem(SkyBox3D);
                 m_SkyBox.Init();
             }

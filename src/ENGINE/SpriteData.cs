@@ -1852,9 +1852,7 @@ namespace ENGINE
 
 		public static int CountNumberOfAliensOnTheScreen()
 		{
-			int iCount = 0;
-
-			return iCount;
+			return 0;
 		}
 
 		public int GetBrickCollisionPos(int y, int x)
@@ -2083,8 +2081,7 @@ namespace ENGINE
 					// If we have touched, then return true, for testing collision with sprites.
 					if (TestSpaceCollisionWithItem(pMySpace, pSpr) == true)
 					{
-						int iMe = pSpr.GetBaseItemId();
-						return (iMe);
+						return pSpr.GetBaseItemId();
 					}
 				}
 			}

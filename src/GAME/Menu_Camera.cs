@@ -190,11 +190,7 @@ namespace GAME
             str += _nInt.ToString();
 
 
-            string _strTemp="";
-            _strTemp = str.Substring(0 , 2);
-
-
-            return _strTemp;
+            return str.Substring(0 , 2);
         }
         public WORLD_3D.Cut_Scene_OverLay GetBorderEffect()
         {

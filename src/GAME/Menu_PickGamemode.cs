@@ -370,7 +370,7 @@ namespace GAME
                 float fXC = (float)Math.Cos(fNRadius) * 400;
                 float fYC = (float)Math.Sin(fNRadius);
 
-                float fYC2 = (float)fYC * 60;
+                float fYC2 = fYC * 60;
                 fX = fXC;
                 fY = fYC2;
 
@@ -656,7 +656,7 @@ namespace GAME
         public void ShowItemLocked()
         {
             Base_Items.GetSound().PlaySoundEffect(SOUNDS.SND__ItsLocked);
-            RumbleControll _RumbleControll = (RumbleControll)GameCode.m_Controls.m_RumbleControll;
+            RumbleControll _RumbleControll = GameCode.m_Controls.m_RumbleControll;
             _RumbleControll.SetUsingRumble(true);
             _RumbleControll.Set(
                 (Microsoft.Xna.Framework.PlayerIndex)GameCode.m_Controls.GetMainActivePad(), 1.5f, 2, 0.15f);

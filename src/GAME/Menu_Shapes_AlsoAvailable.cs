@@ -206,8 +206,7 @@ namespace GAME
 
             // The result is cut to two digits, so 7 ms becomes "00" and 345 becomes "34". The
             // value must be non-negative, or Substring can throw.
-            string sTemp3 = sTemp2.Substring(0, 2);
-            return sTemp3;
+            return sTemp2.Substring(0, 2);
         }
 
     }

@@ -337,10 +337,7 @@ namespace GAME
 
         public override string GetTextToDisplay()
         {
-            string cRet =  m_SetId.ToString();
-
-           
-            return cRet;
+            return m_SetId.ToString();
         }
         
         public override bool TappedRight(Menu_Base _MainMenu)

@@ -95,7 +95,7 @@ namespace MINERMAN
                 // cover roughly one full turn in radians.
                 m_fWalkDelay = GetRandomClass().Next(150) + 20; 
                 int rand = GetRandomClass().Next(12566);
-                m_fWalkDirection = (float)((float)rand / 2000.0f);
+                m_fWalkDirection = (float)rand / 2000.0f;
             }
 
             // Eases toward the heading by at most 0.1 per frame instead of snapping.

@@ -43,8 +43,7 @@ namespace MINERMAN
             {
                 return " ( - )";
             }
-            string text = " ( " + m_nGemCount.ToString() + " )";
-            return text;
+            return " ( " + m_nGemCount.ToString() + " )";
         }
 
         //--------------------------------------------

@@ -127,12 +127,12 @@ namespace MINERMAN
 
                 if ((int)this.m_4WayDir == 0)
                 {
-                    this.m_Anims.SetAnimDatFromCSet(FrameTypes.STAND_IDLE_2, ((int)(int)m_CharacterSet), 0);
+                    this.m_Anims.SetAnimDatFromCSet(FrameTypes.STAND_IDLE_2, m_CharacterSet, 0);
                 }
 
                 if (m_4WayDir == PlayerData_MinerMan.DIR4WAY.RIGHT)
                 {
-                    m_Anims.SetAnimDatFromCSet(FrameTypes.WALK, ((int)(int)m_CharacterSet), 0);
+                    m_Anims.SetAnimDatFromCSet(FrameTypes.WALK, m_CharacterSet, 0);
                     // Moves only right while X stays under 620, and only down while Y stays under
                     // 450; hitting a wall or these limits sets the delay to 0, so a new direction
                     // is picked next frame.
@@ -149,7 +149,7 @@ namespace MINERMAN
                 }
                 if (m_4WayDir == PlayerData_MinerMan.DIR4WAY.LEFT)
                 {
-                    m_Anims.SetAnimDatFromCSet(FrameTypes.WALK, ((int)(int)m_CharacterSet), 1);
+                    m_Anims.SetAnimDatFromCSet(FrameTypes.WALK, m_CharacterSet, 1);
                     if (Menu_MinerMan_Selection.CanWeMoveTo(m_Position.X - fMove, m_Position.Y) == true)
                     {
                         m_Position.X -= fMove;
@@ -163,7 +163,7 @@ namespace MINERMAN
                 }
                 if (m_4WayDir == PlayerData_MinerMan.DIR4WAY.UP)
                 {
-                    m_Anims.SetAnimDatFromCSet(FrameTypes.JUMP, ((int)(int)m_CharacterSet), 0);
+                    m_Anims.SetAnimDatFromCSet(FrameTypes.JUMP, m_CharacterSet, 0);
                     if (Menu_MinerMan_Selection.CanWeMoveTo(m_Position.X, m_Position.Y - fMove) == true)
                     {
                         m_Position.Y -= fMove;
@@ -176,7 +176,7 @@ namespace MINERMAN
                 }
                 if (m_4WayDir == PlayerData_MinerMan.DIR4WAY.DOWN)
                 {
-                    m_Anims.SetAnimDatFromCSet(FrameTypes.ATTACK, ((int)(int)m_CharacterSet), 0);
+                    m_Anims.SetAnimDatFromCSet(FrameTypes.ATTACK, m_CharacterSet, 0);
                     if (Menu_MinerMan_Selection.CanWeMoveTo(m_Position.X, m_Position.Y + fMove) == true && m_Position.Y < 450)
                     {
                         m_Position.Y += fMove;

@@ -90,7 +90,7 @@ namespace MINERMAN
                         GetScoreBoard_System().m_bPauseTimer = false;
                         // m_Links[0] must exist. It is expected to be the player. Any other item
                         // type casts to null and is ignored.
-                        PlayerData_MinerMan pPlayer = (object)Base_Items.GetItem(m_Links[0]) as PlayerData_MinerMan;
+                        PlayerData_MinerMan pPlayer = Base_Items.GetItem(m_Links[0]) as PlayerData_MinerMan;
                         if (pPlayer != null)
                         {
                             pPlayer.m_bLevelStarted = true;

@@ -447,7 +447,7 @@ namespace WORLD_3D
                     e.m_Position.X =  0;
                     e.m_Position.Y = 100;
                     e.m_Position.Z =  0;
-                    TheGame.Game1.m_gGameBase.GetGameCode().SetItem((Base_Items)e);
+                    TheGame.Game1.m_gGameBase.GetGameCode().SetItem(e);
                     e.SetParticleType(PARTICLE_TYPE.CAR_MOLE_DIRT);
                     e.Init();
                     m_Links[0] = e.GetBaseItemId();

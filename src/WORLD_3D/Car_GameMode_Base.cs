@@ -199,8 +199,7 @@ namespace WORLD_3D
                     }
                     else
                     {
-                        DateTime t1 = DateTime.Now;
-                        m_LastTime = t1;
+                        m_LastTime = DateTime.Now;
 
                     }
                 }
@@ -240,8 +239,7 @@ namespace WORLD_3D
 
         public void PauseTimer()
         {
-            DateTime t1 = DateTime.Now;
-            m_LastTime = t1;
+            m_LastTime = DateTime.Now;
         }
 
         public string GetTimerText()

@@ -229,7 +229,7 @@ namespace WORLD_3D
                         Particle.SetParticleType(PARTICLE_TYPE.CAR_DUST);
                         Particle.Init();
 
-                        m_Links[0] = (int)Particle.GetBaseItemId();
+                        m_Links[0] = Particle.GetBaseItemId();
                     }
                 }
             }
@@ -250,7 +250,7 @@ namespace WORLD_3D
                         Particle.SetParticleType(PARTICLE_TYPE.CAR_MUD);
                         Particle.Init();
 
-                        m_Links[1] = (int)Particle.GetBaseItemId();
+                        m_Links[1] = Particle.GetBaseItemId();
                     }
                 }
             }
@@ -273,7 +273,7 @@ namespace WORLD_3D
                         Particle.SetParticleType(PARTICLE_TYPE.CAR_WATER);
                         Particle.Init();
 
-                        m_Links[1] = (int)Particle.GetBaseItemId();
+                        m_Links[1] = Particle.GetBaseItemId();
                     }
                 }
 
@@ -290,7 +290,7 @@ namespace WORLD_3D
                         Particle.SetParticleType(PARTICLE_TYPE.CAR_WATER_SPLASH);
                         Particle.Init();
 
-                        m_Links[2] = (int)Particle.GetBaseItemId();
+                        m_Links[2] = Particle.GetBaseItemId();
                     }
                 }
             }
