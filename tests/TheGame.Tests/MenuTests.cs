@@ -122,12 +122,7 @@ namespace TheGame.Tests
             // The stick pushed nearly all the way down (a real stick seldom reads exactly -1)
             // moves the selection down as the D-pad does.
             int before = ShownMenu<Menu_MainOptions>().GetCurrentSelected();
-            d.m_Pad.Set(0, new Vector2(0, -0.97f));
-            d.m_Pad.Flush();
-            foreach (var b in d.Wait(4)) yield return b;
-            d.m_Pad.Clear();
-            d.m_Pad.Flush();
-            foreach (var b in d.Wait(20)) yield return b;
+            foreach (var b in d.Press(0, _leftStick: new Vector2(0, -0.97f))) yield return b;
             d.Report("stick", ShownMenu<Menu_MainOptions>().GetCurrentSelected() - before);
         }
 
