@@ -104,7 +104,7 @@ namespace ENGINE
 
         public void Play_Effect(TheGame.SOUNDS _SoundID, bool _bIsEffect)
         {
-            GetPlaySoundEffect(_SoundID, _bIsEffect);
+            GetPlaySoundEffect(_SoundID, _bIsEffect)?.Play();
         }
 
         /// <summary>
