@@ -42,11 +42,7 @@ namespace ENGINE
             m_PartSys.m_pData = Base_Items.GetParticleData3D(m_ParticleID);
 
 
-            // The position is fixed at (150, -2, 0) in code, which overrides any position set
-            // before Init.
-            SetX(150);
-            SetY(-2);
-            SetZ(00);
+            // The system starts at the position the map data gave the trigger.
             m_PartSys.m_x = (int)GetX();
             m_PartSys.m_y = (int)GetY();
             m_PartSys.m_z = (int)GetZ();
