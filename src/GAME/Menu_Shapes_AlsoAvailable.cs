@@ -116,6 +116,7 @@ namespace GAME
             // m_fCameraRotation starts as the identity, so Up here is the world up vector.
             m_fCameraRotation = Matrix.Identity;
             m_fViewMatrix = Matrix.CreateLookAt(new Vector3(150, 150, 150), new Vector3(0, 100, 0), m_fCameraRotation.Up);
+            m_ProjectionMatrix = Matrix.CreatePerspectiveFieldOfView(MathHelper.PiOver4, CameraController.GetInstance().GetCamera(0).m_Viewport.AspectRatio, 0.5f, 5500.0f);
 
             CameraController.GetInstance().GetCamera(0).m_Projection = m_ProjectionMatrix;
             CameraController.GetInstance().GetCamera(0).m_View = m_fViewMatrix;
