@@ -122,7 +122,7 @@ namespace ENGINE
 
         public int FindAnimBrickUnder()
         {
-            for (int i = 0; i < 150; i++)
+            for (int i = 0; i < TriggerData_Base.GetCurrentMap().m_BrickAnimList.Length; i++)
             {
                 if (TriggerData_Base.GetCurrentMap().m_BrickAnimList[i] != null)
                 {
@@ -143,7 +143,7 @@ namespace ENGINE
                 }
             }
 
-            return 0;
+            return -1;
         }
 
 
