@@ -1053,8 +1053,8 @@ namespace ENGINE
 
         public void KeepMeOnScreen(Vector2 _pos, int _X_Edge, int _Y_Edge)
         {
-            // A map exactly one 1024-pixel screen wide never scrolls, on either axis.
-            if ((int)SCREENRES.WIDTH == m_MapWidth * Game1.m_gGameBase.GetGameCode().GetBrickWidth())
+            // A map exactly one 1024-pixel screen wide and no taller than the screen never scrolls.
+            if ((int)SCREENRES.WIDTH == m_MapWidth * Game1.m_gGameBase.GetGameCode().GetBrickWidth() && m_MapHeight * Game1.m_gGameBase.GetGameCode().GetBrickHeight() <= (int)SCREENRES.HEIGHT)
             {
                 return;
             }
