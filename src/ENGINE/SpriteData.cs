@@ -1357,7 +1357,7 @@ namespace ENGINE
 					Vector2 Pos1 = new Vector2(GetX() - Game1.m_gGameBase.GetGameCode().GetMapData(iMapId).GetMapXOffSet(), GetY() - Game1.m_gGameBase.GetGameCode().GetMapData(iMapId).GetMapYOffSet());
 					m_nFrame = m_Anims.m_Display_Frame;
 
-					Game1.m_gDisplayBase.DrawFrame(Pos1, m_Anims.m_Display_Frame, m_Rotation, m_ScaleX, (m_Dir == 1));
+					Game1.m_gDisplayBase.DrawFrame(Pos1, m_Anims.m_Display_Frame, m_Rotation, m_Col, m_ScaleX);
 
 					// Tint is reset to white after each coloured draw, so a colour set by
 					// AssignColour lasts for one draw only.
