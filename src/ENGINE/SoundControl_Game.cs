@@ -104,7 +104,11 @@ namespace ENGINE
 
         public void Play_Effect(TheGame.SOUNDS _SoundID, bool _bIsEffect)
         {
-            GetPlaySoundEffect(_SoundID, _bIsEffect)?.Play();
+            Cue pCue = GetPlaySoundEffect(_SoundID, _bIsEffect);
+            if (pCue != null)
+            {
+                pCue.Play();
+            }
         }
 
         /// <summary>
