@@ -116,7 +116,8 @@ namespace GAME
             // m_fCameraRotation starts as the identity, so Up here is the world up vector.
             m_fCameraRotation = Matrix.Identity;
             m_fViewMatrix = Matrix.CreateLookAt(new Vector3(150, 150, 150), new Vector3(0, 100, 0), m_fCameraRotation.Up);
-            m_ProjectionMatrix = Matrix.CreatePerspectiveFieldOfView(MathHelper.PiOver4, CameraController.GetInstance().GetCamera(0).m_Viewport.AspectRatio, 0.5f, 5500.0f);
+            // The projection is the one camera 0 builds for its viewport (CameraData.UpdateMatrices).
+            m_ProjectionMatrix = CameraController.GetInstance().GetCamera(0).m_Projection;
 
             CameraController.GetInstance().GetCamera(0).m_Projection = m_ProjectionMatrix;
             CameraController.GetInstance().GetCamera(0).m_View = m_fViewMatrix;
